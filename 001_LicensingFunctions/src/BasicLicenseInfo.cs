@@ -261,7 +261,7 @@ namespace LicensingFunctions
             _licenseFilePath = _licPath;
             // The type passed in is overwritten by the type mapped from the product option ID.
             // PopulateInfo branches on _licenseType, so it must be set before the call.
-            _licenseType = productInfo.LicenseTypeByOptionID[((License)_license).ProductOption.ProdOptionID];
+            _licenseType = TypeOfOption(((License)_license).ProductOption.ProdOptionID);
             PopulateInfo(_license);
         }
         internal BasicLicenseInfo(ClientLicense _license, string _licPath, LicenseTypes _lfType)
@@ -270,8 +270,17 @@ namespace LicensingFunctions
             _licenseFilePath = _licPath;
             // Same order as the self-signed constructor: the type is mapped first, then
             // PopulateInfo reads it.
-            _licenseType = productInfo.LicenseTypeByOptionID[_license.ProductOption.ProdOptionID];
+            _licenseType = TypeOfOption(_license.ProductOption.ProdOptionID);
             PopulateInfo(_license);
+        }
+        /// <summary>
+        /// The licence type of an option ID; Invalid for an option no table lists, such as the 0
+        /// of a licence that did not load.
+        /// </summary>
+        private static LicenseTypes TypeOfOption(int optionId)
+        {
+            LicenseTypes type;
+            return productInfo.LicenseTypeByOptionID.TryGetValue(optionId, out type) ? type : LicenseTypes.Invalid;
         }
         /// <summary>
         /// populares the license get the license info from the XML provided
@@ -284,6 +293,7 @@ namespace LicensingFunctions
         {
             try
             {
+                _licenseType = _lfType;
                 _licenseFilePath = _licPath;
                 _productCode = _pCode;
                 ClientLicense license;

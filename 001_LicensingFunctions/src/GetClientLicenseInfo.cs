@@ -122,7 +122,7 @@ namespace LicensingFunctions
             updatedProductID = 318832 ;
             ProductName = "csTuner" ;
             OptionName = "Std, Network Client License" ;
-            updatedOptionID = 10009 ;
+            updatedOptionID = 10008 ;
             break;
 
             case 15790:
@@ -130,7 +130,7 @@ namespace LicensingFunctions
             updatedProductID = 318832 ;
             ProductName = "csTuner" ;
             OptionName = "Plus, Network Client License" ;
-            updatedOptionID = 10008 ;
+            updatedOptionID = 10009 ;
             break;
 
             case 15791:

@@ -1,6 +1,6 @@
 using System;
 using Microsoft.Win32;
-using ControlStation_Logging;
+using CalroDor_Logging;
 
 namespace LicensingFunctions.D3
 {
