@@ -84,7 +84,7 @@ namespace LicensingFunctions.Forms.Network_License
             this.dt_CreateLicenseRequest_AutoExpDate.MaxDate       = DateTime.Now.AddDays(this.myMaximumCheckOutDays);
             // Value is set after the range because a value outside MinDate..MaxDate throws. It
             // starts at the latest date allowed.
-            this.dt_CreateLicenseRequest_AutoExpDate.Value         = DateTime.Now.AddDays(this.myMaximumCheckOutDays);
+            this.dt_CreateLicenseRequest_AutoExpDate.Value         = this.dt_CreateLicenseRequest_AutoExpDate.MaxDate;
             this.txt_CreateLicenseRequest_UserName.Text            = System.Environment.UserName;
             this.txt_CreateLicenseRequest_MachineName.Text         = System.Environment.MachineName;
             this.txt_CreateLicenseRequest_LicenseName.Text         = _licName;
