@@ -372,7 +372,7 @@ namespace LicensingFunctions.Forms.License_Activation
                     CheckAndCreateCommonDirectory();
                 
                 return Path.Combine(new string[]{Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
-                                    "Contoso Automation",
+                                    "CalroDor",
                                     ProductStorageDirectoryName,
                                     DefaultLicenseFileName});
                 }
@@ -390,7 +390,7 @@ namespace LicensingFunctions.Forms.License_Activation
         private void CheckAndCreateCommonDirectory()
         {
             string progData = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
-            string[] strArray = new string[] { Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Contoso Automation", ProductStorageDirectoryName };
+            string[] strArray = new string[] { Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "CalroDor", ProductStorageDirectoryName };
 
             //Chk if folder exists
             if (Directory.Exists(Path.Combine(strArray)))
@@ -401,14 +401,14 @@ namespace LicensingFunctions.Forms.License_Activation
             else
             {
                 //If we do not have the same license folder
-                if (Directory.Exists(Path.Combine(progData, "Contoso Automation")))
+                if (Directory.Exists(Path.Combine(progData, "CalroDor")))
                 {
-                    MakeDirectoryPublic(Path.Combine(progData, "Contoso Automation", ProductStorageDirectoryName));
+                    MakeDirectoryPublic(Path.Combine(progData, "CalroDor", ProductStorageDirectoryName));
                 }
                 else
                 {
-                    MakeDirectoryPublic(Path.Combine(progData, "Contoso Automation"));
-                    MakeDirectoryPublic(Path.Combine(progData, "Contoso Automation", ProductStorageDirectoryName));
+                    MakeDirectoryPublic(Path.Combine(progData, "CalroDor"));
+                    MakeDirectoryPublic(Path.Combine(progData, "CalroDor", ProductStorageDirectoryName));
                 }
             }
         }
