@@ -550,7 +550,7 @@ namespace JalsaLia
             {
                 // Index 4 (Existing) uses the existing IMC info; every other index uses the
                 // recommended one.
-                ControllerSpecification.pid.IMCParams info = (PIDIndex == 4) ? _PID.CurrentController.ExistingTuningInfo : _PID.CurrentController.RecommendedTuningInfo;
+                ControllerSpecification.pid.IMCParams info = (ControllerSpecification.pid.IMCParams)((PIDIndex == 4) ? _PID.CurrentController.ExistingTuningInfo : _PID.CurrentController.RecommendedTuningInfo);
                 // A gain not given in percent of span is divided by the PV span over the CO span.
                 // PV 0 to 200 and CO 0 to 100 give a divisor of 2, so a gain of 4 becomes 2.
                 gain = info.Gain / (info.GainInPercentSpan ? 1 : ((_PID.PVMax - _PID.PVMin) / (_PID.COMax - _PID.COMin)));
@@ -1268,7 +1268,7 @@ namespace JalsaLia
             for (int j = 0; j < 6; j++)
             {
                 plot.PeGrid.WorkingAxis = j;
-                plot.PeGrid.Configure.YAxisScaleControl = ScaleControl.Log; //logarithmic scale on each axis
+                plot.PeGrid.Configure.YAxisScaleControl = Gigasoft.ProEssentials.Enums.ScaleControl.Log; //logarithmic scale on each axis
             }
 
             // Reset before reconfiguring; it is done again once the data are loaded.

@@ -330,7 +330,7 @@ namespace JalsaLia
 					for( int i = 0; i <= 5; i++ )
 					{
 						PeGrid.WorkingAxis = i;
-						PeGrid.Configure.YAxisScaleControl = ScaleControl.Normal;
+						PeGrid.Configure.YAxisScaleControl = Gigasoft.ProEssentials.Enums.ScaleControl.Normal;
 					}
 
 					PeGrid.Option.ShowXAxis = ShowAxis.All;

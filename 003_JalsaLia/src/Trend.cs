@@ -54,7 +54,7 @@ namespace JalsaLia
             PeLegend.Show=false;
 			PeUserInterface.Allow.Customization = false;
 			PeUserInterface.Allow.Popup=false;
-			PeGrid.Configure.RYAxisScaleControl = ScaleControl.Log; 
+			PeGrid.Configure.RYAxisScaleControl = Gigasoft.ProEssentials.Enums.ScaleControl.Log; 
 			PeUserInterface.Allow.Maximization = false;
 
 			YAxes= new yAxisCollection(this);

@@ -274,13 +274,16 @@ namespace JalsaLia
         }
         #endregion
         #region MRQ_FIT_TYPES
-        #region DEBUG
-        private class FitState
+        /// <summary>
+        /// First index of Params.PARAM and DYDA: 1 gain, 2 TP1, 3 TP2, 4 TL, 5 delay.
+        /// </summary>
+        private static class ParamIndices
         {
-            public FitStatus Status;
-            public double[,] outputVector;
+            public const int KP = 1;
+            public const int TAU = 2;
+            public const int GAIN = 3;
+            public const int ALPHA = 5;
         }
-        #endregion
         /// <summary>
         /// Pairs each worker thread with the fit it runs, so that fit's killFit can stop it.
         /// </summary>

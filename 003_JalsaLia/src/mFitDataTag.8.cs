@@ -12,32 +12,6 @@ namespace JalsaLia
 		#region					public members
 
 		/// <summary>
-		/// Enumerator with the available OffsetAxis conversions.
-		/// </summary>
-		public enum OAConversions : int{
-			/// <summary>
-			/// Represents no conversion.
-			/// </summary>
-			None = 0, 
-			/// <summary>
-			/// Represents Milliseconds.
-			/// </summary>
-			toMs = 1, 
-			/// <summary>
-			/// Represents Seconds.
-			/// </summary>
-			toSec = 2, 
-			/// <summary>
-			/// Represents Minutes.
-			/// </summary>
-			toMin = 3, 
-			/// <summary>
-			/// Represents Hours.
-			/// </summary>
-			toHr = 4
-		}
-		
-		/// <summary>
 		/// Represents the status of the mFitDataTag model engine. 
 		/// </summary>
 		public enum FitStatus : int{

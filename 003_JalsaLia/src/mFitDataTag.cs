@@ -1,5 +1,4 @@
 using JalsaLia;
-using JalsaLia.Extensions.VerboseStringEnumByAttribute;
 using System;
 using System.Collections.Generic;
 using System.Linq;
