@@ -211,7 +211,7 @@ namespace JalsaLia
 
 					//Create the bins for e
 					float IncrementSize = (float)((_myCOTag.Max - _myCOTag.Min) / 100.0F);
-					for(int i = 1; i < NumPts - 1; i++)
+					for(int i = 1; i < NumPts; i++)
 					{
 						COVals[i-1] = IncrementSize*(i-1)+_myCOTag.Min;
 					}
@@ -220,9 +220,9 @@ namespace JalsaLia
 					//populate our PVVals object
 
 					//iterate over the array from _myCOTag
-					//This is a hack - but you get the idea
 				
-					for(int i = 1; i < NumPts-1; i++)
+					int NumSamples = Math.Min(_myCOTag.data.Count, _myPVTag.data.Count);
+					for(int i = 1; i <= NumSamples; i++)
 					{
 						bool DidntFind = true;
 						//if our indexing is wrong CO is null long way to the right in the scatter plot
@@ -273,9 +273,9 @@ namespace JalsaLia
 					//populate our ArrayList
 
 					//iterate over the array from _myCOTag
-					//This is a hack - but you get the idea
 				
-					for(int i = 1; i < NumPts; i++)
+					int NumSamples = Math.Min(_myCOTag.data.Count, _myPVTag.data.Count);
+					for(int i = 1; i <= NumSamples; i++)
 					{
 						bool DidntFind = true;
 						//if our indexing is wrong CO is null long way to the right in the scatter plot
