@@ -632,7 +632,7 @@ namespace JalsaLia
                 }
                 //Interpolate
                 double interp = ((ForThisTime - firstTime).TotalMilliseconds) / ((lastTime - firstTime).TotalMilliseconds);
-                int inter = (int)(interp * nPoints);
+                int inter = (int)(interp * (nPoints - 1));
                 DateTime testTime = TimeStamp[inter];
                 // Walks down if the guessed point is later than the target, otherwise up, one
                 // point at a time.
