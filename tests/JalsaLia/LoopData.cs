@@ -35,8 +35,8 @@ namespace Tests.JalsaLiaTests
         }
 
         /// <summary>
-        /// A PI loop on a first-order process (gain 1, time constant 10 s, one sample a second) held at
-        /// set point 50. With stickband &gt; 0 the valve only moves once CO is that far from where it stuck,
+        /// A PI loop (Kc 0.5, Ti 10 s) on a first-order process (gain 1, time constant 10 s, one sample a
+        /// second), starting at rest at PV 45 below set point 50. With stickband &gt; 0 the valve only moves once CO is that far from where it stuck,
         /// which gives the stick-slip limit cycle; otherwise a sine load disturbance of the given period
         /// keeps a smooth valve moving.
         /// </summary>
@@ -45,7 +45,7 @@ namespace Tests.JalsaLiaTests
             co = new double[n];
             pv = new double[n];
             sp = new double[n];
-            double y = 50, valve = 50, integral = 50, kc = 1.0, ti = 10;
+            double y = 45, valve = 45, integral = 45, kc = 0.5, ti = 10;
             for (int i = 0; i < n; i++)
             {
                 double load = loadPeriod > 0 ? 5 * Math.Sin(2 * Math.PI * i / loadPeriod) : 0;

@@ -1,0 +1,132 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Gigasoft.ProEssentials.Enums;
+using JalsaLia;
+using Xunit;
+
+namespace Tests.JalsaLiaTests
+{
+    public class StatisticsTests
+    {
+        private static double[] Series(int n, Func<int, double> f)
+        {
+            return Enumerable.Range(0, n).Select(f).ToArray();
+        }
+
+        [Fact]
+        public void HistogramCountsTheShareOfPointsInEachBin()
+        {
+            var hist = new Histogram();
+            hist.Subsets.Add(LoopData.Tag("PV", Series(100, i => i % 10)));
+            hist.BinCount = 10;
+            hist.Compute(true);
+
+            Assert.All(hist.Subsets[0].HistData, share => Assert.Equal(10f, share, 3));
+        }
+
+        [Fact]
+        public void PowerSpectrumFindsTheOscillationPeriod()
+        {
+            var spectrum = new PowerSpectrum();
+            spectrum.strDateTime = "DateTime";
+            spectrum.TimeUnit = PowerSpectrum.TimeUnits.Seconds;
+            spectrum.AllDataTags = new[] { LoopData.Tag("PV", Series(4096, i => 50 + 3 * Math.Sin(2 * Math.PI * i / 32.0))) };
+
+            Assert.InRange(spectrum.Subsets[0].PrimaryOcillationPeriod, 30, 34);
+        }
+
+        [Fact]
+        public void CorrelationPeaksAtTheDelayBetweenTwoTags()
+        {
+            var rnd = new Random(1);
+            double[] x = Series(600, i => rnd.NextDouble());
+            DataTag first = LoopData.Tag("CO", x), second = LoopData.Tag("PV", Series(600, i => i >= 5 ? x[i - 5] : 0.5));
+            var corr = new Correlation();
+            corr.Subsets.Add(first, second, "CO-PV");
+            corr.DefaultTimeDelay = 20;
+            corr.Compute("DateTime");
+
+            float[] r = corr.Subsets[0].data;
+            int peak = Array.IndexOf(r, r.Max());
+            Assert.Equal(20 + 5, peak);
+            Assert.InRange(r[peak], 0.95f, 1f);
+        }
+
+        [Fact]
+        public void LinearityPlotFitsPvAgainstCo()
+        {
+            var plot = new LinearityPlot();
+            plot.SetPVCOTags(LoopData.Tag("CO", Series(200, i => i % 50)), LoopData.Tag("PV", Series(200, i => 2 * (i % 50) + 5)));
+            plot.TrendLine = SGraphPlottingMethod.LinearBestFit;
+
+            Assert.Equal("PV =  + 2·CO + 5", plot.TrendEquation);
+            Assert.Equal("0 - 49", plot.CORange);
+
+            plot.TrendLine = SGraphPlottingMethod.None;
+            Assert.Equal("N/A", plot.TrendEquation);
+        }
+
+        [Fact]
+        public void LinearityPlotAveragesPvOverEveryCoBin()
+        {
+            var plot = new LinearityPlot();
+            plot.SetPVCOTags(LoopData.Tag("CO", Series(400, i => i / 2.0)), LoopData.Tag("PV", Series(400, i => i / 2.0 * i / 2.0 / 100)));
+            plot.TrendLine = SGraphPlottingMethod.LinearBestFit;
+            plot.DisplayPVas = LinearityPlot.DisplayAs.AveragePVData;
+
+            // The straight line through PV = CO²/100 over the whole CO range 0..200 has slope 2.
+            Assert.InRange(plot.PePlot.Option.BestFitCoeffs[0, 1], 1.9, 2.1);
+        }
+
+        /// <summary>PV of a second-order loop driven by noise, damping ratio xi, period 40 samples.</summary>
+        private static DataTag DampedPv(double xi)
+        {
+            var rnd = new Random(7);
+            double wn = 2 * Math.PI / 40, a1 = 2 * Math.Exp(-xi * wn) * Math.Cos(wn * Math.Sqrt(1 - xi * xi)), a2 = -Math.Exp(-2 * xi * wn);
+            double[] y = new double[2000];
+            for (int i = 2; i < y.Length; i++)
+                y[i] = a1 * y[i - 1] + a2 * y[i - 2] + rnd.NextDouble() - 0.5;
+            return LoopData.Tag("PV", y.Select(v => 50 + v).ToArray());
+        }
+
+        private static double DampingIndex(DataTag pv)
+        {
+            var rdi = new RelativeDampingIndex();
+            rdi.setDataTags(pv, "DateTime");
+            return double.Parse(((TextBox)rdi.Controls.Find("txt_DampingIndex", true)[0]).Text);
+        }
+
+        [Fact]
+        public void RelativeDampingIndexMeasuresTheDamping()
+        {
+            double light = DampingIndex(DampedPv(0.1)), heavy = DampingIndex(DampedPv(0.5));
+            Assert.InRange(light, 0.03, 0.25);
+            Assert.InRange(heavy, 0.3, 0.8);
+        }
+
+        [Fact]
+        public void RelativeDampingIndexRefusesDataThatDoesNotMove()
+        {
+            var rdi = new RelativeDampingIndex();
+            var e = Assert.Throws<Exception>(() => rdi.setDataTags(LoopData.Tag("PV", Series(100, i => 50)), "DateTime"));
+            Assert.Equal("Cannot Calculate Damping Index", e.Message);
+        }
+
+        private static float Stiction(double stickband, double loadPeriod)
+        {
+            LoopData.Loop(stickband, loadPeriod, 2000, out double[] co, out double[] pv, out double[] sp);
+            var panel = new Stiction_Panel();
+            panel.setDataTags(LoopData.Tag("CO", co), LoopData.Tag("PV", pv), LoopData.Tag("SP", sp));
+            return panel.StictionIndication;
+        }
+
+        [Fact]
+        public void StickyValveGivesAHigherStictionIndicationThanASmoothOne()
+        {
+            float sticky = Stiction(2, 0), smooth = Stiction(0, 30);
+            Assert.True(sticky > 60, "sticky valve: " + sticky);
+            Assert.True(smooth < 40, "smooth valve: " + smooth);
+        }
+    }
+}
