@@ -331,7 +331,7 @@ namespace JalsaLia
         #endregion
 
       
-        public enum TimeUnits { Miliseconds, Seconds, Minutes, Hours };
+        public enum TimeUnits { Miliseconds, Seconds, Minutes, Hours, DateTime };
 
         #region subset
 

@@ -22,7 +22,8 @@ namespace JalsaLia
             Miliseconds = 0,
             Seconds = 1,
             Minutes = 2,
-            Hours = 3
+            Hours = 3,
+            DateTime = 4
         }
 
 

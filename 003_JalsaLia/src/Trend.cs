@@ -23,7 +23,8 @@ namespace JalsaLia
 			Miliseconds = 0,
 			Seconds = 1,
 			Minutes = 2,
-			Hours = 3
+			Hours = 3,
+			DateTime = 4
 		}
 
 		protected TimeUnits _timeUnit = TimeUnits.Seconds;
