@@ -13,9 +13,8 @@ using System.Drawing;
 using System.Timers;
 using TunerCommBase;
 using System.ComponentModel;
-using JalsaLia.ControllerSpecification.pid;
+using static JalsaLia.ControllerSpecification.pid;
 using TunerCommBase.TestingHelpers;
-using JalsaLia.Interfaces;
 
 namespace TunerCommBase
 {
@@ -2253,6 +2252,11 @@ namespace TunerCommBase
       NotAPIDBlock = 10,
       GotInitialParams = 11,
       ErrorMsg = 12,
+      /// <summary>
+      /// The loop's tags could not be read. Not one of the connect checks, so it ends the connect
+      /// as a failure.
+      /// </summary>
+      NoTags = 13,
     }
 
     public Boolean hasScalings

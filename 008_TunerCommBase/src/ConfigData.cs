@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.IO;
-using ControlStation_Logging;
+using CalroDor_Logging;
 using System.Xml;
 using JalsaLia.Enums;
 using JalsaLia.Enums.Security;
@@ -13,19 +13,6 @@ using TunerCommBase.Signature;
 
 namespace TunerCommBase
 {
-    /// <summary>
-    /// Contract for session persistence: AddSaveData appends one child element named
-    /// MyRestoreNodeName, and RestoreFromXml is handed that child element itself, not its parent.
-    /// </summary>
-    public interface IXMLSaveRestore
-    {
-        void AddSaveData(System.Xml.XmlNode ToThisNode);
-        void RestoreFromXml(System.Xml.XmlNode fromThisNode);
-        string MyRestoreNodeName
-        {
-            get;
-        }
-    }
     /// <summary>
     /// Settings for one tuner session. Limits, lists and login come from settings.xml. Per-session
     /// fields such as LoopID, the session flags and the display colours are saved and restored
@@ -80,7 +67,7 @@ namespace TunerCommBase
         public double OPCTrendUpdateMultiplier = 1.0;
         public  TunerDisplaySettings DisplaySettings = new TunerDisplaySettings();
         public EditDisplaySettings EditDisplay;
-        public LoginMethods LoginMethod = LoginMethods.Basic;
+        public LoginMethods LoginMethod = LoginMethods.BasicAuthentication;
         public ArrayList UserList;
         public XmlNode CommSettings;
         public Dictionary<string, bool> Groups;
@@ -375,17 +362,17 @@ namespace TunerCommBase
                 // Only the exact text Basic selects basic login. Any other value selects Active
                 // Directory.
                 if (XmlNodeTemp.Attributes["Type"].Value == "Basic")
-                    LoginMethod = LoginMethods.Basic;
-                else LoginMethod = LoginMethods.ActiveDirectory;
+                    LoginMethod = LoginMethods.BasicAuthentication;
+                else LoginMethod = LoginMethods.WindowsAuthentication;
             }
             catch
             {
                 // Without an AuthenticationType element, the presence of at least one group
                 // decides the method.
                 if (Groups != null && Groups.Count > 0)
-                    LoginMethod = LoginMethods.ActiveDirectory;
+                    LoginMethod = LoginMethods.WindowsAuthentication;
                 else
-                    LoginMethod = LoginMethods.Basic;
+                    LoginMethod = LoginMethods.BasicAuthentication;
             }
 
         }

@@ -1,8 +1,6 @@
 //Windows dependancy
 using System.Windows.Forms;
 
-using Gigasoft.ProEssentials;
-using Gigasoft.ProEssentials.Enums;
 
 
 namespace TunerCommBase

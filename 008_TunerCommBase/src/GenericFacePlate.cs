@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using TunerCommBase.Classes;
 using TunerCommBase.Interfaces;
 using CalroDor_Logging;
 
@@ -22,12 +21,12 @@ namespace TunerCommBase
 
         private void StateButton_Click(object sender, EventArgs e)
         {
-            owner.myRequestState((TunerCommBase.Classes.State)((Button)sender).Tag);
+            owner.myRequestState((State)((Button)sender).Tag);
         }
 
         private void ModeButton_Click(object sender, EventArgs e)
         {
-            owner.RequestMode((TunerCommBase.Classes.Mode)((Button)sender).Tag);
+            owner.RequestMode((Mode)((Button)sender).Tag);
         }
 
         bool forceSPupdate = false;

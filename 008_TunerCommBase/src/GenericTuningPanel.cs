@@ -3,9 +3,8 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using TunerCommBase.Interfaces;
-using TunerConfigDLL;
 
-using JalsaLia.ControllerSpecification.pid;
+using static JalsaLia.ControllerSpecification.pid;
 namespace TunerCommBase
 {
 	public partial class GenericTuningPanel : TuningPlateBase

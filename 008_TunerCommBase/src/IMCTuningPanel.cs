@@ -4,7 +4,7 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.ComponentModel;
 using JalsaLia.ControllerSpecification;
-using JalsaLia.ControllerSpecification.pid;
+using static JalsaLia.ControllerSpecification.pid;
 
 namespace TunerCommBase
 {
@@ -205,7 +205,7 @@ namespace TunerCommBase
 				string[] sarg = null;
 				float[] data = null;
 				string type = null;
-				((IMCParams)this.Static.myPID.CurrentController.RecommendedTuningInfo).WriteTuningsInfo(ref sarg, ref data, ref type);
+				((IMCParams)this.Static.myPID.CurrentController.RecommendedTuningInfo).WriteTuningsInfo(out sarg, out data, out type);
 				owner.SendTuningsToSystem(data, sarg, type);
 			}
 		}
@@ -230,7 +230,7 @@ namespace TunerCommBase
 				string[] sarg = null;
 				float[] data = null;
 				string type = null;
-				((IMCParams)this.Static.myPID.CurrentController.ExistingTuningInfo).WriteTuningsInfo(ref sarg, ref data, ref type);
+				((IMCParams)this.Static.myPID.CurrentController.ExistingTuningInfo).WriteTuningsInfo(out sarg, out data, out type);
 				owner.SendTuningsToSystem(data, sarg, type);
 			}
 		}

@@ -1,7 +1,6 @@
 using System;
 using System.Timers;
 using JalsaLia;
-using JalsaLia.DeviceCommunications;
 
 namespace TunerCommBase
 {

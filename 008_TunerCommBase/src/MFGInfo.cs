@@ -3,11 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
-using JalsaLia.DeviceCommunications;
-using Gigasoft.ProEssentials;
+using TunerCommBase.Interfaces;
 namespace TunerCommBase
 {
-    public class MFGInfo : MFGInfoBase
+    public class MFGInfo : MFGInfoBase, IOnlineControllerProvider
     {
         #region Member Variables
         /// <summary>
@@ -35,7 +34,7 @@ namespace TunerCommBase
         /// <summary>
         /// A license file with this name must be present for the application to work
         /// </summary>
-        public string DefaultLicenseFileName = "Filename.lic";
+        public string LicenseFileName = "Filename.lic";
         public System.Drawing.Image displayIcon;
         #region Additional Image Support
         public Image RibbonIcon;
@@ -50,7 +49,17 @@ namespace TunerCommBase
         /// <para>must be present in the ProductDefintions of the licence file</para>
         /// </summary>
         public List<int> AcceptableProductIds;
-        public int SingleProductID;
+        public int SingleProductId;
+        /// <summary>
+        /// Enables the site (enterprise) licence request in the configuration tool.
+        /// </summary>
+        public bool EnableEnterpriseLicense = false;
+        /// <summary>
+        /// Product name without edition, and the tuner's executable name: the configuration tool
+        /// uses them to find a running tuner.
+        /// </summary>
+        public string BaseProductName = "";
+        public string EXEName = "";
 
         /// <summary>
         /// Product Name string that will be used in XML retuning files and possibly other places.
@@ -75,6 +84,7 @@ namespace TunerCommBase
         public string ConfigToolEXEName = "ConfigTool.exe";
 
         public string[] CommDlls = new string[0];
+        string[] IOnlineControllerProvider.CommDlls { get { return CommDlls; } }
         /// <summary>
         /// The name of the file retuning reference file. Could be "quickbuffer.xml"
         /// for example
@@ -137,8 +147,8 @@ namespace TunerCommBase
             retInfo.ServerConnectionGroupText = ServerConnectionGroupText;
             retInfo.ServerConnectButtonImage = ServerConnectButtonImage;
             retInfo.ServerConnectButtonText = ServerConnectButtonText;
-            retInfo.DefaultLicenseFileName = DefaultLicenseFileName;
-            retInfo.SingleProductID = SingleProductID;
+            retInfo.LicenseFileName = LicenseFileName;
+            retInfo.SingleProductId = SingleProductId;
 
             retInfo.RibbonIcon = RibbonIcon;
             retInfo.WideProductLogo = WideProductLogo;

@@ -27,7 +27,7 @@ namespace TunerCommBase
             this.Config = Config;
             this.MFG = MFG;
             bool GroupIgnore = false;
-            if (Config.LoginMethod == JalsaLia.Enums.Security.LoginMethods.Group)
+            if (Config.LoginMethod == JalsaLia.Enums.Security.LoginMethods.WindowsAuthentication)
             {
                 if (Config.Groups != null && Config.Groups.Count != 0)
                 {

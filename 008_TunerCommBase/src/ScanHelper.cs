@@ -5,7 +5,6 @@ using System.Text;
 using System.Windows.Forms;
 using CalroDor_Logging;
 using System.Threading;
-using LicensingLibrary;
 using System.Diagnostics;
 
 namespace TunerCommBase

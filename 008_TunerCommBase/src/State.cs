@@ -28,3 +28,23 @@ namespace TunerCommBase
 		}
 	}
 }
+
+namespace TunerCommBase
+{
+    /// <summary>
+    /// One controller mode. Enabled when the value read from EnabledTag (CurrentEnabledValue)
+    /// equals EnabledValue; requested by writing RequestValue to RequestTag, and cancelled by
+    /// writing CancelValue.
+    /// </summary>
+    public class Mode
+    {
+        public string Name;
+        public string EnabledTag;
+        public string EnabledValue;
+        public string CurrentEnabledValue;
+        public string RequestTag;
+        public string RequestValue;
+        public string CancelValue;
+        public bool Enabled = false;
+    }
+}

@@ -8,6 +8,10 @@ namespace TunerCommBase
         /// <summary>
         /// NONE is first, so it is the default value.
         /// </summary>
-        NONE, AUTO, MANUAL
+        NONE, AUTO, MANUAL,
+        /// <summary>
+        /// Names the plug-in faceplates read: the CO (CV) is written in MANUAL, the SP (SV) in AUTO.
+        /// </summary>
+        CO = MANUAL, CV = MANUAL, SP = AUTO, SV = AUTO
     };
 }

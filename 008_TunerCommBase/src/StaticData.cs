@@ -5,14 +5,11 @@ using System.Data;
 using System.Linq;
 
 using JalsaLia;
-using JalsaLia.Response;
+using static JalsaLia.Response;
 using JalsaLia.ControllerSpecification;
 using TunerCommBase.Coordination;
-using JalsaLia.FittingEvaluation;
-using TunerCommBase.RightSideControls.PropertyMVC;
 using JalsaLia.Enums;
-using JalsaLia.IMC;
-using JalsaLia.TestResponse;
+using static JalsaLia.TestResponse;
 using JalsaLia.Enums.Modeling;
 
 namespace TunerCommBase
@@ -83,7 +80,7 @@ namespace TunerCommBase
         public int spCol = -1;
 
         public bool FloatTime;
-        private int dUnits = (int)TimeUnits.Seconds;
+        private int dUnits = (int)TimeUnits.Sec;
         /// <summary>
         /// Setting this recomputes AvgSampleTime from AllTags. computeTSample reads FloatTime, so
         /// set FloatTime first.
@@ -165,8 +162,8 @@ namespace TunerCommBase
                 CommLink.PIDLookupName_Changed += new EventHandler(LivePID_Changed);
                 CommLink.PIDLimits_Changed += new EventHandler(LivePID_Changed);
             }
-            pidPonE = myPID.CurrentController.propOn == JalsaLia.Enums.PIDSpec.ON_EM.ON_ENABLED;
-            pidDonE = myPID.CurrentController.derivOn == JalsaLia.Enums.PIDSpec.ON_EM.ON_ENABLED;
+            pidPonE = myPID.CurrentController.propOn == JalsaLia.Enums.PIDSpec.ON_EM.On_ERROR;
+            pidDonE = myPID.CurrentController.derivOn == JalsaLia.Enums.PIDSpec.ON_EM.On_ERROR;
         }
 
         /// <summary>
@@ -265,11 +262,11 @@ namespace TunerCommBase
                 if (FloatTime)
                 {
                     d = PVData.TimeStamp[p - 1].ToOADate() - PVData.TimeStamp[0].ToOADate();
-                    if (dUnits == (int)TimeUnits.Milliseconds)
+                    if (dUnits == (int)TimeUnits.mSec)
                         d /= 1000;
-                    else if (dUnits == (int)TimeUnits.Minutes)
+                    else if (dUnits == (int)TimeUnits.Min)
                         d *= 60;
-                    else if (dUnits == (int)TimeUnits.Hours)
+                    else if (dUnits == (int)TimeUnits.Hr)
                         d *= 3600;
                 }
                 else
@@ -577,8 +574,8 @@ namespace TunerCommBase
             if (myPID.ControllerList.Contains(pidLookupName))
             {
                 myPID.SetCurrentController(pidLookupName);
-                myPID.CurrentController.derivOn = pidDonE ? JalsaLia.Enums.PIDSpec.ON_EM.ON_ENABLED : JalsaLia.Enums.PIDSpec.ON_EM.OFF_DISABLED;
-                myPID.CurrentController.propOn = pidPonE ? JalsaLia.Enums.PIDSpec.ON_EM.ON_ENABLED : JalsaLia.Enums.PIDSpec.ON_EM.OFF_DISABLED;
+                myPID.CurrentController.derivOn = pidDonE ? JalsaLia.Enums.PIDSpec.ON_EM.On_ERROR : JalsaLia.Enums.PIDSpec.ON_EM.On_Meas;
+                myPID.CurrentController.propOn = pidPonE ? JalsaLia.Enums.PIDSpec.ON_EM.On_ERROR : JalsaLia.Enums.PIDSpec.ON_EM.On_Meas;
 
                 myPID.PVMin = float.Parse(fromThisNode.Attributes["InMin"].Value);
                 myPID.PVMax = float.Parse(fromThisNode.Attributes["InMax"].Value);
@@ -636,7 +633,7 @@ namespace TunerCommBase
                         Params[1] = float.Parse(fromThisNode.Attributes["Taup"].Value);
                         Params[2] = float.Parse(fromThisNode.Attributes["ThetaP"].Value);
                         break;
-                    case ModelTypes.Integrator:
+                    case ModelTypes.FOPDTint:
                         Params = new double[3];
                         Params[0] = float.Parse(fromThisNode.Attributes["Kp"].Value);
                         Params[1] = float.Parse(fromThisNode.Attributes["COss"].Value);

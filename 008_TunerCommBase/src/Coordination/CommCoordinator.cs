@@ -1,4 +1,4 @@
-using ControlStation_Logging;
+using CalroDor_Logging;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -66,6 +66,7 @@ namespace TunerCommBase.Coordination
             providersByCommId = new Dictionary<string, CommProvider>();
             providersByLoopIdType = new Dictionary<string, CommProvider>();
             servers = new Dictionary<string, ServerDef>();
+            Servers = new ReadOnlyCollection<ServerInfoBase>(new List<ServerInfoBase>());
             foreach (var p in ProviderRefs)
             {
                 AddProvider(p.DLLPath, AllowedOnlineMfgs, p.UniqueId);
@@ -116,23 +117,33 @@ namespace TunerCommBase.Coordination
                 string providerPath = Path.Combine(myFilePath, DllPath);
                 log.LogDebugMessage(providerPath);
                 Assembly asmb = Assembly.LoadFrom(providerPath);
-                Type[] types = asmb.GetTypes();
+                Type[] types;
+                try
+                {
+                    types = asmb.GetTypes();
+                }
+                catch (ReflectionTypeLoadException tle)
+                {
+                    // Types whose base cannot be loaded here (the WPF panels under Mono) are left
+                    // out; the provider is built from the types that did load.
+                    log.LogException(tle);
+                    types = tle.Types.Where(t => t != null).ToArray();
+                }
                 CommProvider newProvider = null;
                 foreach (var t in types)
                 {
                     // Only types deriving directly from CommProvider or MFGAdminProviderBase are
                     // picked up. A type that inherits through an intermediate class is ignored.
-                    if (t.BaseType == typeof(CommProvider))
+                    if (t.BaseType == typeof(CommProvider) && newProvider == null)
                     {
                         log.LogDebugMessage("commprov");
                         log.LogDebugMessage(t.FullName);
                         newProvider = Activator.CreateInstance(t) as CommProvider;
                         // With no UniqueId, the first CommProvider type found wins. Otherwise
                         // instances are created and dropped until one reports the requested
-                        // UniqueID.
-                        if (UniqueId == "") { break; }
-                        else if (newProvider.UniqueID == UniqueId) { break; }
-                        else newProvider = null;
+                        // UniqueID. The scan goes on, so admin types listed after it are still
+                        // registered.
+                        if (UniqueId != "" && newProvider.UniqueID != UniqueId) newProvider = null;
                     }
                     else if (t.BaseType == typeof(MFGAdminProviderBase))
                     {

@@ -4,7 +4,7 @@ using System.Xml;
 using System.Collections.Generic;
 using TunerCommBase;
 using TunerCommBase.Coordination;
-using BaseOPCComm;
+using static TunerCommBase.BaseOPCComm;
 using OPCDA.NET;
 using CalroDor_Logging;
 

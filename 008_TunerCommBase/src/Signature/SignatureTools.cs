@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using System.IO;
 using System.Globalization;
 using System.Runtime.Serialization;
-using BaseOPCComm;
+using static TunerCommBase.BaseOPCComm;
 using OPCDA.NET;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Drawing;

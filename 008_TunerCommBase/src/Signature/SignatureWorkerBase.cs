@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using TunerCommBase;
 using TunerCommBase.Coordination;
-using BaseOPCComm;
+using static TunerCommBase.BaseOPCComm;
 using CalroDor_Logging;
 namespace TunerCommBase.Signature
 {

@@ -18,7 +18,7 @@ namespace TunerCommBase.TestingHelpers
         int Connect(OPC.Common.Host accessInfo, string SrvName);
         void Disconnect();
         string GetItemID(string itemDataID);
-        int GetStatus(out OPCDA.SERVERSTATUS serverStatus);
+        int GetStatus(ref OPCDA.SERVERSTATUS serverStatus);
         ItemProperties[] GetProperties(string[] itemIDs, bool returnValues, int[] propertyIDs);
         OpcGroup GetGroup();
 

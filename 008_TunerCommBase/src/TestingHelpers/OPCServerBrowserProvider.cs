@@ -24,7 +24,7 @@ namespace TunerCommBase.TestingHelpers
         /// Adapts the interface's ref parameter to the base out parameter. Whatever array the
         /// caller passes in is replaced.
         /// </summary>
-        void IOpcServerBrowser.GetServerList(ref string[] println)
+        void IOpcServerBrowser.GetServerList(out string[] println)
         {
             base.GetServerList(out println);
         }

@@ -41,7 +41,7 @@ namespace TunerCommBase.Signature.SigManager
 			{
 				try
 				{
-					var loop = SignatureTools.ImportSignature(src.SourceXml, OnlineControllerList, src.SigName);
+					var loop = SignatureTools.ImportSignature(src.SourceXml, OnlineControllerList, src.SigName, false);
 
 					//if the loop is successfully imported, add it to the loops I know about.
 					if (loop != null)
@@ -114,11 +114,6 @@ namespace TunerCommBase.Signature.SigManager
         }
 	}
 
-    public interface ISigXMLSource
-    {
-        IEnumerable<SigSource> GetSigSources();
-    }
-
     public class SigSource
     {
         public string GroupName { get; set; }
@@ -136,7 +131,7 @@ namespace TunerCommBase.Signature.SigManager
         /// </summary>
         /// <param name="IntrinsicSignaturesPath">the path that contains subfolders, representing collections of sigs.</param>
         /// <param name="CustomSignaturesPath">the path of the directory that contains all the custom sigs.</param>
-        public SigXMLFileSource(string IntrinsicSignaturesPath, string CustomSignaturesPath)
+        public SigXMLFileSource(string IntrinsicSignaturesPath, string CustomSignaturesPath = null)
         {
             if (CustomSignaturesPath != null)
                 AddFiles(CustomSignaturesPath, "Custom", sources);
