@@ -726,7 +726,7 @@ namespace TunerCommBase.Signature
                                     foreach (string s in tags.States)
                                     {
                                         newsub = new StdLoopTagInfo(s, Parent);
-                                        newsub.type = typeof(SignatureTools.StateType);
+                                        newsub.type = typeof(State);
                                         tryReadManualSpec(child, tags, ref newsub);
                                         Parent.Children.Add(newsub);
                                     }
@@ -735,7 +735,7 @@ namespace TunerCommBase.Signature
                                     foreach (string s in tags.Modes)
                                     {
                                         newsub = new StdLoopTagInfo(s, Parent);
-                                        newsub.type = typeof(SignatureTools.ModeType);
+                                        newsub.type = typeof(Mode);
                                         tryReadManualSpec(child, tags, ref newsub);
                                         Parent.Children.Add(newsub);
                                     }
@@ -744,7 +744,7 @@ namespace TunerCommBase.Signature
                                     foreach (PIDInfo pid in tags.PIDTypes)
                                     {
                                         newsub = new StdLoopTagInfo(pid.pidDisplayName, Parent);
-                                        newsub.type = typeof(SignatureTools.PIDType);
+                                        newsub.type = typeof(PIDInfo);
                                         tryReadManualSpec(child, tags, ref newsub);
                                         Parent.Children.Add(newsub);
                                     }
