@@ -6,7 +6,7 @@ using System.IO;
 using System.Windows.Forms;
 using System.Xml;
 using C1.Win.C1Ribbon;
-using csLogging;
+using CalroDor_Logging;
 
 using JalsaLia;
 using JalsaLia.Collections;
