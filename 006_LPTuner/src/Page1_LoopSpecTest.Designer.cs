@@ -7,21 +7,11 @@ using System.Threading;
 using Microsoft.Win32;
 using C1.Win.C1Ribbon;
 
-using FarPoint.Win;
-using FarPoint.Win.Spread;
-using FarPoint.Win.Spread.CellType;
-
-using Gigasoft.ProEssentials;
-using Gigasoft.ProEssentials.Enums;
-using Gigasoft.ProEssentials.EventArg;
-
 using TunerCommBase;
-using Loops;
 using TunerCommBase.Signature;
 using TunerCommBase.Coordination;
 using LP_Tuner.Forms.Panels;
 using LP_Tuner.TestingHelpers;
-using LP_Structs;
 
 namespace LP_Tuner
 {

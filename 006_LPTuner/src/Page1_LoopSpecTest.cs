@@ -8,20 +8,12 @@ using System.Threading;
 using Microsoft.Win32;
 using System.Collections;
 using C1.Win.C1Ribbon;
-using Gigasoft.ProEssentials;
-
-using Gigasoft.ProEssentials.Enums;
-using Gigasoft.ProEssentials.EventArg;
-
 using TunerCommBase;
-using Loops;
 using TunerCommBase.Signature;
 using TunerCommBase.Coordination;
 using LP_Tuner.Forms.Panels;
 using LP_Tuner.TestingHelpers;
-using LP_Structs;
 using System.Collections.ObjectModel;
-using LP_Common;
 
 
 namespace LP_Tuner

@@ -9,19 +9,11 @@ using C1.Win.C1Ribbon;
 using CalroDor_Logging;
 
 using JalsaLia;
-using JalsaLia.Collections;
-using JalsaLia.ControllerSpecification.pid;
-using JalsaLia.SaveRestore;
+using static JalsaLia.ControllerSpecification.pid;
 using LP_Tuner.Forms;
-using LP_Tuner.Forms.Explain;
-using LP_Tuner.Forms.Options;
 using LP_Tuner.Forms.Panels;
-using LP_Tuner.Main.Plotters;
-using LP_Tuner.Reports;
-using LP_Tuner.SubSetup;
 using TunerCommBase;
 using TunerCommBase.Coordination;
-using TunerCommBase.SaveRestore;
 
 namespace LP_Tuner
 {
@@ -513,7 +505,7 @@ namespace LP_Tuner
 
 		private void ribbonButton3_Click(object sender, EventArgs e)
 		{
-			Config.EditDisplaySettings(ConfigData.EditDisplayTab.TrendObject);
+			Config.EditDisplaySettings(ConfigData.EditDisplayTab.OPC);
 			ImplementSettings();
 		}
 		private void ImplementSettings()
@@ -689,8 +681,8 @@ namespace LP_Tuner
 				DateTime meZoomMinTime = DateTime.FromOADate(trend1.PeGrid.Zoom.MinX); 
 				DateTime meZoomMaxTime = DateTime.FromOADate(trend1.PeGrid.Zoom.MaxX);
 
-				myComm.LiveData.CO.FindValue(meZoomMinTime, ref StartIndex);
-				myComm.LiveData.CO.FindValue(meZoomMaxTime, ref EndIndex);
+				myComm.LiveData.CO.FindValue(meZoomMinTime, out StartIndex);
+				myComm.LiveData.CO.FindValue(meZoomMaxTime, out EndIndex);
 
 				SaveFileDialog saveFileDialog1 = new SaveFileDialog();
 				saveFileDialog1.InitialDirectory = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop);
@@ -824,7 +816,7 @@ namespace LP_Tuner
 
 		private void ribbonButton3_Click_1(object sender, EventArgs e)
 		{
-			Config.EditDisplaySettings(ConfigData.EditDisplayTab.TrendObject);
+			Config.EditDisplaySettings(ConfigData.EditDisplayTab.OPC);
 			ImplementSettings();
 		}
 		#region "SWOOP" Things
@@ -979,8 +971,8 @@ namespace LP_Tuner
                 {
                     DateTime meZoomMinTime = DateTime.FromOADate(trend1.PeGrid.Zoom.MinX);
                     DateTime meZoomMaxTime = DateTime.FromOADate(trend1.PeGrid.Zoom.MaxX);
-                    myComm.LiveData.CO.FindValue(meZoomMinTime, ref StartIndex);
-                    myComm.LiveData.CO.FindValue(meZoomMaxTime, ref EndIndex);
+                    myComm.LiveData.CO.FindValue(meZoomMinTime, out StartIndex);
+                    myComm.LiveData.CO.FindValue(meZoomMaxTime, out EndIndex);
 
                     // A zoomed span needs more than 10 samples; smaller spans do nothing and show
                     // nothing.
@@ -1096,7 +1088,7 @@ namespace LP_Tuner
 			RibbonForm1 m = RibbonForm1.CreateTopLevelForm(_configData, mfg.FreshCopy(), null, false, null);
 			// This is set before the session is restored from _doc.
 			_configData.thisIsAStatsSession = true;
-			m.RestoreSession(null, TunerCommBase.SaveRestore.SessionOpenMode.Replace, _doc);
+			m.RestoreSession(null, TunerCommBase.SaveRestore.SessionOpenMode.Default, _doc);
 		}
 		#endregion
 

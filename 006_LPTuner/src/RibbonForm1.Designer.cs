@@ -60,7 +60,7 @@ namespace LP_Tuner
 
                 this.Click += (delegate
                     {
-                        loadDocument(FullFileName, TunerCommBase.SaveRestore.SessionOpenMode.Online, null);
+                        loadDocument(FullFileName, TunerCommBase.SaveRestore.SessionOpenMode.Default, null);
                     });
             }
 

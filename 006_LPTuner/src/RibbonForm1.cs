@@ -571,7 +571,7 @@ namespace LP_Tuner
                     {
                         this.sBar_ServerName.Text = "Connection Status: Connected to " + CommCoord.CurrentComm.friendlyName + " as " + Config.UserName;
                     }
-                    else if ((CommCoord.CurrentComm != null) && (CommCoord.CurrentComm.Status == ConnectionStatus.Neither))
+                    else if ((CommCoord.CurrentComm != null) && (CommCoord.CurrentComm.Status == ConnectionStatus.Connecting))
                     {
                         this.sBar_ServerName.Text = "Connection Status: Connecting to " + CommCoord.CurrentComm.friendlyName + " as " + Config.UserName;
                     }
@@ -825,7 +825,7 @@ namespace LP_Tuner
         /// Needs restoreObjects, so RibbonForm1_Load must have run. Config is one of the restored
         /// objects, which is why the restored flag is set again after the restore.
         /// </summary>
-        public void RestoreSession(string fileName, SaveRestore.SessionOpenMode Mode = SaveRestore.SessionOpenMode.Online, XmlDocument orSessionData = null)
+        public void RestoreSession(string fileName, SaveRestore.SessionOpenMode Mode = SaveRestore.SessionOpenMode.Default, XmlDocument orSessionData = null)
         {
 
             try
@@ -839,7 +839,7 @@ namespace LP_Tuner
 
                 //If this was from statistics file - restore data
 
-                if (Mode == SaveRestore.SessionOpenMode.Statistics)
+                if (Mode == SaveRestore.SessionOpenMode.Stats)
                 {
                     if (Static.AllTags == null)
                     {
@@ -902,9 +902,9 @@ namespace LP_Tuner
                     }
                     else
                     {
-                        if (Mode == SaveRestore.SessionOpenMode.Statistics) this.Text = "[Statistics]" + Config.LoopID + " - " + Config.myMFGInfo.ProductName;
-                        if (Mode == SaveRestore.SessionOpenMode.Offline) this.Text = "[Offline]" + Config.LoopID + " - " + Config.myMFGInfo.ProductName;
-                        if (Mode == SaveRestore.SessionOpenMode.Online) this.Text = "[Statistics]" + Config.LoopID + " - " + Config.myMFGInfo.ProductName;
+                        if (Mode == SaveRestore.SessionOpenMode.Stats) this.Text = "[Statistics]" + Config.LoopID + " - " + Config.myMFGInfo.ProductName;
+                        if (Mode == SaveRestore.SessionOpenMode.Tune) this.Text = "[Offline]" + Config.LoopID + " - " + Config.myMFGInfo.ProductName;
+                        if (Mode == SaveRestore.SessionOpenMode.Default) this.Text = "[Statistics]" + Config.LoopID + " - " + Config.myMFGInfo.ProductName;
 
                         SetStatusBar(Config.LoopID);
                     }

@@ -140,7 +140,7 @@ namespace LP_Tuner.Forms
                         {
                             if (openFileDialog1.FileName.ToUpper().EndsWith(".XML"))
                             {
-                                owner.RestoreSession(openFileDialog1.FileName, StatisticsOnly ? TunerCommBase.SaveRestore.SessionOpenMode.STATS_ONLY : TunerCommBase.SaveRestore.SessionOpenMode.WHOLE_ENCHILADA, null);
+                                owner.RestoreSession(openFileDialog1.FileName, StatisticsOnly ? TunerCommBase.SaveRestore.SessionOpenMode.Stats : TunerCommBase.SaveRestore.SessionOpenMode.Default, null);
                                 return;
                             }
                             else

@@ -610,19 +610,19 @@ namespace LP_Tuner.Forms {
             if (_result == DialogResult.OK) {
                 try {
                     if (openFileDialog1.FileName.ToUpper().EndsWith(".DBF")) {
-                        DataParser.dbfreader(openFileDialog1.FileName, ref data);
+                        DataParser.dbfreader(openFileDialog1.FileName, out data);
                         floatTime = false;
 
                     } else if (openFileDialog1.FileName.ToUpper().EndsWith(".XML")) {
                         if (Config.thisIsAStatsSession) owner.RestoreStatSession(openFileDialog1.FileName, null);
-                        else owner.RestoreSession(openFileDialog1.FileName, TunerCommBase.SaveRestore.SessionOpenMode.ALL_BUT_DATA, null);
+                        else owner.RestoreSession(openFileDialog1.FileName, TunerCommBase.SaveRestore.SessionOpenMode.Tune, null);
 
                         OkToGoToNextStep = nextOk;
                         return;
 
                     } else {
                         int retVal = 0;
-                        DataParser.TryThis(openFileDialog1.FileName, ref data, ref retVal);
+                        DataParser.TryThis(openFileDialog1.FileName, out data, out retVal);
                         // A retVal of -1 means no time units were found, so the data keeps index
                         // time. Any other value is stored as the time unit.
                         floatTime = (retVal != -1);

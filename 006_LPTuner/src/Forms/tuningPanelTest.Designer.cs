@@ -41,7 +41,7 @@ namespace LP_Tuner.Forms
 
         private void InitializeComponent()
         {
-            this.genericTuningsPlate1 = new LP_Tuner.Forms.GenericTuningsAdjust();
+            this.genericTuningsPlate1 = new LP_Tuner.GenericTuningsAdjust();
             this.SuspendLayout();
             // 
             // genericTuningsPlate1

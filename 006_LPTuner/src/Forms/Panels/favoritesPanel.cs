@@ -59,7 +59,7 @@ namespace LP_Tuner.Forms.Panels
                 // While the current connection is still being attempted, selection-driven calls
                 // cannot turn the next step off; the value is forced to true before it reaches the
                 // owner and the controls.
-                if (CommCoord.CurrentComm != null && CommCoord.CurrentComm.Status == ConnectionStatus.AttemptingConnection)
+                if (CommCoord.CurrentComm != null && CommCoord.CurrentComm.Status == ConnectionStatus.Connecting)
                     value = true;
                 owner.SetNextOk(value);
                 _nextOk = value;
@@ -286,7 +286,7 @@ namespace LP_Tuner.Forms.Panels
                         var typeName = r.Attributes["LoopIdentificationType"].Value;
                         LoopIdentificationBase id = this.CommCoord.GetNewLoopIdentification(typeName);
                         LoopIdentificationBase.PropertyStrings ps = new LoopIdentificationBase.PropertyStrings();
-                        id.GetFavoritesInfo(r, ref ps);
+                        id.GetFavoritesInfo(r, out ps);
                         signame = ps.SigName;
                         id.Signature = owner.FindSig(ps.SigName);
                         id.Server = CommCoord.Servers.Where(s => s.GetType().Name == ps.ServerTypeName && s.FriendlyName == ps.ServerFriendlyName).FirstOrDefault();

@@ -415,7 +415,7 @@ namespace LP_Tuner.Forms.Panels
         #region Loop Spec Browsing
         public void ScanLoopSpec()
         {
-            var mgr = new SignatureManager(new SignatureManagerSettings(), new SigXMLFileSource(Application.StartupPath + "\\Loop_Signatures\\"));
+            var mgr = new SignatureManager(new SignatureManagerSettings(), new SigXMLFileSource(Application.StartupPath + "\\Loop_Signatures\\", null));
 
             var sigs = mgr.AvailableSignatures.ToArray();
             this.sigs = sigs;
