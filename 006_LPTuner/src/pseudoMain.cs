@@ -44,7 +44,8 @@ namespace LP_Tuner
         /// </summary>
         public Thread MainOnNewThread(MFGInfo MFG, ReadOnlyCollection<string> args)
         {
-            myThread = new Thread(Main);
+            myThread = new Thread(o => { Main(o); if (Application.OpenForms.Count > 0) Application.Run(); });
+            myThread.SetApartmentState(ApartmentState.STA);
             myThread.Start(new mainParams(MFG, args));
             return myThread;
         }
@@ -67,6 +68,9 @@ namespace LP_Tuner
 
                 // Config has to exist before the coordinator, which takes its CommSettings.
                 Config = new ConfigData(MFG, null);
+                // Throws the texts reported below unless the licence is in force; sets the
+                // permissions, the licence information and the online controller codes.
+                TunerLicense.Check(Config, MFG);
 
                 CommCoord = new CommCoordinator 
                 (
@@ -82,16 +86,17 @@ namespace LP_Tuner
                 if (!Password.passed) Password.ShowDialog();
                 if (Password.passed)
                 {
+                    // No comm exists before a loop is chosen; CreateIComm links each one it makes.
                     MainComm = CommCoord.CurrentComm;
-                    MainComm.LinkWithCoordinators(MFG);
+                    if (MainComm != null) MainComm.LinkWithCoordinators(MFG);
                     Static = new StaticData(CommCoord, Config.QuickListControllers);
                     Config.UserName = Password.UserName;
                     Config.CanChangeTunings = Password.CanChangeTunings;
-                    // Loop IDs passed as arguments are rejected for online users. The exception
-                    // lands in the generic branch of the catch.
+                    // Loop IDs passed as arguments open that loop for online users, after the
+                    // licence and password checks above.
                     if (args != null && args.Count > 0 && Config.Permissions.Online)
                     {
-                        throw new NotSupportedException();
+                        RibbonForm1.CreateTopLevelForm(Config, MFG, args);
                     }
                     else if ((Config.Permissions.Online && !Config.Permissions.Offline && !Config.Permissions.Stats && !Config.Permissions.Browse) && ((args == null) || (args.Count == 0)))
                     {
@@ -105,11 +110,11 @@ namespace LP_Tuner
                     }
                     else
                     {
-                        // The arguments must match a constructor of RibbonType in this order. This
-                        // path passes MainComm where the other passes the coordinator.
-                        MFG.RibbonForm = Activator.CreateInstance(MFG.RibbonType, new object[] { Config, Static, MainComm, MFG });
+                        // The arguments must match a constructor of RibbonType in this order.
+                        MFG.RibbonForm = Activator.CreateInstance(MFG.RibbonType, new object[] { Config, Static, CommCoord, MFG });
+                        if (MFG.RibbonForm is Form) ((Form)MFG.RibbonForm).Show();
                     }
-                    MainComm.Disconnect();
+                    if (MainComm != null) MainComm.Disconnect();
                 }
                 else
                 {
@@ -140,7 +145,7 @@ namespace LP_Tuner
                 {
                     MessageBox.Show("The License File specified in the configuration tool does not exist.  Please contact support@vendor.example to if you are having trouble locating your license file.", "License File Missing", System.Windows.Forms.MessageBoxButtons.OK);
                 }
-                else if (e.Message.ToLower().Contains("loop-pro tuner could not access the license file"))
+                else if (e.Message.ToLower().Contains("could not access the license file"))
                     MessageBox.Show(e.Message, "Could Not Access License File");
                 else if (e.Message.ToLower().Contains("license has expired"))
                 {

@@ -1,0 +1,33 @@
+using System;
+using System.Collections.ObjectModel;
+using System.Windows.Forms;
+using TunerCommBase;
+
+namespace LP_Tuner
+{
+    /// <summary>The program's entry: the product's manufacturer information, then pseudoMain's start.</summary>
+    static class Program
+    {
+        [STAThread]
+        static void Main(string[] args)
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+
+            MFGInfo mfg = new MFGInfo("mfgAny")
+            {
+                ProductName = "TUNER",
+                ProductStorageLocation = "TUNER",
+                DefaultLicenseFileName = "TUNER.lic",
+                SingleProductID = 123808,
+                // the communication plug-ins, beside the program
+                CommDlls = new[] { "ABComm.dll", "DVComm.dll", "NorteVik.dll" }
+            };
+
+            new pseudoMain().LaunchMain(mfg, new ReadOnlyCollection<string>(args));
+
+            // The last tuner window ends the message loop when it closes.
+            if (Application.OpenForms.Count > 0) Application.Run();
+        }
+    }
+}
