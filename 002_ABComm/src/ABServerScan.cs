@@ -298,7 +298,7 @@ namespace ABComm
                         oSrv,
                         possibleLoopName,
                         subTags,
-                        ref MatchedLoop
+                        out MatchedLoop
                         );
             }
             return newNodes;

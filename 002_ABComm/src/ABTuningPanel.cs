@@ -5,7 +5,7 @@ using System.Xml.Serialization;
 
 using TunerCommBase;
 using JalsaLia;
-using JalsaLia.ControllerSpecification.pid;
+using static JalsaLia.ControllerSpecification.pid;
 
 namespace ABComm
 {

@@ -246,7 +246,7 @@ namespace DVComm
 				// none matches.
 				for (int i = 0; (i < sigMatchers.Length) && !Matched; i++)
 				{
-					Matched = sigMatchers[i].MatchSignature(oSrv, possibleLoopName, OtherTags, ref MatchedLoop);
+					Matched = sigMatchers[i].MatchSignature(oSrv, possibleLoopName, OtherTags, out MatchedLoop);
 				}
 
 			return ChildNodes;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using OPCDA.NET;
 using TunerCommBase;
-using TunerCommBase.Platform;
 using TunerCommBase.Signature;
 using TunerCommBase.TestingHelpers;
 

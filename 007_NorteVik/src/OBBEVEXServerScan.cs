@@ -265,7 +265,7 @@ namespace NorteVik
             // Matchers are tried in order, and the first match ends the loop.
             for (int i = 0; i < sigMatchers.Length && !found; i++)
             {
-                found = sigMatchers[i].MatchSignature(oSrv, nodeName, tagsSeen, ref MatchedLoop);
+                found = sigMatchers[i].MatchSignature(oSrv, nodeName, tagsSeen, out MatchedLoop);
             }
 
             return children;

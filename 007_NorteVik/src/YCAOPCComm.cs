@@ -208,6 +208,14 @@ namespace NorteVik
             base.SendTuningsToSystem(PValue, IValue, DValue, true);
         }
 
+        /// <summary>
+        /// Writes a value to a tag as it is, unscaled (an empty ID).
+        /// </summary>
+        private void WriteValue(string Tag, object value)
+        {
+            WriteValue(Tag, value, "", null);
+        }
+
         private static string RemoveQuotes(string value)
         {
             // Null is passed through unchanged.

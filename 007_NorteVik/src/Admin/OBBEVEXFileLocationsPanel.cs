@@ -100,7 +100,15 @@ namespace NorteVik.Admin
             // method catches it. The designer default is "13".
             theDefinition.OpMarkNumber = int.Parse(txtOpMark.Text);
 
+            // Only the chosen notification is saved, after a blank choice has been reset to None.
             CheckandFixOptions();
+            if (cb_WriteAlarmType.SelectedIndex == 1)
+                theDefinition.OPCWriteToBlock = txtWriteBlock.Text;
+            else if (cb_WriteAlarmType.SelectedIndex == 2)
+            {
+                theDefinition.ScriptPath = txtScriptPath.Text;
+                theDefinition.ScriptArguments = txtScriptArgs.Text;
+            }
 
             return theDefinition;
         }
@@ -118,6 +126,9 @@ namespace NorteVik.Admin
             txt_ComputerName.Enabled = rb_RemoteHost.Checked;
 
             txtOpMark.Text = theDefinition.OpMarkNumber.ToString();
+            txtWriteBlock.Text = theDefinition.OPCWriteToBlock;
+            txtScriptPath.Text = theDefinition.ScriptPath;
+            txtScriptArgs.Text = theDefinition.ScriptArguments;
 
             chkCustomName.Checked = theDefinition.FriendlyName != "";
             txt_CustomName.Enabled = chkCustomName.Checked;

@@ -9,7 +9,7 @@ namespace NorteVik.Admin
     /// </summary>
     public partial class frm_OPCServerTest_WPF : UserControl
     {
-        private OPC.Common.Host _myHost;
+        private global::OPC.Common.Host _myHost;
         private string _myProgID;
         private string _myClassID;
 
@@ -20,7 +20,7 @@ namespace NorteVik.Admin
 
         public event MyControlEventHandler OnButtonClick;
 
-        public OPC.Common.Host MyHostInfo { get { return _myHost; } set { _myHost = value; } }
+        public global::OPC.Common.Host MyHostInfo { get { return _myHost; } set { _myHost = value; } }
         public string MyProgId { get { return _myProgID; } set { _myProgID = value; } }
         public string MyClassID { get { return _myClassID; } set { _myClassID = value; } }
         public void RunOPCServerTest() { }
@@ -34,7 +34,7 @@ namespace NorteVik.Admin
         /// <summary>
         /// Only stores the host, ProgID and class ID; no test starts here.
         /// </summary>
-        public frm_OPCServerTest_WPF(OPC.Common.Host _Host, string _ProgID, string _ClassID)
+        public frm_OPCServerTest_WPF(global::OPC.Common.Host _Host, string _ProgID, string _ClassID)
         {
             InitializeComponent();
             _myHost = _Host;
