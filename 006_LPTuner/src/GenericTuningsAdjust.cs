@@ -87,11 +87,11 @@ namespace LP_Tuner
 
 
 			string units;
-			if (pid.DataTimeUnits == JalsaLia.Enums.Modeling.TimeUnits.ms)
+			if (pid.DataTimeUnits == JalsaLia.Enums.Modeling.TimeUnits.mSec)
 				units = "(ms)";
-			else if (pid.DataTimeUnits == JalsaLia.Enums.Modeling.TimeUnits.min)
+			else if (pid.DataTimeUnits == JalsaLia.Enums.Modeling.TimeUnits.Min)
 				units = "(min)";
-			else if (pid.DataTimeUnits == JalsaLia.Enums.Modeling.TimeUnits.hrs)
+			else if (pid.DataTimeUnits == JalsaLia.Enums.Modeling.TimeUnits.Hr)
 				units = "(hrs)";
 			else
 				units = "(sec)";

@@ -178,14 +178,14 @@ namespace LP_Tuner
         {
             // With a PID controller an SOPDTLead model is switched to SOPDT, and with any other
             // controller an SOPDT model is switched to SOPDTLead.
-            if (Static.myPID.CurrentController.showPID && Static.ModelOrder == ModelTypes.SOPDTLead)
+            if (Static.myPID.CurrentController.showPID && Static.ModelOrder == ModelTypes.SOPDTintCO)
             {
-                SetCurrentModelType(ModelTypes.SOPDT);
+                SetCurrentModelType(ModelTypes.FOPDTintCO);
                 Static.firethecludge();
             }
-            if (!Static.myPID.CurrentController.showPID && Static.ModelOrder == ModelTypes.SOPDT)
+            if (!Static.myPID.CurrentController.showPID && Static.ModelOrder == ModelTypes.FOPDTintCO)
             {
-                SetCurrentModelType(ModelTypes.SOPDTLead);
+                SetCurrentModelType(ModelTypes.SOPDTintCO);
                 Static.firethecludge();
             }
         }
@@ -269,7 +269,7 @@ namespace LP_Tuner
             }
             else
             {
-                DataTagTimeUnits = JalsaLia.ModelFit.TimeUnits.DateTime;
+                DataTagTimeUnits = JalsaLia.ModelFit.TimeUnits.Null;
                 // With timestamped data, windows are shown in minutes when the whole record is
                 // longer than 5 minutes, otherwise in seconds. The choice is written back to
                 // Static.DataTimeUnits, which also sets the units of myPID on the next line.
@@ -712,7 +712,7 @@ namespace LP_Tuner
             {
                 //window moved, update
                 mFitDataTag aFit = fits[SelectedRow];
-                if (aFit.myStatus == mFitDataTag.FitStatus.NotSetUp) 
+                if (aFit.myStatus == mFitDataTag.FitStatus.Ready) 
                 {
                     if (Config.autoFitModel)
                     {
@@ -773,7 +773,7 @@ namespace LP_Tuner
                 if (Cursor.Current != Cursors.SizeWE)
                     Cursor.Current = Cursors.SizeWE;
                 int IndexLoc = 0;
-                object tmp = Static.PV.FindValue(DateTime.FromOADate(x1), ref IndexLoc);
+                object tmp = Static.PV.FindValue(DateTime.FromOADate(x1), out IndexLoc);
                 if (mClose == 0)
                 {
                     if(curWindStart != IndexLoc)
@@ -811,8 +811,8 @@ namespace LP_Tuner
                 if (doSwoop)
                 {
                     int StartIndexMinLoc = 0, EndIndexMaxLoc = 0;
-                    tmp = Static.PV.FindValue(DateTime.FromOADate(trend1.PeGrid.Configure.ManualMinX), ref StartIndexMinLoc);
-                    tmp = Static.PV.FindValue(DateTime.FromOADate(trend1.PeGrid.Configure.ManualMaxX), ref EndIndexMaxLoc);
+                    tmp = Static.PV.FindValue(DateTime.FromOADate(trend1.PeGrid.Configure.ManualMinX), out StartIndexMinLoc);
+                    tmp = Static.PV.FindValue(DateTime.FromOADate(trend1.PeGrid.Configure.ManualMaxX), out EndIndexMaxLoc);
                     // The names are reversed. tmpmax and CO_Max start at float.MaxValue and
                     // collect the smallest PV and CO values, while tmpmin and CO_Min collect the
                     // largest.
@@ -876,7 +876,7 @@ namespace LP_Tuner
                 mFitDataTag selectedfit = fits[e.Row];
                 // The fit button starts a fit only for a window that is not set up or is ready to
                 // refit.
-                if (selectedfit.myStatus == mFitDataTag.FitStatus.NotSetUp || selectedfit.myStatus == mFitDataTag.FitStatus.ReadyToFit)
+                if (selectedfit.myStatus == mFitDataTag.FitStatus.Ready || selectedfit.myStatus == mFitDataTag.FitStatus.UserPlot)
                 {
                     selectedfit.FitModelOnNewThread(true);
                     tmrProgressBarUpdate.Enabled = true;
@@ -971,7 +971,7 @@ namespace LP_Tuner
                 if (e.Column == sht1.ActiveColumn.Index &&
                     e.Row == sht1.ActiveRow.Index &&
                     e.Column > baseCol && e.Column != baseCol + 3 &&
-                    (e.Column != baseCol + 8 || CurFit.ModelType == ModelTypes.SOPDTLead) &&
+                    (e.Column != baseCol + 8 || CurFit.ModelType == ModelTypes.SOPDTintCO) &&
                     e.Column != baseCol + 9 && 
                     !mDragging)
                 {
@@ -995,7 +995,7 @@ namespace LP_Tuner
                                     d = (DateTime) sht1.ActiveCell.Value;
                                 }
                                 int row = 0;
-                                Object tmp = Static.PV.FindValue(d, ref row);
+                                Object tmp = Static.PV.FindValue(d, out row);
                                 DateTime ttmp = Static.PV.TimeStamp[row];
                                 SpinTypeFlag = true;
                                 if (Static.FloatTime)
@@ -1027,7 +1027,7 @@ namespace LP_Tuner
                                 {
                                     // For FOPDT and SOPDTLead a time constant of zero or less is
                                     // replaced by 0.1 before it reaches the fit.
-                                    if ((CurFit.ModelType == ModelTypes.FOPDT || CurFit.ModelType == ModelTypes.SOPDTLead) && (double)sht1.ActiveCell.Value <= 0)
+                                    if ((CurFit.ModelType == ModelTypes.FOPDT || CurFit.ModelType == ModelTypes.SOPDTintCO) && (double)sht1.ActiveCell.Value <= 0)
                                         sht1.ActiveCell.Value = 0.1;
                                     // Setting [1,2] and [1,3] to 1.0 forces the offset in
                                     // ModelFitStatusUpdate and update_aggregate to 0. The typed
@@ -1039,7 +1039,7 @@ namespace LP_Tuner
                                     // the next one to [1,6]. This is the same order
                                     // ModelFitStatusUpdate uses when it writes these columns, so a
                                     // typed value goes back where it was read from.
-                                    if (CurFit.ModelType == ModelTypes.SOPDTLead)
+                                    if (CurFit.ModelType == ModelTypes.SOPDTintCO)
                                     {
                                         CurFit.outputVector[1, 7] = double.Parse(sht1.ActiveCell.Text);
                                     }
@@ -1054,11 +1054,11 @@ namespace LP_Tuner
                                     // A negative dead time is replaced by 0 for every model except
                                     // SOPDTLead. For SOPDTLead this column feeds [1,6] instead of
                                     // the dead time.
-                                    if (CurFit.ModelType != ModelTypes.SOPDTLead && double.Parse(sht1.ActiveCell.Text) < 0)
+                                    if (CurFit.ModelType != ModelTypes.SOPDTintCO && double.Parse(sht1.ActiveCell.Text) < 0)
                                         sht1.ActiveCell.Value = 0;
                                     CurFit.outputVector[1, 2] = 1.0;
                                     CurFit.outputVector[1, 3] = 1.0;
-                                    if (CurFit.ModelType == ModelTypes.SOPDTLead)
+                                    if (CurFit.ModelType == ModelTypes.SOPDTintCO)
                                         CurFit.outputVector[1, 6] = double.Parse(sht1.ActiveCell.Text);
                                     else
                                         CurFit.outputVector[1, 9] = Convert.ToDouble(sht1.ActiveCell.Text);
@@ -1068,7 +1068,7 @@ namespace LP_Tuner
                                 {
                                     // For SOPDTLead this column is the dead time, so the
                                     // non-negative clamp moves here.
-                                    if (CurFit.ModelType == ModelTypes.SOPDTLead && double.Parse(sht1.ActiveCell.Text) < 0)
+                                    if (CurFit.ModelType == ModelTypes.SOPDTintCO && double.Parse(sht1.ActiveCell.Text) < 0)
                                         sht1.ActiveCell.Value = 0;
                                     CurFit.outputVector[1, 9] = Convert.ToDouble(sht1.ActiveCell.Text);
                                     CurFit.UpdatePlot();
@@ -1108,22 +1108,22 @@ namespace LP_Tuner
         {
             switch (fits[SelectedRow].myStatus)
             {
-                case mFitDataTag.FitStatus.FitComplete:
+                case mFitDataTag.FitStatus.Complete:
                     ribbonButton1.Text = "Model was fit Successfully";
                     ribbonButton1.SmallImage = windowFitIcons.GreenCheck_Small;
                     ribbonButton1.LargeImage = windowFitIcons.GreenCheck_Large;
                     break;
-                case mFitDataTag.FitStatus.ReadyToFit:
+                case mFitDataTag.FitStatus.UserPlot:
                     ribbonButton1.Text = "Re-Fit Model";
                     ribbonButton1.SmallImage = windowFitIcons.Yellow_Check_Small;
                     ribbonButton1.LargeImage = windowFitIcons.Yellow_Check_Large;
                     break; ;
-                case mFitDataTag.FitStatus.NotSetUp:
+                case mFitDataTag.FitStatus.Ready:
                     ribbonButton1.Text = "Fit Model to Window Data";
                     ribbonButton1.SmallImage = windowFitIcons.Yellow_Check_Small;
                     ribbonButton1.LargeImage = windowFitIcons.Yellow_Check_Large;
                     break; ;
-                case mFitDataTag.FitStatus.FailedWithError:
+                case mFitDataTag.FitStatus.Error:
                     ribbonButton1.Text = "Fit Terminated with an Error";
                     ribbonButton1.SmallImage = windowFitIcons.Error_Small;
                     ribbonButton1.LargeImage = windowFitIcons.Error_Large;
@@ -1156,14 +1156,14 @@ namespace LP_Tuner
                 sht1.Cells[tag, baseCol + 3].Text = Fit.myStatus.ToString();
                 switch (Fit.myStatus)
                 {
-                    case mFitDataTag.FitStatus.FitComplete:
+                    case mFitDataTag.FitStatus.Complete:
                         sht1.Cells[tag, 0].CellType = CellTypeFitComplete;
                         break;
-                    case mFitDataTag.FitStatus.NotSetUp:
-                    case mFitDataTag.FitStatus.ReadyToFit:
+                    case mFitDataTag.FitStatus.Ready:
+                    case mFitDataTag.FitStatus.UserPlot:
                         sht1.Cells[tag, 0].CellType = CellTypeReadyToFit;
                         break;
-                    case mFitDataTag.FitStatus.FailedWithError:
+                    case mFitDataTag.FitStatus.Error:
                         sht1.Cells[tag, 0].CellType = CellTypeError;
                         sht1.Cells[tag, baseCol + 3].Text = Fit.lastException.Message;
                         if (Fit.lastException != null) errorLog.LogException(Fit.lastException);
@@ -1175,7 +1175,7 @@ namespace LP_Tuner
                 if (tag == SelectedRow)
                     updateFitButton();
                 //write model data
-                if ((Fit.myStatus == mFitDataTag.FitStatus.FitComplete) || (Fit.myStatus == mFitDataTag.FitStatus.ReadyToFit))
+                if ((Fit.myStatus == mFitDataTag.FitStatus.Complete) || (Fit.myStatus == mFitDataTag.FitStatus.UserPlot))
                 {
                     //yeah, I know this is opaque.  This says
                     //if the LAPLACE transfer function is returned, int i = 0, which is the first column
@@ -1189,7 +1189,7 @@ namespace LP_Tuner
                         sht1.Cells[tag, baseCol + 6].Text = Fit.outputVector[1, i + 9].ToString("G3");
                         sht1.Cells[tag, baseCol + 7].Text = Fit.RSquared.ToString("G4");
                     }
-                    else if (Fit.ModelType == ModelTypes.SOPDTLead)
+                    else if (Fit.ModelType == ModelTypes.SOPDTintCO)
                     {
                         sht1.Cells[tag, baseCol + 4].Text = Fit.outputVector[1, i + 5].ToString("G3");
                         sht1.Cells[tag, baseCol + 5].Text = Fit.outputVector[1, i + 7].ToString("G4");
@@ -1206,7 +1206,7 @@ namespace LP_Tuner
                     }
                     // A ReadyToFit row keeps its fit button usable for a re-fit. A completed fit
                     // locks it, and any other state leaves it unlocked.
-                    if (Fit.myStatus == mFitDataTag.FitStatus.ReadyToFit)
+                    if (Fit.myStatus == mFitDataTag.FitStatus.UserPlot)
                         sht1.Cells[tag, 0].Locked = false;
                     else
                         sht1.Cells[tag, 0].Locked = true;
@@ -1255,7 +1255,7 @@ namespace LP_Tuner
                     {
 
                         if (fits[i] != null)
-                            if (fits[i].myStatus == mFitDataTag.FitStatus.FitComplete || fits[i].myStatus == mFitDataTag.FitStatus.ReadyToFit)
+                            if (fits[i].myStatus == mFitDataTag.FitStatus.Complete || fits[i].myStatus == mFitDataTag.FitStatus.UserPlot)
                             {
                                 mFitDataTag CurFit = fits[i];
                                 if (CurFit.Selected)
@@ -1359,8 +1359,8 @@ namespace LP_Tuner
             {
                 mFitDataTag CurFit = fits[forthisrow];
                 if (forthisrow == SelectedRow &&
-                    (CurFit.myStatus == mFitDataTag.FitStatus.FitComplete ||
-                    CurFit.myStatus == mFitDataTag.FitStatus.ReadyToFit))
+                    (CurFit.myStatus == mFitDataTag.FitStatus.Complete ||
+                    CurFit.myStatus == mFitDataTag.FitStatus.UserPlot))
                 {
 
                     myNumberCellType n = new myNumberCellType();
@@ -1458,16 +1458,16 @@ namespace LP_Tuner
                 {
                     switch (fits[e.Row].myStatus)
                     {
-                        case mFitDataTag.FitStatus.FitComplete:
+                        case mFitDataTag.FitStatus.Complete:
                             msg = "Model was fit Successfully";
                             break;
-                        case mFitDataTag.FitStatus.ReadyToFit:
+                        case mFitDataTag.FitStatus.UserPlot:
                             msg = "Re-Fit Model using current values as Initial Guesses";
                             break;
-                        case mFitDataTag.FitStatus.NotSetUp:
+                        case mFitDataTag.FitStatus.Ready:
                             msg = "Fit Model to Window Data";
                             break;
-                        case mFitDataTag.FitStatus.FailedWithError:
+                        case mFitDataTag.FitStatus.Error:
                             msg = "Fit Terminated with an Error";
                             break;
                         default:
@@ -1522,11 +1522,11 @@ namespace LP_Tuner
             {
                 // Time conversion for the fit follows the data: minutes when DataTimeUnits is 1,
                 // otherwise seconds, for live or timestamped data. Plain numeric time uses hours.
-                CurFit.ConvertOADate = (Static.DataTimeUnits == 1 ? mFitDataTag.OAConversions.Minutes : mFitDataTag.OAConversions.Seconds);
+                CurFit.ConvertOADate = (Static.DataTimeUnits == 1 ? mFitDataTag.OAConversions.toMin : mFitDataTag.OAConversions.toSec);
             }
             else
             {
-                CurFit.ConvertOADate = mFitDataTag.OAConversions.Hours;
+                CurFit.ConvertOADate = mFitDataTag.OAConversions.toHr;
             }
             // Tag is the fit's row in the sheet. ModelFitStatusUpdate writes to that row, so
             // Remove_Window renumbers the tags of the rows that follow a removed one.
@@ -1734,8 +1734,8 @@ namespace LP_Tuner
                 tmpmax = oldtmax + (i * swoopOffsetMax);
                 object tmp;
                 int StartIndexMin = 0, EndIndexMax = 0;
-                tmp = Static.PV.FindValue(DateTime.FromOADate(tmpmin), ref StartIndexMin);
-                tmp = Static.PV.FindValue(DateTime.FromOADate(tmpmax), ref EndIndexMax);
+                tmp = Static.PV.FindValue(DateTime.FromOADate(tmpmin), out StartIndexMin);
+                tmp = Static.PV.FindValue(DateTime.FromOADate(tmpmax), out EndIndexMax);
                 float PV_Max, tmpmax_, CO_Max, CO_Min;
                 float SP_max = float.MaxValue;
                 PV_Max = float.MaxValue;
@@ -1841,8 +1841,8 @@ namespace LP_Tuner
                     // A window counts toward the composite only if its use box is ticked and its
                     // fit is complete or ready to refit.
                     if ((bool)sht1.Cells[i, baseCol - 1].Value &&
-                        (CurFit.myStatus == mFitDataTag.FitStatus.FitComplete ||
-                        CurFit.myStatus == mFitDataTag.FitStatus.ReadyToFit))
+                        (CurFit.myStatus == mFitDataTag.FitStatus.Complete ||
+                        CurFit.myStatus == mFitDataTag.FitStatus.UserPlot))
                     {
 
                         // Same 0-or-6 offset rule as in ModelFitStatusUpdate, so the composite
@@ -1923,7 +1923,7 @@ namespace LP_Tuner
                     // The order of NewParams must match the order of the labels from
                     // ModelInfo.ParamImages. For SOPDTLead that order is gain, the [1,7] average,
                     // the [1,6] average, then dead time.
-                    if (Static.ModelOrder == ModelTypes.SOPDTLead)
+                    if (Static.ModelOrder == ModelTypes.SOPDTintCO)
                     {
                         double[] np = { aGain, aKStar, aTp, aDt };
                         NewParams = np;
@@ -1946,7 +1946,7 @@ namespace LP_Tuner
                     // constant longer than the data or shorter than one sample, and 3 for a gain
                     // sign that does not match the controller action. The checks run in rising
                     // order, so okIsTrue ends at the highest level hit.
-                    if (Static.ModelOrder == ModelTypes.SOPDT)
+                    if (Static.ModelOrder == ModelTypes.FOPDTintCO)
                     {
                         // Dead time is compared with the average sample period. With a 1 s sample
                         // period, a composite dead time of 0.4 s raises level 1.
@@ -2030,7 +2030,7 @@ namespace LP_Tuner
                         // otherwise it uses the averaged time constant. The short-side check
                         // always uses the time constant.
                         double maxTp =
-                            Static.ModelOrder == ModelTypes.SOPDTLead ? aKStar : aTp;
+                            Static.ModelOrder == ModelTypes.SOPDTintCO ? aKStar : aTp;
                         double minTp = aTp;
                         // aTimeNumber is the summed length of all counted windows. Two 10-minute
                         // windows give 20 minutes, so a time constant of 25 minutes raises level
@@ -2158,8 +2158,8 @@ namespace LP_Tuner
                 {
                     mFitDataTag CurFit = fits[i];
                     if ((bool)sht1.Cells[i, baseCol - 1].Value &&
-                        (CurFit.myStatus == mFitDataTag.FitStatus.FitComplete ||
-                        CurFit.myStatus == mFitDataTag.FitStatus.ReadyToFit))
+                        (CurFit.myStatus == mFitDataTag.FitStatus.Complete ||
+                        CurFit.myStatus == mFitDataTag.FitStatus.UserPlot))
                     {
                         int j = CurFit.outputVector[1, 3] == 1.0 ? 0 : 6;
                         // Each window's deviation is taken from the composite mean. A gain of 2.0
@@ -2419,9 +2419,9 @@ namespace LP_Tuner
                 sht1.ColumnHeader.Cells[0, 7+i].Value = paramimages[i];
             sht1.ColumnHeader.Cells[0, nColumns - 3].Value = DrawLabel(sht1.ColumnHeader.Cells[0, nColumns - 3].Column.Width, sht1.ColumnHeader.Cells[0, nColumns - 3].Row.Height, HeaderTypes.R2);
             sht1.ColumnHeader.Cells[0, nColumns - 2].Value = DrawLabel(sht1.ColumnHeader.Cells[0, nColumns - 2].Column.Width, sht1.ColumnHeader.Cells[0, nColumns - 2].Row.Height,
-                    (Static.ModelOrder == ModelTypes.SOPDT ? HeaderTypes.KStarDev : HeaderTypes.KDev));
+                    (Static.ModelOrder == ModelTypes.FOPDTintCO ? HeaderTypes.KStarDev : HeaderTypes.KDev));
             sht1.ColumnHeader.Cells[0, nColumns - 1].Value = DrawLabel(sht1.ColumnHeader.Cells[0, nColumns - 1].Column.Width, sht1.ColumnHeader.Cells[0, nColumns - 1].Row.Height, 
-                (Static.ModelOrder == ModelTypes.SOPDT ? HeaderTypes.COssDev : HeaderTypes.TDev));
+                (Static.ModelOrder == ModelTypes.FOPDTintCO ? HeaderTypes.COssDev : HeaderTypes.TDev));
             FpSpread1.Refresh();
             SetCompositeModelLabels();
             // The composite is recalculated because the layout can follow a change of model or
@@ -2709,7 +2709,7 @@ namespace LP_Tuner
             if ((RibbonItem) s == rBtn_FOPDT)
                 newModel = ModelTypes.FOPDT;
             else
-                newModel = Static.myPID.CurrentController.showPID ? ModelTypes.SOPDT : ModelTypes.SOPDTLead;
+                newModel = Static.myPID.CurrentController.showPID ? ModelTypes.FOPDTintCO : ModelTypes.SOPDTintCO;
             SetCurrentModelType(newModel);
         }
 
@@ -2721,7 +2721,7 @@ namespace LP_Tuner
                 for (int i = 0; i < nFits; i++)
                 {
                     mFitDataTag a = fits[i];
-                    if (a.myStatus == mFitDataTag.FitStatus.NotSetUp)
+                    if (a.myStatus == mFitDataTag.FitStatus.Ready)
                     {
                         a.FitModelOnNewThread();
                     }
@@ -2747,7 +2747,7 @@ namespace LP_Tuner
                         int someBad = 0;
                         foreach (mFitDataTag a in fits)
                         {
-                            if (a.myStatus == mFitDataTag.FitStatus.FittingNow)
+                            if (a.myStatus == mFitDataTag.FitStatus.Fitting)
                                 someBad += 1;
                         }
                         if (someBad > 0)
@@ -2931,10 +2931,10 @@ namespace LP_Tuner
         private void ribbonButton1_Click_1(object sender, EventArgs e)
         {
             mFitDataTag CurFit = fits[SelectedRow];
-            if (CurFit.myStatus == mFitDataTag.FitStatus.ReadyToFit ||
-                CurFit.myStatus == mFitDataTag.FitStatus.NotSetUp)
+            if (CurFit.myStatus == mFitDataTag.FitStatus.UserPlot ||
+                CurFit.myStatus == mFitDataTag.FitStatus.Ready)
             {
-                CurFit.FitModelOnNewThread(CurFit.myStatus == mFitDataTag.FitStatus.ReadyToFit);
+                CurFit.FitModelOnNewThread(CurFit.myStatus == mFitDataTag.FitStatus.UserPlot);
                 tmrProgressBarUpdate.Enabled = true;
             }
         }

@@ -396,14 +396,14 @@ namespace LP_Tuner
             // response1
             // 
             this.response1.ContextMenuStrip = this.cMnu_Response;
-            this.response1.DisplayStyle = JalsaLia.Response.DisplyStyles.Adjust_Kc_TauI_TauD;
+            this.response1.DisplayStyle = JalsaLia.Response.DisplyStyles.Standard;
             this.response1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.response1.Location = new System.Drawing.Point(3, 16);
             this.response1.Name = "response1";
             this.response1.Size = new System.Drawing.Size(272, 195);
             this.response1.TabIndex = 6;
             this.response1.Text = "response1";
-            this.response1.TimeUnit = JalsaLia.Trend.TimeUnits.seconds;
+            this.response1.TimeUnit = JalsaLia.Trend.TimeUnits.Seconds;
             // 
             // cMnu_Response
             // 
@@ -469,13 +469,13 @@ namespace LP_Tuner
             // 
             // robustness1
             // 
-            this.robustness1.DisplayStyle = JalsaLia.Robustness.DisplyStyles.Adjust_Kc_TauI_TauD;
+            this.robustness1.DisplayStyle = JalsaLia.Robustness.DisplyStyles.Standard;
             this.robustness1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.robustness1.Location = new System.Drawing.Point(3, 16);
             this.robustness1.Name = "robustness1";
             this.robustness1.Size = new System.Drawing.Size(272, 209);
             this.robustness1.TabIndex = 7;
-            this.robustness1.ZoomLevel = JalsaLia.Robustness.ZoomLevels.small;
+            this.robustness1.ZoomLevel = JalsaLia.Robustness.ZoomLevels.x2;
             // 
             // c1Ribbon1
             // 
@@ -1345,13 +1345,13 @@ namespace LP_Tuner
         {
             switch (Static.DataTimeUnits)
             {
-                case (int)TimeUnits.mSecs:
+                case (int)TimeUnits.mSec:
                     Static.myPID.minAllowedDT = Static.AverageSampleTime.TotalMilliseconds;
                     break;
-                case (int)TimeUnits.minutes:
+                case (int)TimeUnits.Min:
                     Static.myPID.minAllowedDT = Static.AverageSampleTime.TotalMinutes;
                     break;
-                case (int)TimeUnits.hours:
+                case (int)TimeUnits.Hr:
                     Static.myPID.minAllowedDT = Static.AverageSampleTime.TotalHours;
                     break;
                 default:
@@ -1380,8 +1380,8 @@ namespace LP_Tuner
             else
             {
                 Static.myPID.SetCurrentController(Static.pidLookupName);
-                Static.myPID.CurrentController.derivOn = Static.pidDonE ? JalsaLia.Enums.PIDSpec.ON_EM.ERROR : JalsaLia.Enums.PIDSpec.ON_EM.MEASUREMENT;
-                Static.myPID.CurrentController.propOn = Static.pidPonE ? JalsaLia.Enums.PIDSpec.ON_EM.ERROR : JalsaLia.Enums.PIDSpec.ON_EM.MEASUREMENT;
+                Static.myPID.CurrentController.derivOn = Static.pidDonE ? JalsaLia.Enums.PIDSpec.ON_EM.On_ERROR : JalsaLia.Enums.PIDSpec.ON_EM.On_Meas;
+                Static.myPID.CurrentController.propOn = Static.pidPonE ? JalsaLia.Enums.PIDSpec.ON_EM.On_ERROR : JalsaLia.Enums.PIDSpec.ON_EM.On_Meas;
             }
 
 
@@ -1420,9 +1420,9 @@ namespace LP_Tuner
             lblSpans.Text = "Controller Min / Max:  Input [ " + Static.myPID.PVMin.ToString() + " , " + Static.myPID.PVMax.ToString() + " ]  Output [ " + Static.myPID.COMin.ToString() + " , " + Static.myPID.COMax.ToString() + " ]";
             lblStat0.Text = "Stability\nFactor";
             lblStat1.Text = "Settling\nTime ";
-            string ts = (Static.DataTimeUnits == (int)TimeUnits.mSecs) ? "(ms)" : ((Static.DataTimeUnits == (int)TimeUnits.minutes) ? "(min)" : (Static.DataTimeUnits == (int)TimeUnits.hours) ? "(hrs)" : "(sec)");
+            string ts = (Static.DataTimeUnits == (int)TimeUnits.mSec) ? "(ms)" : ((Static.DataTimeUnits == (int)TimeUnits.Min) ? "(min)" : (Static.DataTimeUnits == (int)TimeUnits.Hr) ? "(hrs)" : "(sec)");
             lblStat1.Text += ts;
-            if (Static.pidResponse.PIDResponseStyle == PIDResponseType.Adjust_Kc_TauI_TauD)
+            if (Static.pidResponse.PIDResponseStyle == PIDResponseType.SetPointResponse)
                 lblStat2.Text = "Percent\nOvershoot";
             else
                 lblStat2.Text = "Maximum\nDeviation";
@@ -1534,7 +1534,7 @@ namespace LP_Tuner
 
                     lblStat00.Text = Static.PerformanceStats[ind].RSF < 1 ? "unstable" : Static.PerformanceStats[ind].RSF.ToString("G3");
                     lblStat01.Text = Static.PerformanceStats[ind].SettlingTime.ToString("G3");
-                    if (Static.pidResponse.PIDResponseStyle == PIDResponseType.Adjust_Kc_TauI_TauD)
+                    if (Static.pidResponse.PIDResponseStyle == PIDResponseType.SetPointResponse)
                         lblStat02.Text = (Static.PerformanceStats[ind].PercentOvershoot < 0) ? "None" : Math.Round(Static.PerformanceStats[ind].PercentOvershoot, 1).ToString();
                     else
                         lblStat02.Text = (Static.PerformanceStats[ind].MaximumDeviation < 0) ? "None" : Math.Round(Static.PerformanceStats[ind].MaximumDeviation, 1).ToString();
@@ -1546,7 +1546,7 @@ namespace LP_Tuner
                     {
                         lblStat10.Text = Static.PerformanceStats[4].RSF < 1 ? "unstable" : Static.PerformanceStats[4].RSF.ToString("G3");
                         lblStat11.Text = Static.PerformanceStats[4].SettlingTime.ToString("G3");
-                        if (Static.pidResponse.PIDResponseStyle == PIDResponseType.Adjust_Kc_TauI_TauD)
+                        if (Static.pidResponse.PIDResponseStyle == PIDResponseType.SetPointResponse)
                             lblStat12.Text = (Static.PerformanceStats[4].PercentOvershoot < 0) ? "None" : Math.Round(Static.PerformanceStats[4].PercentOvershoot, 1).ToString();
                         else
                             lblStat12.Text = (Static.PerformanceStats[4].MaximumDeviation < 0) ? "None" : Math.Round(Static.PerformanceStats[4].MaximumDeviation, 1).ToString();
@@ -1556,7 +1556,7 @@ namespace LP_Tuner
                         // CALCULATED CHANGE BETWEEN LAST SAVED TUNE AND CURRENT USER TUNE
                         lbl_Change_Stability.Text = returnChange(Static.PerformanceStats[4].RSF, Static.PerformanceStats[ind].RSF);
                         lbl_Change_SettlingTime.Text = returnChange(Static.PerformanceStats[4].SettlingTime, Static.PerformanceStats[ind].SettlingTime);
-                        if (Static.pidResponse.PIDResponseStyle == PIDResponseType.Adjust_Kc_TauI_TauD)
+                        if (Static.pidResponse.PIDResponseStyle == PIDResponseType.SetPointResponse)
                         {
                             if (lblStat12.Text == "None" || lblStat02.Text == "None")
                                 lbl_Change_Overshoot.Text = "N/A";
@@ -1638,7 +1638,7 @@ namespace LP_Tuner
 
 
             float endtime;
-            if (Static.myPID.ModelOrder == JalsaLia.Enums.Modeling.ModelTypes.SecondOrder)
+            if (Static.myPID.ModelOrder == JalsaLia.Enums.Modeling.ModelTypes.FOPDTintCO)
                 endtime = (float)(Static.myPID.ModerateTauC * 4.5d);
             else
                 endtime = (float)Static.myPID.ModerateTauC * 10;
@@ -1649,16 +1649,16 @@ namespace LP_Tuner
 
             switch (Static.myPID.DataTimeUnits)
             {
-                case JalsaLia.Enums.Modeling.TimeUnits.mSecs:
+                case JalsaLia.Enums.Modeling.TimeUnits.mSec:
                     xaxislabel += "(mSec)";
                     break;
-                case JalsaLia.Enums.Modeling.TimeUnits.seconds:
+                case JalsaLia.Enums.Modeling.TimeUnits.Sec:
                     xaxislabel += "(Sec)";
                     break;
-                case JalsaLia.Enums.Modeling.TimeUnits.minutes:
+                case JalsaLia.Enums.Modeling.TimeUnits.Min:
                     xaxislabel += "(Min)";
                     break;
-                case JalsaLia.Enums.Modeling.TimeUnits.hours:
+                case JalsaLia.Enums.Modeling.TimeUnits.Hr:
                     xaxislabel += "(Hr)";
                     break;
             }
@@ -1672,7 +1672,7 @@ namespace LP_Tuner
             if (Config.thisIsALiveSession)
                 minSampleTime = (float)Static.AverageSampleTime.TotalSeconds;
 
-            response1.Draw(endtime, Static.myPID, rawTunings, showtuning, 0f, true, false, null, 0.1f, true, new Response.DrawAxisLabels(mfg.PVLongName + " / " + mfg.SPLongName, mfg.COLongName, xaxislabel), Static.pidResponse.PIDResponseStyle == PIDResponseType.adjust_Kc, minSampleTime);
+            response1.Draw(endtime, Static.myPID, rawTunings, showtuning, 0f, true, false, null, 0.1f, true, new Response.DrawAxisLabels(mfg.PVLongName + " / " + mfg.SPLongName, mfg.COLongName, xaxislabel), Static.pidResponse.PIDResponseStyle == PIDResponseType.DisturbanceResponse, minSampleTime);
 
             response1.Refresh();
 
@@ -1689,13 +1689,13 @@ namespace LP_Tuner
         {
             switch (Static.DataTimeUnits)
             {
-                case (int)TimeUnits.mSecs:
+                case (int)TimeUnits.mSec:
                     Static.myPID.minAllowedDT = Static.AverageSampleTime.TotalMilliseconds;
                     break;
-                case (int)TimeUnits.minutes:
+                case (int)TimeUnits.Min:
                     Static.myPID.minAllowedDT = Static.AverageSampleTime.TotalMinutes;
                     break;
-                case (int)TimeUnits.hours:
+                case (int)TimeUnits.Hr:
                     Static.myPID.minAllowedDT = Static.AverageSampleTime.TotalHours;
                     break;
                 default:
@@ -1811,14 +1811,14 @@ namespace LP_Tuner
                 case HeaderTypes.TauP:
                     switch (Static.DataTimeUnits)
                     {
-                        case (int)TimeUnits.mSecs:
+                        case (int)TimeUnits.mSec:
 
                             lblImage = fontsize > 10 ? WindowTableHeaders.Tau_ms_Large : WindowTableHeaders.Tau_ms_Small;
                             break;
-                        case (int)TimeUnits.minutes:
+                        case (int)TimeUnits.Min:
                             lblImage = fontsize > 10 ? WindowTableHeaders.Tau_min_Large : WindowTableHeaders.Tau_min_Small;
                             break;
-                        case (int)TimeUnits.hours:
+                        case (int)TimeUnits.Hr:
                             lblImage = fontsize > 10 ? WindowTableHeaders.Tau_hr_Large : WindowTableHeaders.Tau_hr_Small;
                             break;
                         default:
@@ -1832,13 +1832,13 @@ namespace LP_Tuner
                 case HeaderTypes.ThetaP:
                     switch (Static.DataTimeUnits)
                     {
-                        case (int)TimeUnits.mSecs:
+                        case (int)TimeUnits.mSec:
                             lblImage = fontsize > 10 ? WindowTableHeaders.DT_ms_Large : WindowTableHeaders.DT_ms_Small;
                             break;
-                        case (int)TimeUnits.minutes:
+                        case (int)TimeUnits.Min:
                             lblImage = fontsize > 10 ? WindowTableHeaders.DT_min_Large : WindowTableHeaders.DT_min_Small;
                             break;
-                        case (int)TimeUnits.hours:
+                        case (int)TimeUnits.Hr:
                             lblImage = fontsize > 10 ? WindowTableHeaders.DT_hr_Large : WindowTableHeaders.DT_hr_Small;
                             break;
                         default:
@@ -1967,7 +1967,7 @@ namespace LP_Tuner
 
 
                     if ((TuningsAdjust != null) &&
-                        ((Static.myPID.CurrentController.AdjustType == JalsaLia.ControllerSpecification.pid.TuningAdjustTypes.Normal && TuningsAdjust.GetType() == typeof(GenericTuningsAdjust)) ||
+                        ((Static.myPID.CurrentController.AdjustType == JalsaLia.ControllerSpecification.pid.TuningAdjustTypes.Standard && TuningsAdjust.GetType() == typeof(GenericTuningsAdjust)) ||
                           (Static.myPID.CurrentController.AdjustType == JalsaLia.ControllerSpecification.pid.TuningAdjustTypes.IMC && TuningsAdjust.GetType() == typeof(IMCTuningAdjust))))
                     {
                         TuningsAdjust.Initialize(Static.myPID, Config);
@@ -2149,14 +2149,14 @@ namespace LP_Tuner
             if (cMnu_ToggleResponseType.Text == "Show Disturbance Plot")
             {
                 cMnu_ToggleResponseType.Text = "Show SP Plot";
-                Static.pidResponse.PIDResponseStyle = PIDResponseType.adjust_Kc;
+                Static.pidResponse.PIDResponseStyle = PIDResponseType.DisturbanceResponse;
             }
             else
             {
                 cMnu_ToggleResponseType.Text = "Show Disturbance Plot";
-                Static.pidResponse.PIDResponseStyle = PIDResponseType.Adjust_Kc_TauI_TauD;
+                Static.pidResponse.PIDResponseStyle = PIDResponseType.SetPointResponse;
             }
-            if (Static.pidResponse.PIDResponseStyle == PIDResponseType.Adjust_Kc_TauI_TauD)
+            if (Static.pidResponse.PIDResponseStyle == PIDResponseType.SetPointResponse)
                 lblStat2.Text = "Percent\nOvershoot";
             else
                 lblStat2.Text = "Maximum\nDeviation";

@@ -10,6 +10,9 @@ using C1.Win.C1Ribbon;
 using LP_Tuner.Forms.StatisticsPanels;
 using TunerCommBase;
 using JalsaLia;
+using Histogram = JalsaLia.Histogram;
+using PowerSpectrum = JalsaLia.PowerSpectrum;
+using Correlation = JalsaLia.Correlation;
 
 namespace LP_Tuner.Forms
 {
@@ -152,7 +155,7 @@ namespace LP_Tuner.Forms
 
         public override string MyRestoreNodeName
         {
-            get { return "Start"; }
+            get { return "Statistics"; }
         }
 
         public override void LinkWithCoordinator(StaticData Static, ConfigData Config, TunerCommBase.Coordination.CommCoordinator Comm, MFGInfo MFG, object Flags)
@@ -354,12 +357,12 @@ namespace LP_Tuner.Forms
                     // Data".
                     switch (this.plot_LinearityPVCO.DisplayPVas)
                     {
-                        case LinearityPlot.DisplayAs.Average:
+                        case LinearityPlot.DisplayAs.AveragePVData:
                             {
                                 Static.StatisticsConfiguration.lp_DisplayType = "Average Data";
                                 break;
                             }
-                        case LinearityPlot.DisplayAs.MostFrequent:
+                        case LinearityPlot.DisplayAs.ModePVData:
                             {
                                 Static.StatisticsConfiguration.lp_DisplayType = "Most Frequent Data";
                                 break;
@@ -462,7 +465,7 @@ namespace LP_Tuner.Forms
             // The axis unit stays Minutes; the data's own unit label goes to Compute.
             this.correlation1.TimeUnit = Correlation.TimeUnits.Minutes;
             this.correlation1.myTags = Static.AllTags;
-            for (int i = 0; i < correlation1.Subsets.Count; i++) { correlation1.Subsets.Remove(0); }
+            while (correlation1.Subsets.Count > 0) { correlation1.Subsets.Remove(0); }
 
             correlation1.PeFont.FontSize = FontSize.Large;
             correlation1.Compute(this.strTimeUnits);
@@ -475,7 +478,7 @@ namespace LP_Tuner.Forms
         public void CalculatePowerSpectrum()
         {
             powerSpectrum1.strDateTime = strTimeUnits;
-            powerSpectrum1.DisplayMode = PowerSpectrum.DisplayModes.Time_Period;
+            powerSpectrum1.DisplayMode = PowerSpectrum.DisplayModes.Time;
 
             this.powerSpectrum1.PeString.MainTitle = "";
             this.powerSpectrum1.PeString.SubTitle = "Power Spectrum";
@@ -1463,25 +1466,25 @@ namespace LP_Tuner.Forms
             // Marks the current mode's button. Its PressedChanged sets the same mode again.
             switch (this.plot_LinearityPVCO.DisplayPVas)
             {
-                case LinearityPlot.DisplayAs.Average: { this.rbtn_Linearity_DisplayAsAvg.Pressed = true; break; }
-                case LinearityPlot.DisplayAs.MostFrequent: { this.rbtn_Linearity_DisplayAsMostFreq.Pressed = true; break; }
-                case LinearityPlot.DisplayAs.Raw: { this.rbtn_Linearity_DisplayAsRaw.Pressed = true; break; }
+                case LinearityPlot.DisplayAs.AveragePVData: { this.rbtn_Linearity_DisplayAsAvg.Pressed = true; break; }
+                case LinearityPlot.DisplayAs.ModePVData: { this.rbtn_Linearity_DisplayAsMostFreq.Pressed = true; break; }
+                case LinearityPlot.DisplayAs.RawPVData: { this.rbtn_Linearity_DisplayAsRaw.Pressed = true; break; }
             }
         }
 
         private void rbtn_Linearity_DisplayAsAvg_PressedChanged(object sender, System.EventArgs e)
         {
-            this.plot_LinearityPVCO.DisplayPVas = LinearityPlot.DisplayAs.Average;
+            this.plot_LinearityPVCO.DisplayPVas = LinearityPlot.DisplayAs.AveragePVData;
         }
 
         private void rbtn_Linearity_DisplayAsMostFreq_PressedChanged(object sender, System.EventArgs e)
         {
-            this.plot_LinearityPVCO.DisplayPVas = LinearityPlot.DisplayAs.MostFrequent;
+            this.plot_LinearityPVCO.DisplayPVas = LinearityPlot.DisplayAs.ModePVData;
         }
 
         private void rbtn_Linearity_DisplayAsRaw_PressedChanged(object sender, System.EventArgs e)
         {
-            this.plot_LinearityPVCO.DisplayPVas = LinearityPlot.DisplayAs.Raw;
+            this.plot_LinearityPVCO.DisplayPVas = LinearityPlot.DisplayAs.RawPVData;
         }
 
         private void rbtn_LinearityTrendline_Linear_PressedChanged(object sender, System.EventArgs e)
@@ -1525,7 +1528,7 @@ namespace LP_Tuner.Forms
             switch (this.powerSpectrum1.DisplayMode)
             {
                 case PowerSpectrum.DisplayModes.Frequency: { this.rbtn_pSpec_DisplayAs_Freq.Pressed = true; break; }
-                case PowerSpectrum.DisplayModes.Time_Period: { this.rbtn_pSpec_DisplayAs_Time.Pressed = true; break; }
+                case PowerSpectrum.DisplayModes.Time: { this.rbtn_pSpec_DisplayAs_Time.Pressed = true; break; }
             }
         }
 
@@ -1537,7 +1540,7 @@ namespace LP_Tuner.Forms
 
         private void rbtn_pSpec_DisplayAs_Time_PressedChanged(object sender, EventArgs e)
         {
-            this.powerSpectrum1.DisplayMode = PowerSpectrum.DisplayModes.Time_Period;
+            this.powerSpectrum1.DisplayMode = PowerSpectrum.DisplayModes.Time;
             UpdatePowerSpectrum();
         }
 
@@ -2804,7 +2807,7 @@ namespace LP_Tuner.Forms
             // 
             // plot_LinearityPVCO
             // 
-            this.plot_LinearityPVCO.DisplayPVas = JalsaLia.LinearityPlot.DisplayAs.Raw;
+            this.plot_LinearityPVCO.DisplayPVas = JalsaLia.LinearityPlot.DisplayAs.RawPVData;
             this.plot_LinearityPVCO.Dock = System.Windows.Forms.DockStyle.Fill;
             this.plot_LinearityPVCO.Location = new System.Drawing.Point(3, 16);
             this.plot_LinearityPVCO.Name = "plot_LinearityPVCO";

@@ -132,7 +132,7 @@ namespace LP_Tuner.Forms.StatisticsPanels
             // powerSpectrum1
             // 
             this.powerSpectrum1.AllDataTags = null;
-            this.powerSpectrum1.DisplayMode = JalsaLia.PowerSpectrum.DisplayModes.Linear;
+            this.powerSpectrum1.DisplayMode = JalsaLia.PowerSpectrum.DisplayModes.Frequency;
             this.powerSpectrum1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.powerSpectrum1.Location = new System.Drawing.Point(3, 16);
             this.powerSpectrum1.Name = "powerSpectrum1";
@@ -141,7 +141,7 @@ namespace LP_Tuner.Forms.StatisticsPanels
             this.powerSpectrum1.Size = new System.Drawing.Size(156, 223);
             this.powerSpectrum1.TabIndex = 0;
             this.powerSpectrum1.Text = "powerSpectrum1";
-            this.powerSpectrum1.TimeUnit = JalsaLia.PowerSpectrum.TimeUnits.DateTime;
+            this.powerSpectrum1.TimeUnit = JalsaLia.PowerSpectrum.TimeUnits.Minutes;
             // 
             // gb_ProcData
             // 
@@ -161,7 +161,7 @@ namespace LP_Tuner.Forms.StatisticsPanels
             this.ProcDataTrend.Name = "ProcDataTrend";
             this.ProcDataTrend.Size = new System.Drawing.Size(363, 223);
             this.ProcDataTrend.TabIndex = 1;
-            this.ProcDataTrend.TimeUnit = JalsaLia.Trend.TimeUnits.DateTime;
+            this.ProcDataTrend.TimeUnit = JalsaLia.Trend.TimeUnits.Minutes;
             // 
             // cMnu_ProcessDataTrend
             // 
@@ -180,7 +180,7 @@ namespace LP_Tuner.Forms.StatisticsPanels
             // 
             // plot_LinearityPVCO
             // 
-            this.plot_LinearityPVCO.DisplayPVas = JalsaLia.LinearityPlot.DisplayAs.Trend;
+            this.plot_LinearityPVCO.DisplayPVas = JalsaLia.LinearityPlot.DisplayAs.RawPVData;
             this.plot_LinearityPVCO.Dock = System.Windows.Forms.DockStyle.Fill;
             this.plot_LinearityPVCO.Location = new System.Drawing.Point(3, 16);
             this.plot_LinearityPVCO.Name = "plot_LinearityPVCO";
@@ -361,7 +361,7 @@ namespace LP_Tuner.Forms.StatisticsPanels
             this.correlation1.Size = new System.Drawing.Size(314, 223);
             this.correlation1.TabIndex = 0;
             this.correlation1.Text = "correlation1";
-            this.correlation1.TimeUnit = JalsaLia.Correlation.TimeUnits.DateTime;
+            this.correlation1.TimeUnit = JalsaLia.Correlation.TimeUnits.Minutes;
             // 
             // showToolStripMenuItem
             // 

@@ -95,7 +95,7 @@ namespace LP_Tuner.Forms.StatisticsPanels
 		public void CalculatePowerSpectrum()
 		{
 			powerSpectrum1.strDateTime = strTimeUnits;
-			powerSpectrum1.DisplayMode = PowerSpectrum.DisplayModes.LogScale;
+			powerSpectrum1.DisplayMode = JalsaLia.PowerSpectrum.DisplayModes.Frequency;
 			powerSpectrum1.PeString.MainTitle = "";
 			powerSpectrum1.PeString.SubTitle = "Power Spectrum";
 			// Only PV is analysed.
@@ -231,7 +231,7 @@ namespace LP_Tuner.Forms.StatisticsPanels
 			ProcDataTrend.Name = "ProcDataTrend";
 			ProcDataTrend.Size = new Size(831, 181);
 			ProcDataTrend.TabIndex = 0;
-			ProcDataTrend.TimeUnit = Trend.TimeUnits.DateTime;
+			ProcDataTrend.TimeUnit = Trend.TimeUnits.Minutes;
 			ProcDataTrend.PeColor.Desk = _Config.DisplaySettings.opcBack;
 			ProcDataTrend.PeColor.GraphBackground = _Config.DisplaySettings.opcBack;
 			ProcDataTrend.PeColor.GraphForeground = _Config.DisplaySettings.opcFore;
@@ -366,18 +366,18 @@ namespace LP_Tuner.Forms.StatisticsPanels
 		{
 			try
 			{
-				Histogram myHistogram;
-				foreach (Histogram object_ in myHistograms)
+				JalsaLia.Histogram myHistogram;
+				foreach (JalsaLia.Histogram object_ in myHistograms)
 				{
-					myHistogram = object_ as Histogram;
+					myHistogram = object_ as JalsaLia.Histogram;
 					myHistogram.Dispose();
 				}
 				myHistograms.Clear();
 				// foreach casts every child to Histogram, so pnl_Histograms must hold only
 				// Histogram controls.
-				foreach (Histogram object_ in pnl_Histograms.Controls)
+				foreach (JalsaLia.Histogram object_ in pnl_Histograms.Controls)
 				{
-					myHistogram = object_ as Histogram;
+					myHistogram = object_ as JalsaLia.Histogram;
 					myHistogram.Dispose();
 				}
 				pnl_Histograms.Controls.Clear();
@@ -391,7 +391,7 @@ namespace LP_Tuner.Forms.StatisticsPanels
 				{
 					if (tag != null)
 					{
-						myHistogram = new Histogram();
+						myHistogram = new JalsaLia.Histogram();
 						myHistogram.Subsets.Add(tag);
 						myHistogram.PeString.XAxisLabel = "";
 						myHistogram.PeString.YAxisLabel = "Time (%)";
@@ -408,9 +408,9 @@ namespace LP_Tuner.Forms.StatisticsPanels
 				// 367 px each. With no tags the width is 0.
 				int width = myHistograms.Count > 0 ? pnl_Histograms.Width / myHistograms.Count : 0;
 				int height = pnl_Histograms.Height;
-				foreach (Histogram object_ in myHistograms)
+				foreach (JalsaLia.Histogram object_ in myHistograms)
 				{
-					myHistogram = object_ as Histogram;
+					myHistogram = object_ as JalsaLia.Histogram;
 					pnl_Histograms.Controls.Add(myHistogram);
                     myHistogram.Left = width * count;
 					myHistogram.Top = 0;
@@ -438,7 +438,7 @@ namespace LP_Tuner.Forms.StatisticsPanels
 			try
 			{
 				int count = 0;
-				foreach (Histogram object_ in pnl_Histograms.Controls)
+				foreach (JalsaLia.Histogram object_ in pnl_Histograms.Controls)
 				{
 					count++;
 				}
@@ -447,9 +447,9 @@ namespace LP_Tuner.Forms.StatisticsPanels
 				int height = pnl_Histograms.Height;
 
 				count = 0;
-				foreach (Histogram object_ in pnl_Histograms.Controls)
+				foreach (JalsaLia.Histogram object_ in pnl_Histograms.Controls)
 				{
-					Histogram myHistogram = object_ as Histogram;
+					Histogram myHistogram = object_ as JalsaLia.Histogram;
 					myHistogram.Left = width * count;
 					myHistogram.Top = 0;
 					myHistogram.Height = height;				

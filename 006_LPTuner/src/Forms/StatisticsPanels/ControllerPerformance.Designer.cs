@@ -23,13 +23,13 @@ namespace LP_Tuner.Forms.StatisticsPanels
 			{
 				switch (_Static.DataTimeUnits)
 				{
-					case TunerCommBase.DataTimeUnits.msec:
+					case 0:
 						strTimeUnits = "ms";
 						break;
-					case TunerCommBase.DataTimeUnits.min:
+					case 2:
 						strTimeUnits = "min";
 						break;
-					case TunerCommBase.DataTimeUnits.hr:
+					case 3:
 						strTimeUnits = "hr";
 						break;
 					default:

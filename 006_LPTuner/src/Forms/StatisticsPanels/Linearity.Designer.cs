@@ -316,7 +316,7 @@ namespace LP_Tuner.Forms.StatisticsPanels {
             // 
             // linearityPlot1
             // 
-            this.linearityPlot1.DisplayPVas = JalsaLia.LinearityPlot.DisplayAs.Raw;
+            this.linearityPlot1.DisplayPVas = JalsaLia.LinearityPlot.DisplayAs.RawPVData;
             this.linearityPlot1.Location = new System.Drawing.Point(228, 12);
             this.linearityPlot1.Name = "linearityPlot1";
             this.linearityPlot1.Size = new System.Drawing.Size(413, 408);

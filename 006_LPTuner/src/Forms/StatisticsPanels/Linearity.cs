@@ -51,13 +51,13 @@ namespace LP_Tuner.Forms.StatisticsPanels
             if (radioButton.Checked)
             {
                 if (radioButton == rb_DisplayAveragePV)	{
-                    linearityPlot1.DisplayPVas = LinearityPlot.DisplayAs.Average;
+                    linearityPlot1.DisplayPVas = LinearityPlot.DisplayAs.AveragePVData;
                 }
                 else if (radioButton == rb_MostFreqPV)	{
-                    linearityPlot1.DisplayPVas = LinearityPlot.DisplayAs.Frequent;
+                    linearityPlot1.DisplayPVas = LinearityPlot.DisplayAs.ModePVData;
                 }
                 else {
-                    linearityPlot1.DisplayPVas = LinearityPlot.DisplayAs.Raw;
+                    linearityPlot1.DisplayPVas = LinearityPlot.DisplayAs.RawPVData;
                 }
 
                 SetTrendEquation();

@@ -24,7 +24,7 @@ namespace LP_Tuner.Forms.StatisticsPanels {
             // powerSpectrum1
             // 
             this.powerSpectrum1.AllDataTags = null;
-            this.powerSpectrum1.DisplayMode = JalsaLia.PowerSpectrum.DisplayModes.None;
+            this.powerSpectrum1.DisplayMode = JalsaLia.PowerSpectrum.DisplayModes.Frequency;
             this.powerSpectrum1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.powerSpectrum1.Location = new System.Drawing.Point(0, 0);
             this.powerSpectrum1.Name = "powerSpectrum1";

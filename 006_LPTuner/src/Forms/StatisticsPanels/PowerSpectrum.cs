@@ -43,7 +43,7 @@ namespace LP_Tuner.Forms.StatisticsPanels
             }
             
             powerSpectrum1.strDateTime = strTimeUnits;
-            powerSpectrum1.DisplayMode = JalsaLia.PowerSpectrum.DisplayModes.PowerSpectrum;
+            powerSpectrum1.DisplayMode = JalsaLia.PowerSpectrum.DisplayModes.Frequency;
             powerSpectrum1.PeString.MainTitle = "";
             powerSpectrum1.PeString.SubTitle = "Power Spectrum";
             // This replaces the designer defaults of None and null. PV is listed first, then CO.

@@ -1,0 +1,133 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Xml;
+using JalsaLia.ControllerSpecification;
+
+namespace LP_Tuner
+{
+    /// <summary>
+    /// Tuning adjust panel of the Tune step for IMC controllers (AdjustType IMC). Like
+    /// GenericTuningsAdjust it binds the closed-loop time constant box and slider to the pid; the pid
+    /// fills the recommended IMC model (gain, time constant, dead time, response time constant) into
+    /// CurrentController.RecommendedTuningInfo, which this panel shows and the tuning plate writes.
+    /// </summary>
+    public class IMCTuningAdjust : TunerCommBase.TuningAdjustBase
+    {
+        pid myPID;
+        TunerCommBase.ConfigData Config;
+
+        private GroupBox gb_Recommended;
+        private TextBox txtTauC;
+        private TrackBar tbTauC;
+        private Label lblTauCUnits;
+        private Label lblGain, lblTimeConst, lblDeadTime, lblRespTC, lblProcess;
+
+        public override event EventHandler PleaseRedrawTrends;
+
+        public IMCTuningAdjust()
+        {
+            gb_Recommended = new GroupBox { Text = "Recommended IMC Model", Location = new Point(3, 3), Size = new Size(500, 210) };
+            gb_Recommended.Controls.Add(new Label { Text = "Closed Loop Time Constant", Location = new Point(8, 24), AutoSize = true });
+            txtTauC = new TextBox { Location = new Point(170, 21), Width = 80 };
+            lblTauCUnits = new Label { Location = new Point(255, 24), AutoSize = true };
+            tbTauC = new TrackBar { Location = new Point(8, 50), Width = 480, Minimum = -20, Maximum = 40, TickFrequency = 10 };
+            lblGain = AddRow("Model Gain", 110);
+            lblTimeConst = AddRow("Time Constant", 132);
+            lblDeadTime = AddRow("Dead Time", 154);
+            lblRespTC = AddRow("Response Time Constant", 176);
+            lblProcess = new Label { Location = new Point(300, 110), AutoSize = true };
+            gb_Recommended.Controls.AddRange(new Control[] { txtTauC, lblTauCUnits, tbTauC, lblProcess });
+            txtTauC.KeyPress += txtTauC_KeyPress;
+            Controls.Add(gb_Recommended);
+            Size = new Size(508, 220);
+        }
+
+        private Label AddRow(string caption, int top)
+        {
+            gb_Recommended.Controls.Add(new Label { Text = caption, Location = new Point(8, top), AutoSize = true });
+            Label value = new Label { Location = new Point(170, top), AutoSize = true };
+            gb_Recommended.Controls.Add(value);
+            return value;
+        }
+
+        public override void Initialize(pid pid, object ConfigData)
+        {
+            this.myPID = pid;
+            this.Config = (TunerCommBase.ConfigData)ConfigData;
+
+            Binding myB = new Binding("Text", myPID, "tauC", true, DataSourceUpdateMode.Never, "", "G4");
+            myB.ControlUpdateMode = ControlUpdateMode.OnPropertyChanged;
+            myB.Parse += new ConvertEventHandler(myBinding_Parse);
+            myB.Format += new ConvertEventHandler(myBinding_Format);
+            this.txtTauC.DataBindings.Clear();
+            this.txtTauC.DataBindings.Add(myB);
+
+            this.tbTauC.DataBindings.Clear();
+            tbTauC.Value = 10;
+            Binding myC = this.tbTauC.DataBindings.Add("Value", myPID, "SliderPos", true, DataSourceUpdateMode.OnPropertyChanged, "", "G4");
+            myC.ControlUpdateMode = ControlUpdateMode.OnPropertyChanged;
+            myC.Format += new ConvertEventHandler(myBinding_Format);
+
+            if (pid.DataTimeUnits == JalsaLia.Enums.Modeling.TimeUnits.mSec)
+                lblTauCUnits.Text = "(ms)";
+            else if (pid.DataTimeUnits == JalsaLia.Enums.Modeling.TimeUnits.Min)
+                lblTauCUnits.Text = "(min)";
+            else if (pid.DataTimeUnits == JalsaLia.Enums.Modeling.TimeUnits.Hr)
+                lblTauCUnits.Text = "(hrs)";
+            else
+                lblTauCUnits.Text = "(sec)";
+
+            ShowRecommended();
+        }
+
+        private void myBinding_Format(object sender, ConvertEventArgs e)
+        {
+            ShowRecommended();
+            if (this.PleaseRedrawTrends != null)
+                this.PleaseRedrawTrends(this, null);
+        }
+
+        private void ShowRecommended()
+        {
+            pid.IMCParams imc = myPID.CurrentController.RecommendedTuningInfo as pid.IMCParams;
+            if (imc == null) return;
+            lblGain.Text = imc.Gain.ToString("G4");
+            lblTimeConst.Text = imc.TimeConst.ToString("G4");
+            lblDeadTime.Text = imc.DeadTime.ToString("G4");
+            lblRespTC.Text = imc.RespTC.ToString("G4");
+            lblProcess.Text = imc.IntegratingProcess ? "Integrating process" : "Non-integrating process";
+        }
+
+        private void myBinding_Parse(object sender, ConvertEventArgs e)
+        {
+            double n;
+            string tauC = e.Value.ToString();
+            if (!double.TryParse(tauC, out n) || n <= 0.0)
+            {
+                e.Value = myPID.tauC.ToString("G4");
+                MessageBox.Show("The Closed Loop Time Constant must be a numeric value greater than 0.");
+            }
+        }
+
+        private void txtTauC_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            if (e.KeyChar == 13)
+                this.txtTauC.DataBindings["Text"].WriteValue();
+        }
+
+        public override void AddSaveData(XmlNode ToThisNode) { }
+
+        public override void RestoreFromXml(XmlNode FromThisNode) { }
+
+        public override int SelectedPID
+        {
+            get { return 0; }
+        }
+
+        public override bool UserSelected
+        {
+            get { return false; }
+        }
+    }
+}
