@@ -18,8 +18,8 @@ namespace LP_Tuner
             {
                 ProductName = "TUNER",
                 ProductStorageLocation = "TUNER",
-                DefaultLicenseFileName = "TUNER.lic",
-                SingleProductID = 123808,
+                LicenseFileName = "TUNER.lic",
+                SingleProductId = 123808,
                 // the communication plug-ins, beside the program
                 CommDlls = new[] { "ABComm.dll", "DVComm.dll", "NorteVik.dll" }
             };

@@ -183,7 +183,7 @@ namespace LP_Tuner
             // 
             // rBtn_ExitTuner
             // 
-            this.rBtn_ExitTuner.Description = "Fully Exits Microsoft® Visual Studio® 2005";
+            this.rBtn_ExitTuner.Description = "Fully Exits the Program";
             this.rBtn_ExitTuner.ID = "rBtn_ExitTuner";
             this.rBtn_ExitTuner.SmallImage = ((System.Drawing.Image)(resources.GetObject("rBtn_ExitTuner.SmallImage")));
             this.rBtn_ExitTuner.Text = "Exit TUNER";

@@ -22,9 +22,9 @@ namespace LP_Tuner
         public static string LicensePath(ConfigData Config, MFGInfo MFG)
         {
             if (Config.LFType == LicenseTypes.OFFLINE || Config.LFType == LicenseTypes.NETWORK_CLIENT)
-                return Path.Combine(Config.LFileLocation ?? "", MFG.DefaultLicenseFileName);
+                return Path.Combine(Config.LFileLocation ?? "", MFG.LicenseFileName);
             return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
-                "CalroDor", MFG.ProductStorageLocation, MFG.DefaultLicenseFileName);
+                "CalroDor", MFG.ProductStorageLocation, MFG.LicenseFileName);
         }
 
         public static void Check(ConfigData Config, MFGInfo MFG)
@@ -39,19 +39,19 @@ namespace LP_Tuner
             {
                 if (Config.LFType == LicenseTypes.OFFLINE || Config.LFType == LicenseTypes.NETWORK_CLIENT)
                 {
-                    ClientLicense cLic = new ClientLicense(MFG.SingleProductID, Path.GetDirectoryName(path));
+                    ClientLicense cLic = new ClientLicense(MFG.SingleProductId, Path.GetDirectoryName(path));
                     loadResult = cLic.LoadFile(path);
                     info = MFG.LicenseInfoProvider.GetLicenseInfo(cLic, path, Config.LFType);
                 }
                 else if (Config.LFType == LicenseTypes.NETWORK_SELFSIGNED)
                 {
-                    SelfSignedLicense cLic = new SelfSignedLicense(path, MFG.SingleProductID);
+                    SelfSignedLicense cLic = new SelfSignedLicense(path, MFG.SingleProductId);
                     loadResult = cLic.LoadFile(path);
                     info = MFG.LicenseInfoProvider.GetLicenseInfo(cLic, path, Config.LFType);
                 }
                 else
                 {
-                    ClientLicense cLic = new ClientLicense(MFG.SingleProductID);
+                    ClientLicense cLic = new ClientLicense(MFG.SingleProductId);
                     loadResult = cLic.LoadFile(path);
                     info = MFG.LicenseInfoProvider.GetLicenseInfo(cLic, path, Config.LFType);
                 }
@@ -66,7 +66,7 @@ namespace LP_Tuner
 
             bool productAccepted = MFG.AcceptableProductIds != null && MFG.AcceptableProductIds.Count > 0
                 ? MFG.AcceptableProductIds.Contains(info.ProductCode)
-                : info.ProductCode == MFG.SingleProductID;
+                : info.ProductCode == MFG.SingleProductId;
             if (!productAccepted)
                 throw new Exception(MFG.ProductName + " could not access the license file " + path + ": it is a license for another product.");
 

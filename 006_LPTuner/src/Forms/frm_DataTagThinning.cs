@@ -215,7 +215,7 @@ namespace LP_Tuner.Forms
             this.lbl_Warning.Name = "lbl_Warning";
             this.lbl_Warning.Size = new System.Drawing.Size(268, 13);
             this.lbl_Warning.TabIndex = 4;
-            this.lbl_Warning.Text = "Analysis of more than 10,000 data points is not allowed.";
+            this.lbl_Warning.Text = "Analysis of more than 20,000 data points is not allowed.";
             // 
             // frm_DataTagThinning
             // 
