@@ -240,7 +240,7 @@ namespace ABComm.Admin
         Host MyComp = GetHost();
 
         OpcServerBrowser MyBrowser = new OPC.OpcServerBrowser(MyComp);
-        MyBrowser.CLSIDFromProgID(progID, out OPCServerCLSID);
+        MyBrowser.CLSIDFromProgID(progID, ref OPCServerCLSID);
         // Guid.ToString() gives the hyphenated form without braces, so they are added here to
         // produce "{...}".
         myOPCServerCLSID = "{" + OPCServerCLSID.ToString() + "}";
