@@ -4,6 +4,7 @@ using System.Xml;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Collections;
+using TunerCommBase;
 
 
 

@@ -8,6 +8,7 @@ using com.softwarekey.Client.Licensing;
 using LicensingFunctions;
 using LicensingFunctions.Forms.Network_License;
 using LicensingFunctions.Forms.License_Activation;
+using TunerCommBase;
 
 namespace AdminToolBase
 {

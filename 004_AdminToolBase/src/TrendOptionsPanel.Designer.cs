@@ -421,6 +421,7 @@ namespace AdminToolBase
             this.trackBar1.TabIndex = 23;
             this.trackBar1.TickFrequency = 5;
             this.trackBar1.Value = 1;
+            this.trackBar1.ValueChanged += new System.EventHandler(this.trackBar1_ValueChanged);
             // 
             // tabPage2
             // 

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.Xml;
 using Gigasoft.ProEssentials.Enums;
 using Gigasoft.ProEssentials;
+using TunerCommBase;
 
 namespace AdminToolBase
 {
@@ -177,8 +178,10 @@ namespace AdminToolBase
                 CreateAttribute(xmlnode, "opcForeColor", btnOPCForeColor.BackColor.ToArgb().ToString());
                 CreateAttribute(xmlnode, "opcBackColor", btnOPCBackColor.BackColor.ToArgb().ToString());
                 CreateAttribute(xmlnode, "opcTextColor", btnOPCTextColor.BackColor.ToArgb().ToString());
-                CreateAttribute(xmlnode, "opcGrid", cmbOPCGridLineType.SelectedIndex.ToString());
-                CreateAttribute(xmlnode, "opcGridStyle", cmbOPCGridStyle.SelectedIndex.ToString());
+                // opcGrid/fitGrid hold the GridLineControl and opcGridStyle/fitGridStyle the
+                // GridStyle, as ConfigData reads them.
+                CreateAttribute(xmlnode, "opcGrid", cmbOPCGridStyle.SelectedIndex.ToString());
+                CreateAttribute(xmlnode, "opcGridStyle", cmbOPCGridLineType.SelectedIndex.ToString());
                 // Written as "True" or "False". Convert.ToBoolean reads these back regardless of
                 // case.
                 CreateAttribute(xmlnode, "opcDispLegend", chkOPCDisplayLegend.Checked.ToString());
@@ -186,8 +189,8 @@ namespace AdminToolBase
                 CreateAttribute(xmlnode, "fitForeColor", btnFitForeColor.BackColor.ToArgb().ToString());
                 CreateAttribute(xmlnode, "fitBackColor", btnFitBackColor.BackColor.ToArgb().ToString());
                 CreateAttribute(xmlnode, "fitTextColor", btnFitTextColor.BackColor.ToArgb().ToString());
-                CreateAttribute(xmlnode, "fitGrid", cmbFitGridLineType.SelectedIndex.ToString());
-                CreateAttribute(xmlnode, "fitGridStyle", cmbFitGridStyle.SelectedIndex.ToString());
+                CreateAttribute(xmlnode, "fitGrid", cmbFitGridStyle.SelectedIndex.ToString());
+                CreateAttribute(xmlnode, "fitGridStyle", cmbFitGridLineType.SelectedIndex.ToString());
                 CreateAttribute(xmlnode, "fitDispLegend", chkFitDisplayLegend.Checked.ToString());   
             }
         }
@@ -305,10 +308,10 @@ namespace AdminToolBase
                                 btnOPCTextColor.BackColor = Color.FromArgb(Convert.ToInt32(xmlAttr.Value));
                                 break;
                             case "opcGrid":
-                                cmbOPCGridLineType.SelectedIndex = Convert.ToInt32(xmlAttr.Value);
+                                cmbOPCGridStyle.SelectedIndex = Convert.ToInt32(xmlAttr.Value);
                                 break;
                             case "opcGridStyle":
-                                cmbOPCGridStyle.SelectedIndex = Convert.ToInt32(xmlAttr.Value);
+                                cmbOPCGridLineType.SelectedIndex = Convert.ToInt32(xmlAttr.Value);
                                 break;
                             case "opcDispLegend":
                                 chkOPCDisplayLegend.Checked = Convert.ToBoolean(xmlAttr.Value);
@@ -323,10 +326,10 @@ namespace AdminToolBase
                                 btnFitTextColor.BackColor = Color.FromArgb(Convert.ToInt32(xmlAttr.Value));
                                 break;
                             case "fitGrid":
-                                cmbFitGridLineType.SelectedIndex = Convert.ToInt32(xmlAttr.Value);
+                                cmbFitGridStyle.SelectedIndex = Convert.ToInt32(xmlAttr.Value);
                                 break;
                             case "fitGridStyle":
-                                cmbFitGridStyle.SelectedIndex = Convert.ToInt32(xmlAttr.Value);
+                                cmbFitGridLineType.SelectedIndex = Convert.ToInt32(xmlAttr.Value);
                                 break;
                             case "fitDispLegend":
                                 chkFitDisplayLegend.Checked = Convert.ToBoolean(xmlAttr.Value);
@@ -334,8 +337,8 @@ namespace AdminToolBase
                         }
                     }
 
-                    // The caption is rebuilt only on this path. With no settings, or when the read
-                    // throws earlier, it keeps its previous text.
+                    // The slider's ValueChanged also rebuilds the caption; this covers a value that
+                    // did not change.
                     double dblSpeed = 0;
                     // 0.2 s per slider step. A value of 1 gives 0.2 s and 50 gives 10 s, matching
                     // the "200 ms" and "10 sec" labels.

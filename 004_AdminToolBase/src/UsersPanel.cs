@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Xml;
 using PCMConfigurationTool;
+using TunerCommBase;
 
 namespace AdminToolBase
 {
@@ -101,7 +102,8 @@ namespace AdminToolBase
 
                     XmlNode u = settings.GetElementsByTagName("Users")[0];
                     lv_UserList.Items.Clear();
-                    for (int i = 0; i < u.Attributes.Count; i++)
+                    int i;
+                    for (i = 0; i < u.Attributes.Count; i++)
                     {
                         string[] s = Decrypt(u.Attributes["User" + i.ToString()].Value.ToString()).Split(':');
                         ListViewItem lvi = new ListViewItem();
@@ -118,7 +120,6 @@ namespace AdminToolBase
                     listBox1.Items.Clear();
                     listBox2.Items.Clear();
 
-                    int i;
                     for (i = 0; i < fullCount; i++) listBox1.Items.Add(u.Attributes["FullGroup" + i.ToString()].Value);
                     for (i = 0; i < readCount; i++) listBox2.Items.Add(u.Attributes["ReadGroup" + i.ToString()].Value);
 
