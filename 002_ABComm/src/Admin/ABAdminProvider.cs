@@ -20,7 +20,7 @@ namespace ABComm.Admin
             // Only the AB server's display name is accepted; any other name throws.
             if (ServerDisplayName != ABServerDefinition.Metadata.DisplayName)
                 throw new Exception();
-            return new WPF.ABConnectionSettingsPanel();
+            return new OPCFileLocationsPanel();
         }
     }
 }

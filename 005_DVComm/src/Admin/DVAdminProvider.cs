@@ -29,7 +29,7 @@ namespace DVComm.Admin
             if (ServerDisplayName != DVServerDefinition.Metadata.DisplayName)
                 throw new Exception();
 
-            return new DVConnectionSettingsPanel();
+            return new OPCFileLocationsPanel();
         }
     }
 }

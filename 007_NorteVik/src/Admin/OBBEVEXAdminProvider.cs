@@ -32,7 +32,7 @@ namespace NorteVik.Admin
             if (ServerDisplayName != OBBEVEXServerDefinition.Metadata.DisplayName)
                 throw new Exception();
 
-            return new YKConnectionSettingsPanelBase();
+            return new OBBEVEXFileLocationsPanel();
         }
     }
 }
