@@ -1,0 +1,92 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml;
+using C1.Win.C1Ribbon;
+using LP_Tuner;
+using TunerCommBase;
+
+namespace Tests.LPTuner
+{
+    /// <summary>
+    /// Builds the tuner's start state behind the licence check: the shipped settings document
+    /// (sessions in a temp folder), permissions set by the test's own call, and a main window
+    /// made by the program's own CreateTopLevelForm.
+    /// </summary>
+    static class ShellFixture
+    {
+        public static MFGInfo Mfg(string storage = "TUNER_TEST")
+        {
+            return new MFGInfo("mfgAny")
+            {
+                ProductName = "TUNER",
+                ProductStorageLocation = storage,
+                LicenseFileName = "TUNER.lic",
+                SingleProductId = 123808,
+                CommDlls = new[] { "ABComm.dll", "DVComm.dll", "NorteVik.dll" }
+            };
+        }
+
+        public static XmlDocument Settings(string sessionDir, string licenseType = "Node", string licenseLocation = "")
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "settings.xml"));
+            doc.SelectSingleNode("//FileLocations").Attributes["saveSessionLocation"].Value = sessionDir;
+            XmlNode lic = doc.SelectSingleNode("//LicenseOptions");
+            lic.Attributes["LicenseType"].Value = licenseType;
+            lic.Attributes["NetworkLocation"].Value = licenseLocation;
+            return doc;
+        }
+
+        public static string TempDir()
+        {
+            string d = Path.Combine(Path.GetTempPath(), "lptuner_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(d);
+            return d;
+        }
+
+        public static ConfigData Config(MFGInfo mfg, string sessionDir, bool online, bool offline, bool stats, bool browse)
+        {
+            ConfigData c = new ConfigData(mfg, Settings(sessionDir));
+            c.Permissions.Online = online;
+            c.Permissions.Offline = offline;
+            c.Permissions.Stats = stats;
+            c.Permissions.Browse = browse;
+            return c;
+        }
+
+        public static RibbonForm1 Window(ConfigData config, MFGInfo mfg)
+        {
+            RibbonForm1 f = RibbonForm1.CreateTopLevelForm(config, mfg, null);
+            Application.DoEvents();
+            return f;
+        }
+
+        public static T Field<T>(object o, string name)
+        {
+            Type t = o.GetType();
+            while (t != null)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+                if (f != null) return (T)f.GetValue(o);
+                t = t.BaseType;
+            }
+            throw new MissingFieldException(o.GetType().Name, name);
+        }
+
+        /// <summary>A click on a ribbon item, as its control on the ribbon gives it.</summary>
+        public static void Click(RibbonItem item)
+        {
+            typeof(RibbonItem).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(item, new object[] { EventArgs.Empty });
+            Application.DoEvents();
+        }
+
+        /// <summary>Closes every tuner window without the exit question.</summary>
+        public static void CloseAll()
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
+        }
+    }
+}
