@@ -25,8 +25,8 @@ namespace LP_Tuner
         private ConfigData Config;
         private MFGInfo mfg;
 
-        XBrush     br = Brushes.Black;
-        XBrush   wBr = Brushes.White;
+        XBrush     br = XBrushes.Black;
+        XBrush   wBr = XBrushes.White;
         XFont       f = new XFont("Veranda", 12);
         XFont f_small = new XFont("Veranda", 8);
 
@@ -84,6 +84,11 @@ namespace LP_Tuner
         /// rtReport is kept before the ribbon's tabs are cleared and the ribbon disposed. The
         /// RibbonTab property hands out that tab, so it must be captured first.
         /// </summary>
+        static Page5_Report()
+        {
+            PdfBridge.InstallFontResolver();
+        }
+
         public Page5_Report()
         {
             InitializeComponent();
@@ -428,8 +433,8 @@ namespace LP_Tuner
             resourceDir += "\\Resources\\";
 
             Bitmap img;
-            img = new Bitmap(System.Windows.Forms.Application.StartupPath + "\\Resources\\stat_generic_4plot.png");
-            XImage gPic = img;
+            img = new Bitmap(Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources", "stat_generic_4plot.png"));
+            XImage gPic = img.ToXImage();
 
             PdfSharp.Pdf.PdfPage p1 = new PdfPage();
 
@@ -469,8 +474,8 @@ namespace LP_Tuner
             resourceDir += "\\Resources\\";
 
             Bitmap img;
-            img = new Bitmap(System.Windows.Forms.Application.StartupPath + "\\Resources\\stat_generic_2plot.png");
-            XImage gPic = img;
+            img = new Bitmap(Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources", "stat_generic_2plot.png"));
+            XImage gPic = img.ToXImage();
 
             PdfSharp.Pdf.PdfPage p1 = new PdfPage();
 
@@ -491,8 +496,8 @@ namespace LP_Tuner
             string resourceDir = System.Windows.Forms.Application.StartupPath;
             resourceDir += "\\Resources\\";
             Bitmap img;
-            img = new Bitmap(System.Windows.Forms.Application.StartupPath + "\\Resources\\stat_valve.png");
-            XImage gPic = img;
+            img = new Bitmap(Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources", "stat_valve.png"));
+            XImage gPic = img.ToXImage();
 
             PdfSharp.Pdf.PdfPage p1 = new PdfPage();
 
@@ -524,8 +529,8 @@ namespace LP_Tuner
             string resourceDir = System.Windows.Forms.Application.StartupPath;
             resourceDir += "\\Resources\\";
             Bitmap img;
-            img = new Bitmap(System.Windows.Forms.Application.StartupPath + "\\Resources\\stat_generalinfo.png");
-            XImage gPic = img;
+            img = new Bitmap(Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources", "stat_generalinfo.png"));
+            XImage gPic = img.ToXImage();
 
             PdfSharp.Pdf.PdfPage p1 = new PdfPage();
 
@@ -826,6 +831,7 @@ namespace LP_Tuner
                             myInfo.DTerm = Convert.ToDouble(t[1]);
                             break;
                         case "F-Term":
+                        case "Alpha-Term":
                             myInfo.FTerm = Convert.ToDouble(t[1]);
                             break;
                         // IMC entries reuse the four PID slots in order: gain, time constant,
@@ -853,7 +859,7 @@ namespace LP_Tuner
             // the extra F column narrows the table.
             float xOffset = 145;
             string resourceDir = System.Windows.Forms.Application.StartupPath;
-            resourceDir += "\\Resources\\";
+            resourceDir = Path.Combine(resourceDir, "Resources");
             string tType = "";
 
             if (Static.myPID.CurrentController.showPID)
@@ -872,11 +878,11 @@ namespace LP_Tuner
                 xOffset = 100;
             }
 
-            resourceDir += "TuningLog_" + tType + ".png";
+            resourceDir = Path.Combine(resourceDir, "TuningLog_" + tType + ".png");
             XFont myFont = new XFont("Veranda", 10);
             Bitmap img = new Bitmap(resourceDir);
 
-            XImage gPic = img;
+            XImage gPic = img.ToXImage();
             PdfSharp.Pdf.PdfPage p = new PdfPage();
 
             gfx.DrawImage(gPic, 0, 0, preview.PageSize.Width, preview.PageSize.Height);
@@ -974,8 +980,8 @@ namespace LP_Tuner
         {
             try
             {
-                System.Drawing.Bitmap img = new Bitmap(Application.StartupPath + "\\Resources\\ControllerInfo.png");
-                XImage gPic = img;
+                System.Drawing.Bitmap img = new Bitmap(Path.Combine(Application.StartupPath, "Resources", "ControllerInfo.png"));
+                XImage gPic = img.ToXImage();
 
                 PdfSharp.Pdf.PdfPage p1 = new PdfPage();
 
@@ -1204,8 +1210,8 @@ namespace LP_Tuner
                 JalsaLia.Robustness myRob = new JalsaLia.Robustness();
                 myResp.Size = new System.Drawing.Size(390, 330);
                 myRob.Size = new System.Drawing.Size(228, 223);
-                myResp.DisplayStyle = JalsaLia.Response.DisplyStyles.Color;
-                myRob.DisplayStyle = JalsaLia.Robustness.DisplyStyles.Color;
+                myResp.DisplayStyle = JalsaLia.Response.DisplyStyles.Report;
+                myRob.DisplayStyle = JalsaLia.Robustness.DisplyStyles.Report;
                 float controllerSampleTime = (float).1; // Default chosen for when sample is not set due to file reading.
 
                 if (Config.thisIsALiveSession)
@@ -1215,7 +1221,7 @@ namespace LP_Tuner
 
                 // The response plot spans a multiple of ModerateTauC: 4.5 for I_FOPDT and 10
                 // otherwise. E.g. 20 with Multiplier 1 gives 90 or 200.
-                if (Static.myPID.ModelOrder == JalsaLia.Enums.Modeling.ModelTypes.I_FOPDT)
+                if (Static.myPID.ModelOrder == JalsaLia.Enums.Modeling.ModelTypes.FOPDTintCO)
                     timespan = (float)Static.myPID.ModerateTauC * (float)4.5 * Static.pidResponse.Multiplier;
                 else
                     timespan = (float)Static.myPID.ModerateTauC * (float)10 * Static.pidResponse.Multiplier;
@@ -1223,10 +1229,10 @@ namespace LP_Tuner
                 myResp.Draw(timespan,
                     Static.myPID, Static.RawTunings,
                     cvalues, 0, true, false, null, (float)0.01, true,
-                    new JalsaLia.Response.DrawAxisLabels(mfg.PVLongName + " / " + mfg.SPLongName, mfg.COLongName, "Time (" + dataUnits + ")"), Static.pidResponse.PIDResponseStyle == PIDResponseType.ISA, controllerSampleTime);
+                    new JalsaLia.Response.DrawAxisLabels(mfg.PVLongName + " / " + mfg.SPLongName, mfg.COLongName, "Time (" + dataUnits + ")"), Static.pidResponse.PIDResponseStyle == PIDResponseType.DisturbanceResponse, controllerSampleTime);
 
                 double[] dMargin = new double[5];
-                myRob.Draw(Static.myPID, Static.RawTunings, cvalues, out dMargin);
+                myRob.Draw(Static.myPID, Static.RawTunings, cvalues, ref dMargin);
 
                 // Sizes are read up front; each chart control is drawn into a bitmap and disposed
                 // right after.
@@ -1240,14 +1246,14 @@ namespace LP_Tuner
                 myResp.DrawToBitmap(img, r);
                 myResp.Dispose();
                 img.MakeTransparent();
-                gPic = img;
+                gPic = img.ToXImage();
                 gfx.DrawImage(gPic, new Point(45, 340));
                 img = new System.Drawing.Bitmap(myRob_Width, myRob_Height);
                 r = new Rectangle(0, 0, myRob_Width, myRob_Height);
                 myRob.DrawToBitmap(img, r);
                 myRob.Dispose();
                 img.MakeTransparent();
-                gPic = img;
+                gPic = img.ToXImage();
                 gfx.DrawImage(gPic, new Point(365, 345));
 
                 // Labels on margin sections
@@ -1258,7 +1264,7 @@ namespace LP_Tuner
                 gfx.DrawString("Factor", f, br, new Point(144, 652));
                 gfx.DrawString("Settling Time", f, br, new Point(220, 640));
 
-                if (Static.pidResponse.PIDResponseStyle == PIDResponseType.Traditional)
+                if (Static.pidResponse.PIDResponseStyle == PIDResponseType.SetPointResponse)
                     gfx.DrawString("Overshoot", f, br, new Point(308, 650));
                 else
                 {
@@ -1278,7 +1284,7 @@ namespace LP_Tuner
                         strTmp[0] = Static.PerformanceStats[i].RSF < 1 ? "unstable" : Static.PerformanceStats[i].RSF.ToString("G3");
                         strTmp[1] = Static.PerformanceStats[i].SettlingTime.ToString("G4");
 
-                        if (Static.pidResponse.PIDResponseStyle == PIDResponseType.Traditional)
+                        if (Static.pidResponse.PIDResponseStyle == PIDResponseType.SetPointResponse)
                             strTmp[2] = Static.PerformanceStats[i].PercentOvershoot < 0 ? "None" : Math.Round(Static.PerformanceStats[i].PercentOvershoot, 1).ToString();
                         else
                             strTmp[2] = Static.PerformanceStats[i].MaximumDeviation < 0 ? "None" : Math.Round(Static.PerformanceStats[i].MaximumDeviation, 1).ToString();
@@ -1401,7 +1407,7 @@ namespace LP_Tuner
         {
             try
             {
-                return ScaleLogo(new Bitmap(Application.StartupPath + "\\Resources\\logo.png"), 400, 60);
+                return ScaleLogo(new Bitmap(Path.Combine(Application.StartupPath, "Resources", "logo.png")), 400, 60);
             }
             catch
             {
@@ -1413,7 +1419,7 @@ namespace LP_Tuner
         {
             string resourceDir = System.Windows.Forms.Application.StartupPath;
 
-            if ((Static.ModelOrder == JalsaLia.Enums.Modeling.ModelTypes.FOPDT) || (Static.ModelOrder == JalsaLia.Enums.Modeling.ModelTypes.FOPDTwH))
+            if ((Static.ModelOrder == JalsaLia.Enums.Modeling.ModelTypes.FOPDT) || (Static.ModelOrder == JalsaLia.Enums.Modeling.ModelTypes.SOPDTintCO))
                 resourceDir += "\\Resources\\";
             else
                 resourceDir += "\\Resources\\Integrating_";
@@ -1422,8 +1428,8 @@ namespace LP_Tuner
             // Moves the whole parameter and range block 40 pt up from the template's nominal
             // positions.
             int offset = -40;
-            img = new Bitmap(System.Windows.Forms.Application.StartupPath + "\\Resources\\CompositeModelInfo.png");
-            XImage gPic = img;
+            img = new Bitmap(Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources", "CompositeModelInfo.png"));
+            XImage gPic = img.ToXImage();
             PdfSharp.Pdf.PdfPage p = new PdfPage();
 
             gfx.DrawImage(gPic, 0, 0, preview.PageSize.Width, preview.PageSize.Height);
@@ -1468,7 +1474,7 @@ namespace LP_Tuner
                  f, br, new Point(162, 499 + offset));
             }
             else
-                if (Static.ModelOrder == JalsaLia.Enums.Modeling.ModelTypes.FOPDTwH)
+                if (Static.ModelOrder == JalsaLia.Enums.Modeling.ModelTypes.SOPDTintCO)
                 {
                     gfx.DrawString("SOPDT Integrating Model Fit(s)",
                      f, br, new Point(215, 108));
@@ -1674,10 +1680,10 @@ namespace LP_Tuner
                     curNumWin = 3;
                 }
 
-            string resourceDir = System.Windows.Forms.Application.StartupPath + "\\Resources\\";
-            Bitmap img = new Bitmap(resourceDir + picString);
+            string resourceDir = Path.Combine(System.Windows.Forms.Application.StartupPath, "Resources");
+            Bitmap img = new Bitmap(Path.Combine(resourceDir, picString));
 
-            XImage gPic = img;
+            XImage gPic = img.ToXImage();
             gfx.DrawImage(gPic, 0, 0, preview.PageSize.Width, preview.PageSize.Height);
 
             for (int j = 0; j < curNumWin; j++)
@@ -1686,7 +1692,7 @@ namespace LP_Tuner
                 gfx.DrawString(Convert.ToString((PageNumber - 3) * 3 + j + 1), f, br, new Point(340, j * 206 + 111));
                 System.Drawing.Point loc = new Point(50, j * 205 + 118);
                 JalsaLia.Trend tempTrend = new JalsaLia.Trend();
-                JalsaLia.DataTag tempPV = new JalsaLia.DataTag(JalsaLia.DataTag.dataFormat.Discrete, "tempPV", 0, Convert.ToInt32((myWindowData[curWinNum + j].wEnd - myWindowData[curWinNum + j].wStart) + 10));
+                JalsaLia.DataTag tempPV = new JalsaLia.DataTag(0, "tempPV", 0, Convert.ToInt32((myWindowData[curWinNum + j].wEnd - myWindowData[curWinNum + j].wStart) + 10));
                 tempTrend.Size = new System.Drawing.Size(365, 200);
                 tempTrend.PeString.XAxisLabel = "Time";
                 int k;
@@ -1714,7 +1720,7 @@ namespace LP_Tuner
                 tempTrend.DrawToBitmap(result, new System.Drawing.Rectangle(0, 0, tempTrend.Width, tempTrend.Height));
                 tempTrend.Dispose();
                 result.MakeTransparent();
-                gPic = result;
+                gPic = result.ToXImage();
                 gfx.DrawImage(gPic, loc);
 
                 string m_ParamStr1, m_ParamStr2;
@@ -1753,7 +1759,7 @@ namespace LP_Tuner
                     }
                 }
                 else
-                    if (Static.ModelOrder == JalsaLia.Enums.Modeling.ModelTypes.SOPDT_Int)
+                    if (Static.ModelOrder == JalsaLia.Enums.Modeling.ModelTypes.FOPDTintCO)
                     {
                         gfx.DrawString("Start Time", new XFont("veranda", 12), XBrushes.Black, paramColLocation, 15 + loc.Y);
                         gfx.DrawString("End Time", new XFont("veranda", 12), XBrushes.Black, paramColLocation, 15 + loc.Y + 18);
@@ -1850,7 +1856,7 @@ namespace LP_Tuner
                         {
                             // A failed measurement counts as zero width, so that word never forces
                             // a wrap.
-                            mLength = gfx.MeasureString(myString, new XFont(f.FontFamily.ToString(), (float)FontSize)).Width;
+                            mLength = gfx.MeasureString(myString, new XFont(f.FontFamily.Name, (float)FontSize)).Width;
                         }
                         catch (Exception)
                         {
@@ -1870,7 +1876,7 @@ namespace LP_Tuner
                                 do
                                 {
                                     tmp += splitWords[i].Substring(cnt, 1);
-                                    ll = gfx.MeasureString(tmp, new XFont(f.FontFamily.ToString(), (float)FontSize)).Width;
+                                    ll = gfx.MeasureString(tmp, new XFont(f.FontFamily.Name, (float)FontSize)).Width;
                                     cnt++;
                                 }
                                 while (cnt < splitWords[i].Length && ll < width);
@@ -1892,7 +1898,7 @@ namespace LP_Tuner
             while ((realLines + 1) * FontSize > height * 0.9);
 
             txt.DrawString(inText,
-                    new XFont(f.FontFamily.ToString(), (float)FontSize), br, new XRect(x, y, width, height));
+                    new XFont(f.FontFamily.Name, (float)FontSize), br, new XRect(x, y, width, height));
         }
 
         // Handles drawing all windowFit lines for an overall representation graph.
@@ -1944,7 +1950,7 @@ namespace LP_Tuner
             tempTrend.DrawToBitmap(result, new System.Drawing.Rectangle(0, 0, tempTrend.Width, tempTrend.Height));
             tempTrend.Dispose();
             result.MakeTransparent();
-            XImage resizedPic = result;
+            XImage resizedPic = result.ToXImage();
 
             gfx.DrawImage(resizedPic, loc);
         }

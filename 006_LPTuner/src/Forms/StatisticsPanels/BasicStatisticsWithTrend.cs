@@ -449,7 +449,7 @@ namespace LP_Tuner.Forms.StatisticsPanels
 				count = 0;
 				foreach (JalsaLia.Histogram object_ in pnl_Histograms.Controls)
 				{
-					Histogram myHistogram = object_ as JalsaLia.Histogram;
+					JalsaLia.Histogram myHistogram = object_ as JalsaLia.Histogram;
 					myHistogram.Left = width * count;
 					myHistogram.Top = 0;
 					myHistogram.Height = height;				
