@@ -49,7 +49,6 @@ namespace LP_Tuner
             this.preview.Location = new System.Drawing.Point(0, 146);
             this.preview.Name = "preview";
             this.preview.PageColor = System.Drawing.Color.GhostWhite;
-            this.preview.PageSize = ((PdfSharp.Drawing.XSize)(resources.GetObject("preview.PageSize")));
             this.preview.Size = new System.Drawing.Size(528, 335);
             this.preview.TabIndex = 0;
             this.preview.ZoomPercent = 27;
