@@ -67,7 +67,7 @@ namespace Gigasoft.ProEssentials
         public PeUserInterfaceItems PeUserInterface { get; } = new PeUserInterfaceItems();
         public PeAnnotationItems PeAnnotation { get; } = new PeAnnotationItems();
 
-        /// <summary>0 lines, 1 bars, 2 points.</summary>
+        /// <summary>0 lines, 1 bars, 2 points, 3 points joined by lines.</summary>
         internal abstract int PlotKind { get; }
         /// <summary>Degree of the best-fit polynomial drawn over the points, 0 for none.</summary>
         internal abstract int FitDegree { get; }
@@ -345,9 +345,14 @@ namespace Gigasoft.ProEssentials
                     if (PlotKind != 1) g.DrawString(XNumber(v), font, text, px, _graph.Bottom + 2, center);
                 }
                 if (PlotKind == 1)
+                {
+                    float widest = 1;
                     for (int p = 0; p < PeData.Points; p++)
-                        if (!string.IsNullOrEmpty(PeData.PointLabels[p]) && PeData.Points <= 30)
-                            g.DrawString(PeData.PointLabels[p], font, text, PixelX(p), _graph.Bottom + 2, center);
+                        widest = Math.Max(widest, g.MeasureString(PeData.PointLabels[p] ?? "", font).Width);
+                    int every = Math.Max(1, (int)Math.Ceiling(widest * PeData.Points / _graph.Width));
+                    for (int p = 0; p < PeData.Points; p += every)
+                        g.DrawString(PeData.PointLabels[p] ?? "", font, text, PixelX(p), _graph.Bottom + 2, center);
+                }
                 if (!string.IsNullOrEmpty(PeString.XAxisLabel))
                     g.DrawString(PeString.XAxisLabel, font, text, _graph.Left + _graph.Width / 2f, _graph.Bottom + font.Height + 4, center);
 
@@ -410,14 +415,14 @@ namespace Gigasoft.ProEssentials
                         if (!IsNull(v) && (!ax.IsLog || v > 0))
                         {
                             var pt = new PointF(PixelX(XAt(s, p)), PixelY(ax, v));
-                            if (PlotKind == 2) g.FillRectangle(brush, pt.X - size / 2f, pt.Y - size / 2f, size, size);
-                            else run.Add(pt);
+                            if (PlotKind >= 2) g.FillRectangle(brush, pt.X - size / 2f, pt.Y - size / 2f, size, size);
+                            if (PlotKind != 2) run.Add(pt);
                             continue;
                         }
                         if (run.Count > 1 && LineTypes[s] != LineType.NoLine) g.DrawLines(pen, run.ToArray());
                         run.Clear();
                     }
-                    if (FitDegree > 0)
+                    if (FitDegree > 0 && PlotKind == 2)
                     {
                         var curve = new List<PointF>();
                         for (int k = 0; k <= 60; k++)
@@ -498,7 +503,16 @@ namespace Gigasoft.ProEssentials
 
         internal override int PlotKind
         {
-            get { return PePlot.Method == SGraphPlottingMethod.Line ? 0 : PePlot.Method == SGraphPlottingMethod.Bar ? 1 : 2; }
+            get
+            {
+                switch (PePlot.Method)
+                {
+                    case SGraphPlottingMethod.Line: return 0;
+                    case SGraphPlottingMethod.Bar: return 1;
+                    case SGraphPlottingMethod.PointsPlusBestFitLine: case SGraphPlottingMethod.PointsPlusBestFitCurve: return 3;
+                    default: return 2;
+                }
+            }
         }
 
         internal override int FitDegree
