@@ -117,13 +117,19 @@ namespace OPCDA.NET
       position = null;
     }
 
+    /// <summary>The connected server; throws when not connected.</summary>
     internal SimServer Sim
     {
       get
       {
-        if (sim == null) throw new OPCException(HRESULTS.E_FAIL, "Not connected to an OPC server.");
+        CheckConnected();
         return sim;
       }
+    }
+
+    private void CheckConnected()
+    {
+      if (sim == null) throw new OPCException(HRESULTS.E_FAIL, "Not connected to an OPC server.");
     }
 
     public OpcGroup AddGroup(string groupName, bool active, int requestedUpdateRate, int clientHandle)
@@ -159,7 +165,7 @@ namespace OPCDA.NET
 
     public int BrowseOPCItemIDs(OPCBROWSETYPE filterType, string filterCriteria, Type dataTypeFilter, OPCACCESSRIGHTS accessRightsFilter, out IEnumString stringEnumerator)
     {
-      if (sim == null) throw new OPCException(HRESULTS.E_FAIL, "Not connected to an OPC server.");
+      CheckConnected();
       IEnumerable<SimNode> found;
       if (filterType == OPCBROWSETYPE.OPC_FLAT)
         found = position.Descendants().Where(n => n.IsLeaf);
@@ -178,7 +184,8 @@ namespace OPCDA.NET
     /// <summary>The full item ID of a branch or leaf below the current browse position.</summary>
     public string GetItemID(string itemDataID)
     {
-      SimNode node = Sim.Root == null ? null : position.Child(itemDataID);
+      CheckConnected();
+      SimNode node = position.Child(itemDataID);
       if (node == null) throw new OPCException(HRESULTS.E_INVALIDARG);
       return node.ItemID;
     }
