@@ -1,0 +1,155 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml;
+using OPCDA;
+using OPCDA.NET;
+using TunerCommBase;
+using TunerCommBase.Coordination;
+using TunerCommBase.Signature;
+using TunerCommBase.Signature.SigManager;
+using Xunit;
+
+namespace Tests.TunerCommBase
+{
+    /// <summary>
+    /// The live jobs of 008 as the tuner joins them: the settings' CommSettings and the
+    /// signatures beside the program give the CommCoordinator its servers, the AB plug-in is
+    /// loaded from its DLL, and its BaseOPCComm connects to the loop [PLC1]TIC100 of the stand-in
+    /// "RSLinx OPC Server".
+    /// </summary>
+    public class OPCCommTests : IDisposable
+    {
+        private const string LoopId = "[PLC1]TIC100";
+        private readonly string sessionDir = CommBaseSetup.NewTempDir();
+        private CommCoordinator coord;
+
+        private IComm Connect(string signatureDir = null)
+        {
+            MFGInfo mfg = CommBaseSetup.NewMFG();
+            var config = new ConfigData(mfg, CommBaseSetup.Settings(sessionDir));
+            var sigs = new SignatureManager(null, new SigXMLFileSource(signatureDir ?? CommBaseSetup.SignatureDir, null), config.OnlineControllerNames);
+            coord = new CommCoordinator(new[] { new ProviderReference(Path.Combine(CommBaseSetup.OutDir, "ABComm.dll"), "") }, mfg.OnlineMFGCodes, config.CommSettings, sigs);
+
+            ServerInfoBase server = coord.GetDefaultServerInfo();
+            LoopSignature sig = sigs.AvailableSignatures.Single(s => s.DisplayName == "ABComm_PIDE");
+            LoopIdentificationBase loop = server.ManuallyCreateLoop(sig, LoopId, null);
+            IComm comm = coord.CreateIComm(mfg, loop.CommId);
+            IConnectionParams p = loop.SigWorker.ConnectionParamsFromSig(loop.TagDesignator, loop.Signature, loop.Server.XmlCommSettings, true);
+            p.UserName = "tester";
+            comm.Connect(false, p, new SaveRestore.WriteToTuningLogParams() { LoopID = loop.LoopId, UserName = "tester", SessionSaveLocation = sessionDir });
+            return comm;
+        }
+
+        private static object ReadItem(string item)
+        {
+            var srv = new OpcServer();
+            srv.Connect("RSLinx OPC Server");
+            OpcGroup grp = srv.AddGroup("check", true, 100, 0);
+            OPCItemResult[] results;
+            grp.AddItems(new[] { new OPCItemDef(item, true, 1, typeof(object)) }, out results);
+            OPCItemState[] states;
+            grp.Read(OPCDATASOURCE.OPC_DS_DEVICE, new[] { results[0].HandleServer }, out states);
+            srv.Disconnect();
+            return states[0].DataValue;
+        }
+
+        /// <summary>
+        /// Lets the background completions (they run on this thread's message loop) arrive.
+        /// </summary>
+        private static void Pump(Func<bool> until)
+        {
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (!until() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
+        }
+
+        public void Dispose()
+        {
+            if (coord != null) coord.Dispose();
+        }
+
+        [Fact]
+        public void ConnectReadsTheLoopIntoLiveData()
+        {
+            IComm comm = Connect();
+
+            Assert.Equal(ConnectionStatus.Connected, comm.Status);
+            Assert.Equal(LoopId + ".PV", comm.LiveData.PVTagID);
+            Pump(() => comm.LiveData.PV.nPoints > 0);
+            var opc = (BaseOPCComm)comm;
+            Assert.Equal(Convert.ToSingle(ReadItem(LoopId + ".SP")), opc.SPValue);
+            Assert.Equal(Convert.ToSingle(ReadItem(LoopId + ".CVEU")), opc.CVValue);
+            Assert.InRange(opc.PVValue, 1f, 100f);
+            Assert.True(comm.LiveData.PV.nPoints > 0);
+        }
+
+        [Fact]
+        public void WrittenTuningsReachTheServerAndTheTuningLog()
+        {
+            IComm comm = Connect();
+
+            comm.SendTuningsToSystem(2.5f, 0.75f, 0.1f, true);
+            string log = Path.Combine(sessionDir, "TuningLog.xml");
+            Pump(() => File.Exists(log));
+
+            Assert.Equal(2.5f, Convert.ToSingle(ReadItem(LoopId + ".PGain")));
+            Assert.Equal(0.75f, Convert.ToSingle(ReadItem(LoopId + ".IGain")));
+            Assert.Equal(0.1f, Convert.ToSingle(ReadItem(LoopId + ".DGain")), 5);
+            var doc = new XmlDocument();
+            doc.Load(log);
+            XmlNode entry = doc.SelectSingleNode("body/TuningEvent");
+            Assert.Equal(LoopId, entry["loopid"].InnerText);
+            Assert.Equal("tester", entry["user"].InnerText);
+            Assert.Contains("P-Term = 2.5", entry["tunings"].InnerText);
+        }
+
+        [Fact]
+        public void FaceplateModeRequestWritesTheModeItems()
+        {
+            var comm = (BaseOPCComm)Connect();
+
+            Mode program = comm.Modes.Single();
+            Assert.Equal(LoopId + ".ProgOper", program.RequestTag);
+            comm.WriteValue(program.RequestTag, "0", "");
+            Pump(() => Convert.ToInt32(ReadItem(program.RequestTag)) == 0);
+
+            comm.RequestMode(program);
+            Pump(() => Convert.ToInt32(ReadItem(program.RequestTag)) == 1);
+
+            Assert.Equal(1, Convert.ToInt32(ReadItem(program.RequestTag)));
+        }
+
+        [Fact]
+        public void UnknownItemFailsTheConnect()
+        {
+            string dir = CommBaseSetup.NewTempDir();
+            string xml = File.ReadAllText(Path.Combine(CommBaseSetup.SignatureDir, "ABComm_PIDE.xml"));
+            File.WriteAllText(Path.Combine(dir, "ABComm_PIDE.xml"), xml.Replace("<Input Location=\"PV\" />", "<Input Location=\"NoSuchItem\" />"));
+
+            Assert.Throws<BaseOPCComm.UnableToConnectException>(() => Connect(dir));
+            Assert.Equal(ConnectionStatus.Disconnected, coord.CurrentComm.Status);
+        }
+
+        [Fact]
+        public void UnknownProviderServerIsKeptVerbatim()
+        {
+            var doc = new XmlDocument();
+            doc.LoadXml("<CommSettings><Server providerId=\"Elsewhere\" friendlyName=\"Other\"><Extra a=\"1\" /></Server></CommSettings>");
+            coord = new CommCoordinator(new[] { new ProviderReference(Path.Combine(CommBaseSetup.OutDir, "ABComm.dll"), "") }, new[] { "mfgAB" }, doc.DocumentElement, new SignatureManager(null, new SigXMLFileSource(CommBaseSetup.SignatureDir, null), null));
+
+            Assert.Empty(coord.Servers);
+            ServerConfigurationDefinitionBase def = coord.GetEmptyServerDefinition(doc.DocumentElement.FirstChild);
+            Assert.IsType<ConfigurationDefinitionHolder>(def);
+            def.LoadConfigFromXML(doc.DocumentElement.FirstChild);
+            var output = new XmlDocument();
+            XmlNode written = def.GetXMLFromConfig(new XmlDocWorker(output));
+            Assert.Equal(doc.DocumentElement.FirstChild.OuterXml, written.OuterXml);
+            Assert.Contains(coord.ServerMetadata, m => m.ProviderId == "ABComm");
+        }
+    }
+}
