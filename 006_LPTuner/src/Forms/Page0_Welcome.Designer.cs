@@ -186,6 +186,8 @@ namespace LP_Tuner.Forms
 
 		private void Page0_Welcome_Resize(object sender, EventArgs e)
 		{
+			// Layout scaling resizes the page before LinkWithCoordinator hands it the settings.
+			if (Config == null) return;
 			if (this.ClientSize.Width > 2 * btnLive.Width && this.ClientSize.Height > btnLive.Height)
 			{
 				List<Button> list = new List<Button>();
