@@ -82,10 +82,18 @@ namespace Tests.LPTuner
         [Fact]
         public void NewSession_OpensASecondWindowAtTheWelcomeStep()
         {
-            MFGInfo mfg = ShellFixture.Mfg();
-            RibbonForm1 w = ShellFixture.Window(ShellFixture.Config(mfg, dir, true, true, true, true), mfg);
-
-            ShellFixture.Click(ShellFixture.Field<RibbonButton>(w, "rbtn_NewSession"));
+            // a new window reads the settings from where the configuration tool writes them
+            MFGInfo mfg = ShellFixture.Mfg("TUNER_TEST_" + Guid.NewGuid().ToString("N"));
+            string settingsDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Loopwise Systems", mfg.ProductStorageLocation);
+            Directory.CreateDirectory(settingsDir);
+            ShellFixture.Settings(dir).Save(Path.Combine(settingsDir, "settings.xml"));
+            RibbonForm1 w;
+            try
+            {
+                w = ShellFixture.Window(ShellFixture.Config(mfg, dir, true, true, true, true), mfg);
+                ShellFixture.Click(ShellFixture.Field<RibbonButton>(w, "rbtn_NewSession"));
+            }
+            finally { Directory.Delete(settingsDir, true); }
 
             var windows = Application.OpenForms.OfType<RibbonForm1>().ToList();
             Assert.Equal(2, windows.Count);
