@@ -186,7 +186,7 @@ namespace LP_Tuner.Forms
 
 		private void Page0_Welcome_Resize(object sender, EventArgs e)
 		{
-			if (this.ClientSize.Width > 2 * btnLive.Width && this.ClientSize.Height > btnLive.Height)
+			if (Config != null && this.ClientSize.Width > 2 * btnLive.Width && this.ClientSize.Height > btnLive.Height)
 			{
 				List<Button> list = new List<Button>();
                 if (Config.Permissions.Online && Config.Permissions.Browse) list.Add(btnLive);
