@@ -189,7 +189,6 @@ namespace LP_Tuner.Forms
 			// Layout scaling resizes the page before LinkWithCoordinator hands it the settings.
 			if (Config == null) return;
 			if (this.ClientSize.Width > 2 * btnLive.Width && this.ClientSize.Height > btnLive.Height)
-			if (Config != null && this.ClientSize.Width > 2 * btnLive.Width && this.ClientSize.Height > btnLive.Height)
 			{
 				List<Button> list = new List<Button>();
                 if (Config.Permissions.Online && Config.Permissions.Browse) list.Add(btnLive);
