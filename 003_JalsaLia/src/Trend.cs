@@ -23,7 +23,8 @@ namespace JalsaLia
 			Miliseconds = 0,
 			Seconds = 1,
 			Minutes = 2,
-			Hours = 3
+			Hours = 3,
+			DateTime = 4
 		}
 
 		protected TimeUnits _timeUnit = TimeUnits.Seconds;
@@ -54,7 +55,7 @@ namespace JalsaLia
             PeLegend.Show=false;
 			PeUserInterface.Allow.Customization = false;
 			PeUserInterface.Allow.Popup=false;
-			PeGrid.Configure.RYAxisScaleControl = ScaleControl.Log; 
+			PeGrid.Configure.RYAxisScaleControl = Gigasoft.ProEssentials.Enums.ScaleControl.Log; 
 			PeUserInterface.Allow.Maximization = false;
 
 			YAxes= new yAxisCollection(this);

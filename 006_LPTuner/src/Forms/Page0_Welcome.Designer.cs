@@ -140,7 +140,7 @@ namespace LP_Tuner.Forms
                         {
                             if (openFileDialog1.FileName.ToUpper().EndsWith(".XML"))
                             {
-                                owner.RestoreSession(openFileDialog1.FileName, StatisticsOnly ? TunerCommBase.SaveRestore.SessionOpenMode.STATS_ONLY : TunerCommBase.SaveRestore.SessionOpenMode.WHOLE_ENCHILADA, null);
+                                owner.RestoreSession(openFileDialog1.FileName, StatisticsOnly ? TunerCommBase.SaveRestore.SessionOpenMode.Stats : TunerCommBase.SaveRestore.SessionOpenMode.Default, null);
                                 return;
                             }
                             else
@@ -186,6 +186,8 @@ namespace LP_Tuner.Forms
 
 		private void Page0_Welcome_Resize(object sender, EventArgs e)
 		{
+			// Layout scaling resizes the page before LinkWithCoordinator hands it the settings.
+			if (Config == null) return;
 			if (this.ClientSize.Width > 2 * btnLive.Width && this.ClientSize.Height > btnLive.Height)
 			{
 				List<Button> list = new List<Button>();
