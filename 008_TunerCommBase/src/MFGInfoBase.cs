@@ -15,7 +15,7 @@ namespace TunerCommBase
         protected MFGInfoBase(string DefaultOnlineCode, LicensingFunctions.Provider.ILicenseInfoProvider LicenseInfoProvider)
         {
             this.DefaultOnlineCode = DefaultOnlineCode;
-            this.LicenseInfoProvider = LicenseInfoProvider;
+            this.LicenseInfoProvider = LicenseInfoProvider ?? new LicensingFunctions.Provider.BasicLicenseInfoProvider();
         }
 
         public string DefaultOnlineCode { get; private set; }
