@@ -1,16 +1,15 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Windows.Forms;
 using System.Xml;
 using TunerCommBase;
 
 namespace Tests.TunerCommBase
 {
     /// <summary>
-    /// What the 008 tests share: the test output folder (plug-in DLLs, Loop_Signatures and the
-    /// stand-in OPC servers sit there), a settings document like the configuration tool writes,
-    /// a scratch folder, and closing the dialogs the code opens modally.
+    /// What the 008 tests share: the test output folder (Loop_Signatures and the stand-in OPC
+    /// servers sit there), a settings document like the configuration tool writes and a scratch
+    /// folder. Modal dialogs are answered with Tests.Plugins.PluginHost.Answering.
     /// </summary>
     static class CommBaseSetup
     {
@@ -57,27 +56,6 @@ namespace Tests.TunerCommBase
                 "</CommSettings>" +
                 "</Settings>");
             return doc;
-        }
-
-        /// <summary>
-        /// Closes, from the UI thread's message loop, the first modal form of type T that opens
-        /// while action runs, and reports whether one did.
-        /// </summary>
-        public static bool CloseDialog<T>(Action action) where T : Form
-        {
-            bool seen = false;
-            using (var timer = new Timer() { Interval = 100 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
-                        if (f is T) { seen = true; f.Close(); }
-                };
-                timer.Start();
-                action();
-                timer.Stop();
-            }
-            return seen;
         }
     }
 }

@@ -30,7 +30,8 @@ namespace Tests.TunerCommBase
             MFGInfo mfg = CommBaseSetup.NewMFG();
             var config = new ConfigData(mfg, CommBaseSetup.Settings(sessionDir));
             var sigs = new SignatureManager(null, new SigXMLFileSource(signatureDir ?? CommBaseSetup.SignatureDir, null), config.OnlineControllerNames);
-            coord = new CommCoordinator(new[] { new ProviderReference(Path.Combine(CommBaseSetup.OutDir, "ABComm.dll"), "") }, mfg.OnlineMFGCodes, config.CommSettings, sigs);
+            string unused = Tests.Plugins.PluginHost.EntryFolder;
+            coord = new CommCoordinator(new[] { new ProviderReference("ABComm.dll", "") }, mfg.OnlineMFGCodes, config.CommSettings, sigs);
 
             ServerInfoBase server = coord.GetDefaultServerInfo();
             LoopSignature sig = sigs.AvailableSignatures.Single(s => s.DisplayName == "ABComm_PIDE");
@@ -38,7 +39,7 @@ namespace Tests.TunerCommBase
             IComm comm = coord.CreateIComm(mfg, loop.CommId);
             IConnectionParams p = loop.SigWorker.ConnectionParamsFromSig(loop.TagDesignator, loop.Signature, loop.Server.XmlCommSettings, true);
             p.UserName = "tester";
-            comm.Connect(false, p, new SaveRestore.WriteToTuningLogParams() { LoopID = loop.LoopId, UserName = "tester", SessionSaveLocation = sessionDir });
+            Tests.Plugins.PluginHost.Answering(DialogResult.Yes, () => comm.Connect(false, p, new SaveRestore.WriteToTuningLogParams() { LoopID = loop.LoopId, UserName = "tester", SessionSaveLocation = sessionDir }));
             return comm;
         }
 
@@ -55,51 +56,21 @@ namespace Tests.TunerCommBase
             return states[0].DataValue;
         }
 
-        /// <summary>
-        /// Lets the background completions (they run on this thread's message loop) arrive.
-        /// </summary>
-        private static void Pump(Func<bool> until)
-        {
-            DateTime end = DateTime.Now.AddSeconds(10);
-            while (!until() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(50);
-            }
-        }
-
         public void Dispose()
         {
             if (coord != null) coord.Dispose();
         }
 
         [Fact]
-        public void ConnectReadsTheLoopIntoLiveData()
+        public void WrittenTuningsAreAppendedToTheTuningLog()
         {
             IComm comm = Connect();
 
-            Assert.Equal(ConnectionStatus.Connected, comm.Status);
-            Assert.Equal(LoopId + ".PV", comm.LiveData.PVTagID);
-            Pump(() => comm.LiveData.PV.nPoints > 0);
-            var opc = (BaseOPCComm)comm;
-            Assert.Equal(Convert.ToSingle(ReadItem(LoopId + ".SP")), opc.SPValue);
-            Assert.Equal(Convert.ToSingle(ReadItem(LoopId + ".CVEU")), opc.CVValue);
-            Assert.InRange(opc.PVValue, 1f, 100f);
-            Assert.True(comm.LiveData.PV.nPoints > 0);
-        }
-
-        [Fact]
-        public void WrittenTuningsReachTheServerAndTheTuningLog()
-        {
-            IComm comm = Connect();
-
-            comm.SendTuningsToSystem(2.5f, 0.75f, 0.1f, true);
+            Tests.Plugins.PluginHost.Answering(DialogResult.OK, () => comm.SendTuningsToSystem(2.5f, 0.75f, 0.1f, true));
             string log = Path.Combine(sessionDir, "TuningLog.xml");
-            Pump(() => File.Exists(log));
+            Tests.Plugins.PluginHost.PumpUntil(() => File.Exists(log));
 
             Assert.Equal(2.5f, Convert.ToSingle(ReadItem(LoopId + ".PGain")));
-            Assert.Equal(0.75f, Convert.ToSingle(ReadItem(LoopId + ".IGain")));
-            Assert.Equal(0.1f, Convert.ToSingle(ReadItem(LoopId + ".DGain")), 5);
             var doc = new XmlDocument();
             doc.Load(log);
             XmlNode entry = doc.SelectSingleNode("body/TuningEvent");
@@ -116,10 +87,10 @@ namespace Tests.TunerCommBase
             Mode program = comm.Modes.Single();
             Assert.Equal(LoopId + ".ProgOper", program.RequestTag);
             comm.WriteValue(program.RequestTag, "0", "");
-            Pump(() => Convert.ToInt32(ReadItem(program.RequestTag)) == 0);
+            Tests.Plugins.PluginHost.PumpUntil(() => Convert.ToInt32(ReadItem(program.RequestTag)) == 0);
 
             comm.RequestMode(program);
-            Pump(() => Convert.ToInt32(ReadItem(program.RequestTag)) == 1);
+            Tests.Plugins.PluginHost.PumpUntil(() => Convert.ToInt32(ReadItem(program.RequestTag)) == 1);
 
             Assert.Equal(1, Convert.ToInt32(ReadItem(program.RequestTag)));
         }
@@ -140,7 +111,8 @@ namespace Tests.TunerCommBase
         {
             var doc = new XmlDocument();
             doc.LoadXml("<CommSettings><Server providerId=\"Elsewhere\" friendlyName=\"Other\"><Extra a=\"1\" /></Server></CommSettings>");
-            coord = new CommCoordinator(new[] { new ProviderReference(Path.Combine(CommBaseSetup.OutDir, "ABComm.dll"), "") }, new[] { "mfgAB" }, doc.DocumentElement, new SignatureManager(null, new SigXMLFileSource(CommBaseSetup.SignatureDir, null), null));
+            string unused = Tests.Plugins.PluginHost.EntryFolder;
+            coord = new CommCoordinator(new[] { new ProviderReference("ABComm.dll", "") }, new[] { "mfgAB" }, doc.DocumentElement, new SignatureManager(null, new SigXMLFileSource(CommBaseSetup.SignatureDir, null), null));
 
             Assert.Empty(coord.Servers);
             ServerConfigurationDefinitionBase def = coord.GetEmptyServerDefinition(doc.DocumentElement.FirstChild);

@@ -16,7 +16,7 @@ namespace Tests.TunerCommBase
             form.Show();
             ((ComboBox)form.Controls.Find("txt_User", true)[0]).Text = name;
             form.Controls.Find("txt_PW", true)[0].Text = password;
-            CommBaseSetup.CloseDialog<Form>(() => ((Button)form.Controls.Find("btn_Accept", true)[0]).PerformClick());
+            Tests.Plugins.PluginHost.Answering(DialogResult.OK, () => ((Button)form.Controls.Find("btn_Accept", true)[0]).PerformClick());
             return form;
         }
 
@@ -42,7 +42,8 @@ namespace Tests.TunerCommBase
         [Fact]
         public void WrongPasswordIsRefused()
         {
-            var form = Login(TwoUsers, "Anna", "Secret");
+            Password form = null;
+            var answered = Tests.Plugins.PluginHost.Answering(DialogResult.OK, () => form = Login(TwoUsers, "Anna", "Secret"));
             Assert.False(form.passed);
             Assert.False(form.CanChangeTunings);
         }

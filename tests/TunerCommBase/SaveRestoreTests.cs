@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Xml;
-using JalsaLia;
+using System.Windows.Forms;
 using TunerCommBase;
 using Xunit;
 
@@ -27,7 +27,8 @@ namespace Tests.TunerCommBase
             var stat = new StaticData(null, config.QuickListControllers);
 
             bool saved = false;
-            Assert.True(CommBaseSetup.CloseDialog<frm_FileSavePopUp>(() => saved = SaveRestore.SaveSession(stat, config, new IXMLSaveRestore[] { config })));
+            string unused = Tests.Plugins.PluginHost.EntryFolder;
+            Tests.Plugins.PluginHost.Answering(DialogResult.OK, () => saved = SaveRestore.SaveSession(stat, config, new IXMLSaveRestore[] { config }));
             Assert.True(saved);
 
             var index = new XmlDocument();
@@ -51,6 +52,7 @@ namespace Tests.TunerCommBase
             config.LoopID = "L1";
             config.thisIsAStatsSession = stats;
             config.thisIsALiveSession = live;
+            string unused = Tests.Plugins.PluginHost.EntryFolder;
             return SaveRestore.GenerateSessionXML(new IXMLSaveRestore[] { config });
         }
 

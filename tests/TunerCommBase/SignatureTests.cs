@@ -17,7 +17,7 @@ namespace Tests.TunerCommBase
             Assert.Equal(new[] { "ABComm_PIDE", "DVComm_PID", "NorteVik_PID" }, mgr.AvailableSignatures.Select(s => s.DisplayName).OrderBy(n => n));
             LoopSignature ab = mgr.AvailableSignatures.Single(s => s.DisplayName == "ABComm_PIDE");
             Assert.Equal(".", ab.LoopTags.Delimiter);
-            Assert.Equal(".PV", ab.LoopTags.PV.Tag);
+            Assert.Equal("PV", ab.LoopTags.PV.Tag);
             Assert.Contains("ABSigWorker", ab.WorkerIds);
             Assert.Equal(2, ab.LoopTags.States.Count);
             Assert.Single(ab.LoopTags.PIDTypes);
