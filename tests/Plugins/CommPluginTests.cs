@@ -16,7 +16,8 @@ namespace Tests.Plugins
 {
     /// <summary>
     /// The three comm plug-ins as the tuner joins them: CommCoordinator loads each DLL by file name
-    /// from the entry exe folder, reads its servers from a CommSettings document, scans the
+    /// from the program's folder (under the test host, which has no entry exe, the test output
+    /// folder the DLLs are copied to), reads its servers from a CommSettings document, scans the
     /// stand-in OPC server (stubs/OPC/StandInOPCServers.xml) with the signatures of
     /// Loop_Signatures, connects to the loop found and writes tunings back.
     /// </summary>
@@ -70,7 +71,6 @@ namespace Tests.Plugins
         /// </summary>
         static XmlNode CommSettings(Plugin pl, Action<ServerConfigurationDefinitionBase> edit = null)
         {
-            string unused = PluginHost.EntryFolder;
             var admin = new CommCoordinator(new[] { new ProviderReference(pl.Dll, "") }, new[] { pl.MfgCode }, null, null);
             var def = (OPCServerConfigurationDefinition)admin.GetEmptyServerDefinition(pl.ProviderId);
             def.FriendlyName = "Plant " + pl.ProviderId;
@@ -85,7 +85,6 @@ namespace Tests.Plugins
 
         static CommCoordinator Tuner(Plugin pl, XmlNode settings)
         {
-            string unused = PluginHost.EntryFolder;
             return new CommCoordinator(new[] { new ProviderReference(pl.Dll, "") }, new[] { pl.MfgCode }, settings, Signatures());
         }
 
@@ -93,7 +92,6 @@ namespace Tests.Plugins
         public void ProviderGivesItsServersFromCommSettings(string name)
         {
             Plugin pl = plugins[name];
-            string unused = PluginHost.EntryFolder;
             var coord = Tuner(pl, CommSettings(pl));
 
             ServerInfoBase server = Assert.Single(coord.Servers);
@@ -266,7 +264,6 @@ namespace Tests.Plugins
         [Fact]
         public void ServersOfUnlicensedManufacturersAreNotOffered()
         {
-            string unused = PluginHost.EntryFolder;
             var refs = plugins.Values.Select(p => new ProviderReference(p.Dll, "")).ToArray();
             var coord = new CommCoordinator(refs, new[] { "mfgDeltaV" }, null, null);
             Assert.Equal(new[] { "DVComm" }, coord.ServerMetadata.Select(m => m.ProviderId).ToArray());
