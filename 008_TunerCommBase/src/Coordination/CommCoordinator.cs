@@ -112,8 +112,8 @@ namespace TunerCommBase.Coordination
             {
                 log.LogDebugMessage("Add Provider");
                 // DLL paths are resolved against the entry assembly's folder, not the current
-                // directory.
-                string myFilePath = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
+                // directory; a host without an entry assembly (a test runner) uses its base folder.
+                string myFilePath = Assembly.GetEntryAssembly() == null ? AppDomain.CurrentDomain.BaseDirectory : Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
                 string providerPath = Path.Combine(myFilePath, DllPath);
                 log.LogDebugMessage(providerPath);
                 Assembly asmb = Assembly.LoadFrom(providerPath);
