@@ -376,6 +376,10 @@ namespace LP_Tuner
 
         public void FlashFavorite()
         {
+            // Highlights the Favorites button; the one-shot timer puts the plain image back.
+            ribbonToggleButton1.SmallImage = (Image)FavoriteList.Images[2];
+            favFlashTimer.Stop();
+            favFlashTimer.Start();
         }
         void favFlashTimer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {

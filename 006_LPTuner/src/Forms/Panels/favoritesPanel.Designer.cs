@@ -200,6 +200,7 @@ namespace LP_Tuner.Forms.Panels
             this.createNewFavoriteToolStripMenuItem.Name = "createNewFavoriteToolStripMenuItem";
             this.createNewFavoriteToolStripMenuItem.Size = new System.Drawing.Size(220, 22);
             this.createNewFavoriteToolStripMenuItem.Text = "Create New Favorite";
+            this.createNewFavoriteToolStripMenuItem.Click += new System.EventHandler(this.btnAddFavorite_Click);
             // 
             // deleteStrip
             // 

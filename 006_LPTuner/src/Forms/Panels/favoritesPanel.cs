@@ -179,10 +179,10 @@ namespace LP_Tuner.Forms.Panels
                 catch
                 {
                     MessageBox.Show("Error Importing Old Favorites List::  Your old favorites list will be backed up, and renamed to oldMyPID.xml.  If you wish to have your file converted, please email it to support@vendor.example");
-                    myPids.Save(new FileStream(Config.SessionSaveLocation + "\\User PIDs\\oldmyPIDs.xml", FileMode.Create, FileAccess.ReadWrite));
+                    myPids.Save(Config.SessionSaveLocation + "\\User PIDs\\oldmyPIDs.xml");
                     try
                     {
-                        System.IO.File.Delete(Config.SessionSaveLocation + "\\User PIDs\\oldmyPIDs.xml");
+                        System.IO.File.Delete(Config.SessionSaveLocation + "\\User PIDs\\myPIDs.xml");
                     }
                     catch
                     {
@@ -246,13 +246,13 @@ namespace LP_Tuner.Forms.Panels
                 Directory.CreateDirectory(Config.SessionSaveLocation + "\\User PIDs\\");
                 myPids = new XmlDocument();
                 myPids.AppendChild(myPids.CreateElement("Loops"));
-                myPids.Save(new FileStream(Config.SessionSaveLocation + "\\User PIDs\\myPIDs.xml", FileMode.Create, FileAccess.ReadWrite));
+                myPids.Save(Config.SessionSaveLocation + "\\User PIDs\\myPIDs.xml");
             }
             catch (FileNotFoundException)
             {
                 myPids = new XmlDocument();
                 myPids.AppendChild(myPids.CreateElement("Loops"));
-                myPids.Save(new FileStream(Config.SessionSaveLocation + "\\User PIDs\\myPIDs.xml", FileMode.Create, FileAccess.ReadWrite));
+                myPids.Save(Config.SessionSaveLocation + "\\User PIDs\\myPIDs.xml");
             }
             catch (Exception e)
             {
@@ -261,7 +261,7 @@ namespace LP_Tuner.Forms.Panels
                 if (e.Message == "Root element is missing.")
                 {
                     myPids.AppendChild(myPids.CreateElement("Loops"));
-                    myPids.Save(new FileStream(Config.SessionSaveLocation + "\\User PIDs\\myPIDs.xml", FileMode.Create, FileAccess.ReadWrite));
+                    myPids.Save(Config.SessionSaveLocation + "\\User PIDs\\myPIDs.xml");
                 }
             }
             if (myPids != null)
@@ -423,7 +423,7 @@ namespace LP_Tuner.Forms.Panels
                 }
                 // FileMode.Create truncates the file, so the whole document is written out each
                 // time.
-                using (FileStream pidsFile = new FileStream(Config.SessionSaveLocation + "\\User Pids\\myPIDs.xml", FileMode.Create, FileAccess.Write))
+                using (FileStream pidsFile = new FileStream(Config.SessionSaveLocation + "\\User PIDs\\myPIDs.xml", FileMode.Create, FileAccess.Write))
                 {
                     this.myPids.Save(pidsFile);
                 }
@@ -842,7 +842,7 @@ namespace LP_Tuner.Forms.Panels
             {
                 // The favorites are saved on every dispose, and any failure is ignored so disposal
                 // always goes on.
-                this.myPids.Save(new FileStream(Config.SessionSaveLocation+"\\User PIDs\\myPIDs.xml", FileMode.Create,FileAccess.Write));
+                this.myPids.Save(Config.SessionSaveLocation+"\\User PIDs\\myPIDs.xml");
                 
             }
             catch
