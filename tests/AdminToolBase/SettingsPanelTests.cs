@@ -194,6 +194,46 @@ namespace Tests.AdminTool
             ServerInfoBase server = Assert.Single(coordinator.Servers);
             Assert.Equal("Line 3 OPC", server.FriendlyName);
         }
+        [Fact]
+        public void ControllersChosenInAlgorithmsPanelReachConfigData()
+        {
+            // the panel reads the controller specification beside the program, here the test host
+            string spec = Path.Combine(Application.StartupPath, "ctrlSpec.xml");
+            bool placed = !File.Exists(spec);
+            if (placed) File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ctrlSpec.xml"), spec);
+            try { AlgorithmsPanelRoundTrip(); }
+            finally { if (placed) File.Delete(spec); }
+        }
+
+        private void AlgorithmsPanelRoundTrip()
+        {
+            shared.SetLicenseLevel(TunerLevels.TUNER_PLUS);
+            AlgorithmsPanel panel = Open(new AlgorithmsPanel());
+            TreeNode deltaV = Nodes(Priv.Get<TreeView>(panel, "PIDTree").Nodes)
+                .Single(n => ((XmlNode)n.Tag).Attributes["pidName"]?.Value == "Emerson : DeltaV : PID");
+            deltaV.Checked = true;
+            panel.WriteToSettings();
+
+            ConfigData config = new ConfigData(mfg, doc);
+            Assert.Contains("Emerson : DeltaV : PID", config.OfflineControllerNames);
+            Assert.DoesNotContain("Emerson : DeltaV : PID", config.OnlineControllerNames);
+            // the maker whose online code the product has is always offered, online too
+            Assert.Contains("Allen-Bradley : ControlLogix : PIDE", config.OnlineControllerNames);
+            Assert.DoesNotContain("Generic : Ideal PID", config.OfflineControllerNames);
+
+            // the saved choice comes back checked
+            AlgorithmsPanel again = Open(new AlgorithmsPanel());
+            Assert.True(Nodes(Priv.Get<TreeView>(again, "PIDTree").Nodes).Single(n => n.Text == "PID" && n.Parent.Text == "DeltaV").Checked);
+        }
+
+        private static System.Collections.Generic.IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
+        {
+            foreach (TreeNode n in nodes)
+            {
+                yield return n;
+                foreach (TreeNode c in Nodes(n.Nodes)) yield return c;
+            }
+        }
     }
 
     /// <summary>
