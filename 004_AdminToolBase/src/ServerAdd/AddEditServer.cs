@@ -111,7 +111,7 @@ namespace AdminToolBase.ServerAdd
             this.cmbServerType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbServerType.Location = new System.Drawing.Point(90, 12);
             this.cmbServerType.Name = "cmbServerType";
-            this.cmbServerType.Size = new System.Drawing.Size(400, 21);
+            this.cmbServerType.Size = new System.Drawing.Size(522, 21);
             this.cmbServerType.TabIndex = 0;
             this.cmbServerType.SelectedIndexChanged += new System.EventHandler(this.cmbServerType_SelectedIndexChanged);
             // 
@@ -120,13 +120,14 @@ namespace AdminToolBase.ServerAdd
             this.pnlSettings.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
             this.pnlSettings.Location = new System.Drawing.Point(12, 42);
             this.pnlSettings.Name = "pnlSettings";
-            this.pnlSettings.Size = new System.Drawing.Size(500, 490);
+            this.pnlSettings.AutoScroll = true;
+            this.pnlSettings.Size = new System.Drawing.Size(600, 490);
             this.pnlSettings.TabIndex = 1;
             // 
             // btnOK
             // 
             this.btnOK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnOK.Location = new System.Drawing.Point(356, 540);
+            this.btnOK.Location = new System.Drawing.Point(456, 540);
             this.btnOK.Name = "btnOK";
             this.btnOK.Size = new System.Drawing.Size(75, 23);
             this.btnOK.TabIndex = 2;
@@ -136,7 +137,7 @@ namespace AdminToolBase.ServerAdd
             // btnCancel
             // 
             this.btnCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnCancel.Location = new System.Drawing.Point(437, 540);
+            this.btnCancel.Location = new System.Drawing.Point(537, 540);
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new System.Drawing.Size(75, 23);
             this.btnCancel.TabIndex = 3;
@@ -147,7 +148,7 @@ namespace AdminToolBase.ServerAdd
             // 
             this.AcceptButton = this.btnOK;
             this.CancelButton = this.btnCancel;
-            this.ClientSize = new System.Drawing.Size(524, 575);
+            this.ClientSize = new System.Drawing.Size(624, 575);
             this.Controls.Add(this.lblType);
             this.Controls.Add(this.cmbServerType);
             this.Controls.Add(this.pnlSettings);
