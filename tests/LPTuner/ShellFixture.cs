@@ -83,6 +83,28 @@ namespace Tests.LPTuner
             Application.DoEvents();
         }
 
+        /// <summary>Runs a test body on an STA thread of its own, as the program's UI thread is.</summary>
+        public static void OnSta(Action body)
+        {
+            Exception failure = null;
+            System.Threading.Thread t = new System.Threading.Thread(() =>
+            {
+                try { body(); } catch (Exception e) { failure = e; }
+                finally { CloseAll(); }
+            });
+            t.SetApartmentState(System.Threading.ApartmentState.STA);
+            t.Start();
+            t.Join();
+            if (failure != null) throw new Exception(failure.Message, failure);
+        }
+
+        /// <summary>Runs the message loop for a while (timers, OPC updates).</summary>
+        public static void Pump(double seconds)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (DateTime.Now < end) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+        }
+
         /// <summary>Closes every tuner window without the exit question.</summary>
         public static void CloseAll()
         {
