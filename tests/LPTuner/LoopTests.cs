@@ -17,10 +17,12 @@ namespace Tests.LPTuner
     public class LoopTests : IDisposable
     {
         readonly string dir = ShellFixture.TempDir();
+        readonly string placedSignatures = ShellFixture.PlaceSignatures();
 
         public void Dispose()
         {
             ShellFixture.CloseAll();
+            if (placedSignatures != null) Directory.Delete(placedSignatures, true);
         }
 
         RibbonForm1 StartWithLoop(ConfigData config, MFGInfo mfg, string loop)
@@ -33,7 +35,6 @@ namespace Tests.LPTuner
         [Fact]
         public void CommandLine_ConnectsToTheLoopAndTrendsItsLiveData()
         {
-            ShellFixture.OnSta(() => {
             MFGInfo mfg = ShellFixture.Mfg();
             ConfigData config = ShellFixture.Config(mfg, dir, true, true, true, true);
             RibbonForm1 w = StartWithLoop(config, mfg, "[PLC1]TIC100");
@@ -48,7 +49,6 @@ namespace Tests.LPTuner
             ShellFixture.Pump(3);
             Assert.True(coord.CurrentComm.LiveData.PV.nPoints > 1);
             Assert.True(coord.CurrentComm.LiveData.CO.nPoints > 1);
-            });
         }
 
         [Fact]
@@ -86,12 +86,16 @@ namespace Tests.LPTuner
         {
             MFGInfo mfg = ShellFixture.Mfg();
             ConfigData config = ShellFixture.Config(mfg, dir, true, true, true, true);
-            RibbonForm1 w = StartWithLoop(config, mfg, "[PLC1]TIC100");
+            RibbonForm1 w = ShellFixture.Window(config, mfg);
             favoritesPanel favorites = ShellFixture.Field<Page1_LoopSpecTest>(w, "pnlLoopSpec").favoritesPanel;
             Assert.False(favorites.hasLoops());
 
-            config.LoopIdentification.Description = "tank temperature";
-            favorites.SaveLoops(new List<LoopIdentificationBase> { config.LoopIdentification });
+            // the loop as the stand-in server and its signature identify it
+            var identify = RibbonForm1.CommandLineProcessorFactory.GetCLAProcessor();
+            identify.Process(new ReadOnlyCollection<string>(new[] { "/L:[PLC1]TIC100" }), ShellFixture.Field<CommCoordinator>(w, "CommCoord"));
+            LoopIdentificationBase loop = identify.LoopIdent;
+            loop.Description = "tank temperature";
+            favorites.SaveLoops(new List<LoopIdentificationBase> { loop });
             // a second save of the same file must work too (the first one's file is closed)
             favorites.SaveLoops(new List<LoopIdentificationBase>());
 

@@ -83,19 +83,18 @@ namespace Tests.LPTuner
             Application.DoEvents();
         }
 
-        /// <summary>Runs a test body on an STA thread of its own, as the program's UI thread is.</summary>
-        public static void OnSta(Action body)
+        /// <summary>
+        /// The program reads the loop signatures from Loop_Signatures beside it, here the test host:
+        /// places the copy of the test output there when missing; returns the folder placed or null.
+        /// </summary>
+        public static string PlaceSignatures()
         {
-            Exception failure = null;
-            System.Threading.Thread t = new System.Threading.Thread(() =>
-            {
-                try { body(); } catch (Exception e) { failure = e; }
-                finally { CloseAll(); }
-            });
-            t.SetApartmentState(System.Threading.ApartmentState.STA);
-            t.Start();
-            t.Join();
-            if (failure != null) throw new Exception(failure.Message, failure);
+            string target = Path.Combine(Application.StartupPath, "Loop_Signatures");
+            if (Directory.Exists(target)) return null;
+            Directory.CreateDirectory(target);
+            foreach (string f in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Loop_Signatures")))
+                File.Copy(f, Path.Combine(target, Path.GetFileName(f)));
+            return target;
         }
 
         /// <summary>Runs the message loop for a while (timers, OPC updates).</summary>

@@ -27,8 +27,16 @@ namespace LP_Tuner.Forms.Panels
 
         #region external dll methods
 
-        [DllImport("user32.dll")]
-        static extern bool LockWindowUpdate(IntPtr hWndLock);
+        [DllImport("user32.dll", EntryPoint = "LockWindowUpdate")]
+        private static extern bool LockWindowUpdateNative(IntPtr hWndLock);
+
+        /// <summary>Only a drawing optimisation: where user32 does not exist (Mono) nothing is locked.</summary>
+        private static bool LockWindowUpdate(IntPtr hWndLock)
+        {
+            try { return LockWindowUpdateNative(hWndLock); }
+            catch (DllNotFoundException) { return false; }
+            catch (EntryPointNotFoundException) { return false; }
+        }
 
         #endregion
 

@@ -75,8 +75,16 @@ namespace LP_Tuner.Forms.Panels
 
         #region Properties and Public Members
 
-        [DllImport("user32.dll")]
-        private static extern bool LockWindowUpdate(IntPtr hWndLock);
+        [DllImport("user32.dll", EntryPoint = "LockWindowUpdate")]
+        private static extern bool LockWindowUpdateNative(IntPtr hWndLock);
+
+        /// <summary>Only a drawing optimisation: where user32 does not exist (Mono) nothing is locked.</summary>
+        private static bool LockWindowUpdate(IntPtr hWndLock)
+        {
+            try { return LockWindowUpdateNative(hWndLock); }
+            catch (DllNotFoundException) { return false; }
+            catch (EntryPointNotFoundException) { return false; }
+        }
 
         public bool nextOk
         {
