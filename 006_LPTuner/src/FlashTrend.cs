@@ -708,9 +708,9 @@ namespace LP_Tuner
                 gridRect[wa].Width -= gridRect[wa].Left + 1;
                 gridRect[wa].Height -= gridRect[wa].Top + 1;
             }
-            // A width of 0 means the axes have no layout yet; the client width is used instead,
+            // A width of 0 or less (an empty axis rect less its left edge) means no layout yet; the client width is used instead,
             // and the range is widened to cover all tag data.
-            if (gridRect[0].Width == 0)
+            if (gridRect[0].Width <= 0)
             {
                 gridRect[0].Width = this.ClientSize.Width;
                 for (int i = 0; i < RawTags.Length; i++)
