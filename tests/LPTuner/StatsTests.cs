@@ -1,0 +1,88 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using C1.Win.C1Ribbon;
+using JalsaLia;
+using LP_Tuner;
+using LP_Tuner.Forms;
+using TunerCommBase;
+using Tests.JalsaLiaTests;
+using Xunit;
+
+namespace Tests.LPTuner
+{
+    /// <summary>The statistics step of a statistics session from a file (issue 8).</summary>
+    public class StatsTests : IDisposable
+    {
+        readonly string dir = ShellFixture.TempDir();
+
+        public void Dispose() { ShellFixture.CloseAll(); }
+
+        private static Page2_Statistics StatsStep(string dir, double stickband, double loadPeriod)
+        {
+            LoopData.Loop(stickband, loadPeriod, 1200, out double[] co, out double[] pv, out double[] sp);
+            RibbonForm1 w = PagesFixture.FileSession(dir, true, co, pv, sp);
+            PagesFixture.Next(w);
+            Assert.True(w.pnlStats.Visible);
+            return w.pnlStats;
+        }
+
+        [Fact]
+        public void Statistics_ASineOscillationPeaksInThePowerSpectrumAtItsFrequency()
+        {
+            using var dialogs = new PagesFixture.Dialogs();
+            Page2_Statistics page = StatsStep(dir, 0, 60);
+
+            JalsaLia.PowerSpectrum ps = ShellFixture.Field<JalsaLia.PowerSpectrum>(page, "powerSpectrum1");
+            Assert.True(ps.Subsets.Count > 0);
+            double[] power = ps.Subsets[0].data;
+            // the bin of the largest power above the lowest bins, in cycles per sample (as the chart computes it)
+            int peak = Enumerable.Range(3, power.Length - 4).OrderByDescending(i => power[i]).First();
+            double period = 2.0 * (power.Length - 1) / peak;
+            Assert.InRange(period, 50, 72);
+            Assert.Empty(dialogs.Texts);
+
+            // the report's copies of the charts are kept
+            StaticData st = PagesFixture.Static(page.FindForm() as RibbonForm1);
+            Assert.NotNull(st.StatisticsConfiguration.BMP_PowerSpectrum);
+            Assert.NotNull(st.StatisticsConfiguration.BMP_Correlation);
+            Assert.NotNull(st.StatisticsConfiguration.BMP_Stiction);
+        }
+
+        [Fact]
+        public void Stiction_AStickyValveGivesAHigherIndicationThanASmoothOne()
+        {
+            using var dialogs = new PagesFixture.Dialogs();
+            float smooth = ShellFixture.Field<Stiction_Panel>(StatsStep(dir, 0, 60), "pnl_StictionCalculation").StictionIndication;
+            ShellFixture.CloseAll();
+            float sticky = ShellFixture.Field<Stiction_Panel>(StatsStep(ShellFixture.TempDir(), 2, 0), "pnl_StictionCalculation").StictionIndication;
+
+            Assert.True(sticky > smooth + 20, "sticky " + sticky + ", smooth " + smooth);
+        }
+
+        [Fact]
+        public void ViewManager_ASavedViewRestoresItsLayout()
+        {
+            using var dialogs = new PagesFixture.Dialogs { ViewName = "No table" };
+            Page2_Statistics page = StatsStep(dir, 0, 60);
+            SplitContainer topBottom = ShellFixture.Field<SplitContainer>(page, "split_TopBottom");
+            RibbonToggleButton showTable = ShellFixture.Field<RibbonToggleButton>(page, "rbtn_Show_StatsTable");
+
+            showTable.Pressed = false;
+            Assert.True(topBottom.Panel1Collapsed);
+            ShellFixture.Click(ShellFixture.Field<RibbonButton>(page, "rbtn_CreateNewView"));
+            Assert.Contains("No table", File.ReadAllText(Path.Combine(dir, "StatViewManager.xml")));
+
+            showTable.Pressed = true;
+            Assert.False(topBottom.Panel1Collapsed);
+            PagesFixture.DropDown(ShellFixture.Field<RibbonSplitButton>(page, "ribbonSplitButton1"));
+            RibbonToggleButton saved = ShellFixture.Field<RibbonToggleGroup>(page, "rBtn_RestoreViewList").Items
+                .OfType<RibbonToggleButton>().Single(b => b.Text == "No table");
+            saved.Pressed = true;
+
+            Assert.True(topBottom.Panel1Collapsed);
+            Assert.Empty(dialogs.Texts);
+        }
+    }
+}
