@@ -49,6 +49,10 @@ namespace LP_Tuner
 			myB.ControlUpdateMode = ControlUpdateMode.OnPropertyChanged;
 			myB.Parse += new ConvertEventHandler(myBinding_Parse);
 			myB.Format += new ConvertEventHandler(myBinding_Format);
+			// Set again through the property: Mono's Binding constructor drops formattingEnabled,
+			// and without it a Format handler's exception (PopulateTuningMap before the labels are
+			// filled) escapes the binding instead of ending in BindingComplete.
+			myB.FormattingEnabled = true;
 			this.txtTauC.DataBindings.Clear();
 			this.txtTauC.DataBindings.Add(myB);
 
@@ -60,6 +64,7 @@ namespace LP_Tuner
             // the recommended values.
             Binding myC = this.tbTauC.DataBindings.Add("Value", myPID, "SliderPos", true, DataSourceUpdateMode.OnPropertyChanged, "", "G4");
             myC.ControlUpdateMode = ControlUpdateMode.OnPropertyChanged;
+            myC.FormattingEnabled = true;
 			myC.Format += new ConvertEventHandler(myBinding_Format);
 
 			this.tbTauC.Focus();
