@@ -56,5 +56,59 @@ namespace Tests.LPTuner
             Assert.True(Fit(w).OkToGoToNextStep);
             Assert.Equal("Complete", ShellFixture.Field<SheetView>(Fit(w), "sht1").Cells[0, 6].Text);
         }
+    
+        /// <summary>A mouse press on a cell of the fit-window table, as a user's click gives it.</summary>
+        private static void ClickCell(FpSpread grid, SheetView sheet, int row, int column, int clicks = 1)
+        {
+            float x = 0, y = sheet.ColumnHeader.Rows[0].Height;
+            for (int c = 0; c < column; c++) x += sheet.Columns[c].Width;
+            for (int r = 0; r < row; r++) y += sheet.Rows[r].Height;
+            var e = new MouseEventArgs(MouseButtons.Left, clicks, (int)(x + sheet.Columns[column].Width / 2), (int)(y + sheet.Rows[row].Height / 2), 0);
+            typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(grid, new object[] { e });
+            Application.DoEvents();
+        }
+
+        [Fact]
+        public void FitWindow_AStartTypedAfterTheDataEndsIsKeptInsideTheData()
+        {
+            using var dialogs = new PagesFixture.Dialogs();
+            RibbonForm1 w = FitStep(dir);
+            WaitForFits(w);
+            Page3_mFit fit = Fit(w);
+            FpSpread grid = ShellFixture.Field<FpSpread>(fit, "FpSpread1");
+            SheetView sheet = ShellFixture.Field<SheetView>(fit, "sht1");
+            int last = PagesFixture.Static(w).PV.nPoints - 1;
+
+            // the window's start time, edited in the table to an hour after the last sample
+            ClickCell(grid, sheet, 0, 4, 2);
+            TextBox editor = (TextBox)grid.EditingControl;
+            editor.Text = PagesFixture.Start.AddHours(1).ToString("hh:mm:ss tt", System.Globalization.CultureInfo.CurrentCulture);
+            grid.EndEdit();
+            Application.DoEvents();
+
+            mFitDataTag window = Windows(w)[0];
+            Assert.Equal(last, window.EndIndex);
+            Assert.Equal(last - 9, window.StartIndex);   // the window keeps its 9 samples
+            Assert.Equal(PagesFixture.Start.AddSeconds(last - 9), (DateTime)sheet.Cells[0, 4].Value);
+            Assert.Empty(dialogs.Texts);
+        }
+
+        [Fact]
+        public void FitWindow_WithNoWindowInUseThereIsNoModelToTuneWith()
+        {
+            using var dialogs = new PagesFixture.Dialogs();
+            RibbonForm1 w = FitStep(dir);
+            WaitForFits(w);
+            Page3_mFit fit = Fit(w);
+            Assert.True(fit.OkToGoToNextStep);
+
+            // the window's "use" box is cleared
+            ClickCell(ShellFixture.Field<FpSpread>(fit, "FpSpread1"), ShellFixture.Field<SheetView>(fit, "sht1"), 0, 2);
+
+            Assert.False((bool)ShellFixture.Field<SheetView>(fit, "sht1").Cells[0, 2].Value);
+            Assert.False(fit.OkToGoToNextStep);
+            Assert.Empty(PagesFixture.Static(w).windowData);
+            Assert.Empty(dialogs.Texts);
+        }
     }
 }
