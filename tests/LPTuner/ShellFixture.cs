@@ -83,6 +83,27 @@ namespace Tests.LPTuner
             Application.DoEvents();
         }
 
+        /// <summary>
+        /// The program reads the loop signatures from Loop_Signatures beside it, here the test host:
+        /// places the copy of the test output there when missing; returns the folder placed or null.
+        /// </summary>
+        public static string PlaceSignatures()
+        {
+            string target = Path.Combine(Application.StartupPath, "Loop_Signatures");
+            if (Directory.Exists(target)) return null;
+            Directory.CreateDirectory(target);
+            foreach (string f in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Loop_Signatures")))
+                File.Copy(f, Path.Combine(target, Path.GetFileName(f)));
+            return target;
+        }
+
+        /// <summary>Runs the message loop for a while (timers, OPC updates).</summary>
+        public static void Pump(double seconds)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (DateTime.Now < end) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+        }
+
         /// <summary>Closes every tuner window without the exit question.</summary>
         public static void CloseAll()
         {
