@@ -26,7 +26,7 @@ namespace Tests.LPTuner
             Assert.True(report.Visible);
 
             // the manufacturer's report header, which every page draws at its top
-            ShellFixture.Field<TunerCommBase.MFGInfo>(w, "mfg").ReportHeader = new System.Drawing.Bitmap(683, 80);
+            ShellFixture.Field<global::TunerCommBase.MFGInfo>(w, "mfg").ReportHeader = new System.Drawing.Bitmap(683, 80);
 
             ShellFixture.Click(ShellFixture.Field<RibbonButton>(report, "rBtn_SaveReport"));
 
