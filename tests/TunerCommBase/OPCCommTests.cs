@@ -30,7 +30,6 @@ namespace Tests.TunerCommBase
             MFGInfo mfg = CommBaseSetup.NewMFG();
             var config = new ConfigData(mfg, CommBaseSetup.Settings(sessionDir));
             var sigs = new SignatureManager(null, new SigXMLFileSource(signatureDir ?? CommBaseSetup.SignatureDir, null), config.OnlineControllerNames);
-            string unused = Tests.Plugins.PluginHost.EntryFolder;
             coord = new CommCoordinator(new[] { new ProviderReference("ABComm.dll", "") }, mfg.OnlineMFGCodes, config.CommSettings, sigs);
 
             ServerInfoBase server = coord.GetDefaultServerInfo();
@@ -111,7 +110,6 @@ namespace Tests.TunerCommBase
         {
             var doc = new XmlDocument();
             doc.LoadXml("<CommSettings><Server providerId=\"Elsewhere\" friendlyName=\"Other\"><Extra a=\"1\" /></Server></CommSettings>");
-            string unused = Tests.Plugins.PluginHost.EntryFolder;
             coord = new CommCoordinator(new[] { new ProviderReference("ABComm.dll", "") }, new[] { "mfgAB" }, doc.DocumentElement, new SignatureManager(null, new SigXMLFileSource(CommBaseSetup.SignatureDir, null), null));
 
             Assert.Empty(coord.Servers);

@@ -27,7 +27,6 @@ namespace Tests.TunerCommBase
             var stat = new StaticData(null, config.QuickListControllers);
 
             bool saved = false;
-            string unused = Tests.Plugins.PluginHost.EntryFolder;
             Tests.Plugins.PluginHost.Answering(DialogResult.OK, () => saved = SaveRestore.SaveSession(stat, config, new IXMLSaveRestore[] { config }));
             Assert.True(saved);
 
@@ -52,7 +51,6 @@ namespace Tests.TunerCommBase
             config.LoopID = "L1";
             config.thisIsAStatsSession = stats;
             config.thisIsALiveSession = live;
-            string unused = Tests.Plugins.PluginHost.EntryFolder;
             return SaveRestore.GenerateSessionXML(new IXMLSaveRestore[] { config });
         }
 
