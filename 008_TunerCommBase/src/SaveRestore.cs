@@ -109,7 +109,8 @@ namespace TunerCommBase {
 
 
             XmlNode ver = doc.CreateNode(XmlNodeType.Element, "TunerVersion", null);
-            ver.InnerText = Assembly.GetEntryAssembly().GetName().Version.ToString();
+            // A host without an entry assembly (the test host) records this library's version.
+            ver.InnerText = (Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly()).GetName().Version.ToString();
             body.AppendChild(ver);
 
             for (int i = 0; i < restoreObjects.Length; i++) {
