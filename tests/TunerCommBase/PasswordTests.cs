@@ -25,35 +25,42 @@ namespace Tests.TunerCommBase
         [Fact]
         public void UserWithTuningRightLogsIn()
         {
-            var form = Login(TwoUsers, "Anna", "secret");
-            Assert.True(form.passed);
-            Assert.True(form.CanChangeTunings);
-            Assert.Equal("Anna", form.UserName);
+            using (var form = Login(TwoUsers, "Anna", "secret"))
+            {
+                Assert.True(form.passed);
+                Assert.True(form.CanChangeTunings);
+                Assert.Equal("Anna", form.UserName);
+            }
         }
 
         [Fact]
         public void ReadOnlyUserLogsInWithoutTuningRight()
         {
-            var form = Login(TwoUsers, "bob", "pw2");
-            Assert.True(form.passed);
-            Assert.False(form.CanChangeTunings);
+            using (var form = Login(TwoUsers, "bob", "pw2"))
+            {
+                Assert.True(form.passed);
+                Assert.False(form.CanChangeTunings);
+            }
         }
 
         [Fact]
         public void WrongPasswordIsRefused()
         {
-            Password form = null;
-            var answered = Tests.Plugins.PluginHost.Answering(DialogResult.OK, () => form = Login(TwoUsers, "Anna", "Secret"));
-            Assert.False(form.passed);
-            Assert.False(form.CanChangeTunings);
+            using (var form = Login(TwoUsers, "Anna", "Secret"))
+            {
+                Assert.False(form.passed);
+                Assert.False(form.CanChangeTunings);
+            }
         }
 
         [Fact]
         public void EmptyUserListLetsAnyoneIn()
         {
-            var form = Login("", "", "");
-            Assert.True(form.passed);
-            Assert.False(form.CanChangeTunings);
+            using (var form = Login("", "", ""))
+            {
+                Assert.True(form.passed);
+                Assert.False(form.CanChangeTunings);
+            }
         }
     }
 }
