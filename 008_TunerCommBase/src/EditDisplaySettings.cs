@@ -42,16 +42,20 @@ namespace TunerCommBase
             Controls.Add(chkDefault);
             Button ok = new Button() { Text = "OK", Location = new Point(196, 388), DialogResult = DialogResult.OK };
             Button cancel = new Button() { Text = "Cancel", Location = new Point(278, 388), DialogResult = DialogResult.Cancel };
-            ok.Click += (s, e) => { edited.CopyInto(settings); UpdateRateBackToTuner = (int)numUpdateRate.Value; SetAsDefault = chkDefault.Checked; cancelled = false; };
             Controls.Add(ok);
             Controls.Add(cancel);
             AcceptButton = ok;
             CancelButton = cancel;
         }
 
-        protected override void OnLoad(EventArgs e)
+        /// <summary>
+        /// The dialog is shown again for each edit, so it starts from the current settings each
+        /// time it becomes visible.
+        /// </summary>
+        protected override void OnVisibleChanged(EventArgs e)
         {
-            base.OnLoad(e);
+            base.OnVisibleChanged(e);
+            if (!Visible) return;
             cancelled = true;
             edited = settings.Clone();
             numUpdateRate.Value = Math.Max(numUpdateRate.Minimum, Math.Min(numUpdateRate.Maximum, UpdateRateBackToTuner));
@@ -59,6 +63,19 @@ namespace TunerCommBase
             FillTab(tabs.TabPages[1], "fit");
             AddRow(tabs.TabPages[0], "Update rate multiplier", numUpdateRate);
             tabs.SelectedIndex = VisibleTab;
+        }
+
+        /// <summary>
+        /// OK writes the edits back into the settings it was given.
+        /// </summary>
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            base.OnFormClosing(e);
+            cancelled = DialogResult != DialogResult.OK;
+            if (cancelled) return;
+            edited.CopyInto(settings);
+            UpdateRateBackToTuner = (int)numUpdateRate.Value;
+            SetAsDefault = chkDefault.Checked;
         }
 
         /// <summary>

@@ -33,6 +33,20 @@ namespace Tests.TunerCommBase
         }
 
         [Fact]
+        public void DisplaySettingsDialogWritesBackOnlyWhenConfirmed()
+        {
+            var config = new ConfigData(CommBaseSetup.NewMFG(), CommBaseSetup.Settings(CommBaseSetup.NewTempDir()));
+            config.OPCTrendUpdateMultiplier = 2.5;
+
+            Tests.Plugins.PluginHost.Answering(System.Windows.Forms.DialogResult.Cancel, () => config.EditDisplaySettings(ConfigData.EditDisplayTab.OPC));
+            Assert.Equal(2.5, config.OPCTrendUpdateMultiplier);
+
+            Tests.Plugins.PluginHost.Answering(System.Windows.Forms.DialogResult.OK, () => config.EditDisplaySettings(ConfigData.EditDisplayTab.Fit));
+            Assert.Equal(2.0, config.OPCTrendUpdateMultiplier);
+            Assert.Equal(1, config.EditDisplay.VisibleTab);
+        }
+
+        [Fact]
         public void SettingsWithoutLicenseOptionsAreRefused()
         {
             var ex = Assert.Throws<Exception>(() => new ConfigData(CommBaseSetup.NewMFG(), CommBaseSetup.Settings(CommBaseSetup.NewTempDir(), licenseOptions: "")));
