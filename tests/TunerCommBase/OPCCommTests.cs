@@ -78,20 +78,38 @@ namespace Tests.TunerCommBase
             Assert.Contains("P-Term = 2.5", entry["tunings"].InnerText);
         }
 
+        /// <summary>
+        /// The faceplate's Auto button (the loop's Auto/Manual states) cancels Manual and requests
+        /// Auto on the controller.
+        /// </summary>
         [Fact]
-        public void FaceplateModeRequestWritesTheModeItems()
+        public void FaceplateAutoRequestWritesTheModeItems()
         {
             var comm = (BaseOPCComm)Connect();
+            comm.WriteValue(LoopId + ".Manual", 1, "");
+            comm.WriteValue(LoopId + ".Auto", 0, "");
+            Tests.Plugins.PluginHost.PumpUntil(() => Convert.ToInt32(ReadItem(LoopId + ".Manual")) == 1 && Convert.ToInt32(ReadItem(LoopId + ".Auto")) == 0);
 
-            Mode program = comm.Modes.Single();
-            Assert.Equal(LoopId + ".ProgOper", program.RequestTag);
-            comm.WriteValue(program.RequestTag, "0", "");
-            Tests.Plugins.PluginHost.PumpUntil(() => Convert.ToInt32(ReadItem(program.RequestTag)) == 0);
+            using (var host = new Form())
+            {
+                host.Controls.Add(comm.FacePlate);
+                host.Show();
+                Button auto = FindButtons(comm.FacePlate).First(b => b.Text == "Auto");
+                auto.PerformClick();
+                Tests.Plugins.PluginHost.PumpUntil(() => Convert.ToInt32(ReadItem(LoopId + ".Auto")) == 1);
+            }
 
-            comm.RequestMode(program);
-            Tests.Plugins.PluginHost.PumpUntil(() => Convert.ToInt32(ReadItem(program.RequestTag)) == 1);
+            Assert.Equal(1, Convert.ToInt32(ReadItem(LoopId + ".Auto")));
+            Assert.Equal(0, Convert.ToInt32(ReadItem(LoopId + ".Manual")));
+        }
 
-            Assert.Equal(1, Convert.ToInt32(ReadItem(program.RequestTag)));
+        private static System.Collections.Generic.IEnumerable<Button> FindButtons(Control c)
+        {
+            foreach (Control child in c.Controls)
+            {
+                if (child is Button) yield return (Button)child;
+                foreach (Button b in FindButtons(child)) yield return b;
+            }
         }
 
         [Fact]
