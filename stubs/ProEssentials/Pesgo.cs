@@ -442,6 +442,8 @@ namespace Gigasoft.ProEssentials
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
+            // Mono's DrawToBitmap clips to Bounds, which is offset by Location; the whole client area is drawn.
+            e.Graphics.ResetClip();
             Render(e.Graphics, ClientRectangle);
         }
 
