@@ -19,9 +19,9 @@ namespace Tests.TunerCommBase
             Assert.Equal(3, config.MaxNumberTunerSessions);
             Assert.Equal(dir, config.SessionSaveLocation);
             Assert.False(config.Touch);
-            Assert.Equal(new[] { "Allen-Bradley : ControlLogix : PIDE Independent", "Generic : Ideal PID" }, config.OfflineControllerNames);
-            Assert.Contains("Allen-Bradley : ControlLogix : PIDE Independent", config.OnlineControllerNames);
-            Assert.DoesNotContain("Generic : Ideal PID", config.OnlineControllerNames);
+            Assert.Equal(new[] { "Independent PID", "Ideal PID" }, config.OfflineControllerNames);
+            Assert.Contains("Independent PID", config.OnlineControllerNames);
+            Assert.DoesNotContain("Ideal PID", config.OnlineControllerNames);
             Assert.True(config.Permissions.IsTunerPlus);
             Assert.Equal(LicenseTypes.Standard, config.LFType);
             Assert.Single(config.UserList);
@@ -30,6 +30,20 @@ namespace Tests.TunerCommBase
             Assert.Equal(2.0, config.OPCTrendUpdateMultiplier);
             Assert.Equal(Color.FromArgb(-65536), config.DisplaySettings.opcSP);
             Assert.True(config.DisplaySettings.opcDispLegend);
+        }
+
+        [Fact]
+        public void DisplaySettingsDialogWritesBackOnlyWhenConfirmed()
+        {
+            var config = new ConfigData(CommBaseSetup.NewMFG(), CommBaseSetup.Settings(CommBaseSetup.NewTempDir()));
+            config.OPCTrendUpdateMultiplier = 2.5;
+
+            Tests.Plugins.PluginHost.Answering(System.Windows.Forms.DialogResult.Cancel, () => config.EditDisplaySettings(ConfigData.EditDisplayTab.OPC));
+            Assert.Equal(2.5, config.OPCTrendUpdateMultiplier);
+
+            Tests.Plugins.PluginHost.Answering(System.Windows.Forms.DialogResult.OK, () => config.EditDisplaySettings(ConfigData.EditDisplayTab.Fit));
+            Assert.Equal(2.0, config.OPCTrendUpdateMultiplier);
+            Assert.Equal(1, config.EditDisplay.VisibleTab);
         }
 
         [Fact]
