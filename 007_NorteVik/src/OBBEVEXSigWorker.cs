@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Xml;
 using OPCDA.NET;
@@ -112,14 +111,10 @@ namespace NorteVik
             YCAOPCCommConnectionParams yp = (YCAOPCCommConnectionParams)base.ConnectionParamsFromSig(LoopID, Sig, CommSettings, CanChangeTunings, p ?? new YCAOPCCommConnectionParams());
 
             yp.OpMarkTagID = LoopID + Sig.LoopTags.Delimiter + OpMarkItem;
-            try
-            {
-                yp.TunerOpMarkNumber = int.Parse(CommSettings.Attributes[Admin.OBBEVEXServerDefinition.OpMarkNumberAttribute].Value);
-            }
-            catch
-            {
-                throw new Exception("Comm Settings improperly Specified");
-            }
+            // Settings written before the OPMark number was set carry none; they get the
+            // definition's default.
+            XmlAttribute opMark = CommSettings.Attributes[Admin.OBBEVEXServerDefinition.OpMarkNumberAttribute];
+            yp.TunerOpMarkNumber = opMark == null ? Admin.OBBEVEXServerDefinition.DefaultOpMarkNumber : int.Parse(opMark.Value);
             return yp;
         }
     }

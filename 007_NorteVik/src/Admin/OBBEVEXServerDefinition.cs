@@ -18,6 +18,11 @@ namespace NorteVik.Admin
         /// </summary>
         public const string OpMarkNumberAttribute = "OpMarkNumber";
 
+        /// <summary>
+        /// The OPMark number of a server whose settings name none.
+        /// </summary>
+        public const int DefaultOpMarkNumber = 13;
+
         public int OpMarkNumber { get; set; }
         public string OPCWriteToBlock { get; set; }
         public string ScriptPath { get; set; }
@@ -36,7 +41,7 @@ namespace NorteVik.Admin
             MinimumSampleTime = 100;
             MinSampleTimeRangeMin = 100;
             MinSampleTimeRangeMax = int.MaxValue;
-            OpMarkNumber = 13;
+            OpMarkNumber = DefaultOpMarkNumber;
             OPCWriteToBlock = "";
             ScriptPath = "";
             ScriptArguments = "";
