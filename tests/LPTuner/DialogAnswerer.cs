@@ -15,6 +15,9 @@ namespace Tests.LPTuner
         private readonly Timer timer = new Timer { Interval = 200 };
         public readonly List<string> Captions = new List<string>();
 
+        /// <summary>Called with each dialog before its button is pressed (e.g. to fill it in).</summary>
+        public Action<Form> Prepare;
+
         public DialogAnswerer(string button)
         {
             timer.Tick += (s, e) =>
@@ -23,11 +26,21 @@ namespace Tests.LPTuner
                 {
                     if (f is RibbonForm1 || !f.Visible || !f.Modal) continue;
                     Captions.Add(f.Text);
-                    Button b = f.Controls.OfType<Button>().FirstOrDefault(x => x.Text == button);
+                    Prepare?.Invoke(f);
+                    Button b = Buttons(f).FirstOrDefault(x => x.Text == button);
                     if (b != null) b.PerformClick(); else f.Close();
                 }
             };
             timer.Start();
+        }
+
+        static IEnumerable<Button> Buttons(Control c)
+        {
+            foreach (Control k in c.Controls)
+            {
+                if (k is Button) yield return (Button)k;
+                foreach (Button b in Buttons(k)) yield return b;
+            }
         }
 
         public void Dispose() { timer.Dispose(); }

@@ -107,7 +107,12 @@ namespace Tests.LPTuner
         /// <summary>Closes every tuner window without the exit question.</summary>
         public static void CloseAll()
         {
-            foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+            {
+                // as the window's own closing does: its coordinator (and connection) goes first
+                if (f is RibbonForm1) Field<global::TunerCommBase.Coordination.CommCoordinator>(f, "CommCoord")?.Dispose();
+                f.Dispose();
+            }
         }
     }
 }
