@@ -15,7 +15,7 @@ namespace Tests.LPTuner
     /// (sessions in a temp folder), permissions set by the test's own call, and a main window
     /// made by the program's own CreateTopLevelForm.
     /// </summary>
-    static class ShellFixture
+    public static class ShellFixture
     {
         public static MFGInfo Mfg(string storage = "TUNER_TEST")
         {
