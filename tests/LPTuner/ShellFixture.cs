@@ -59,6 +59,7 @@ namespace Tests.LPTuner
 
         public static RibbonForm1 Window(ConfigData config, MFGInfo mfg)
         {
+            PagesFixture.ProgramFolders();
             RibbonForm1 f = RibbonForm1.CreateTopLevelForm(config, mfg, null);
             Application.DoEvents();
             return f;
