@@ -37,9 +37,8 @@ namespace Tests.LPTuner
             }
         }
 
-        public static RibbonForm1 FileSession(string dir, bool stats, double[] co, double[] pv, double[] sp, double sampleSeconds = 1)
+        public static RibbonForm1 FileSession(string dir, bool stats, double[] co, double[] pv, double[] sp, double sampleSeconds = 1, int spColumn = 2)
         {
-            ProgramFolders();
             StringBuilder log = new StringBuilder("Time,CO,PV,SP\n");
             for (int i = 0; i < pv.Length; i++)
                 log.AppendLine(string.Format(CultureInfo.InvariantCulture, "{0:yyyy-MM-dd HH:mm:ss},{1},{2},{3}",
@@ -66,8 +65,8 @@ namespace Tests.LPTuner
 
             // the import step's column choice
             StaticData st = Static(w);
-            st.coCol = 0; st.pvCol = 1; st.spCol = 2;
-            w.pnlDImport.SetDataColumns(0, 1, 2);
+            st.coCol = 0; st.pvCol = 1; st.spCol = spColumn;
+            w.pnlDImport.SetDataColumns(0, 1, spColumn);
             Application.DoEvents();
             return w;
         }

@@ -19,10 +19,10 @@ namespace Tests.LPTuner
 
         public void Dispose() { ShellFixture.CloseAll(); }
 
-        private static Page2_Statistics StatsStep(string dir, double stickband, double loadPeriod)
+        private static Page2_Statistics StatsStep(string dir, double stickband, double loadPeriod, int spColumn = 2)
         {
             LoopData.Loop(stickband, loadPeriod, 1200, out double[] co, out double[] pv, out double[] sp);
-            RibbonForm1 w = PagesFixture.FileSession(dir, true, co, pv, sp);
+            RibbonForm1 w = PagesFixture.FileSession(dir, true, co, pv, sp, 1, spColumn);
             PagesFixture.Next(w);
             Assert.True(w.pnlStats.Visible);
             return w.pnlStats;
@@ -59,6 +59,21 @@ namespace Tests.LPTuner
             float sticky = ShellFixture.Field<Stiction_Panel>(StatsStep(ShellFixture.TempDir(), 2, 0), "pnl_StictionCalculation").StictionIndication;
 
             Assert.True(sticky > smooth + 20, "sticky " + sticky + ", smooth " + smooth);
+        }
+
+        [Fact]
+        public void Stiction_WithoutASetPointColumnTheWarningTakesTheGaugesPlace()
+        {
+            using var dialogs = new PagesFixture.Dialogs();
+            Page2_Statistics page = StatsStep(dir, 2, 0, -1);
+            ShellFixture.Field<RibbonToggleButton>(page, "rbtn_Show_Stiction").Pressed = true;
+            Stiction_Panel stiction = ShellFixture.Field<Stiction_Panel>(page, "pnl_StictionCalculation");
+
+            Assert.True(stiction.ShowWarningLabel);
+            Assert.Contains("to be specified", stiction.StictionWarningText);
+            Assert.Equal(0, stiction.StictionIndication);
+            Assert.NotNull(PagesFixture.Static((RibbonForm1)page.FindForm()).StatisticsConfiguration.BMP_Stiction);
+            Assert.Empty(dialogs.Texts);
         }
 
         [Fact]
