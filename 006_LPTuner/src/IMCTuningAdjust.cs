@@ -78,6 +78,9 @@ namespace LP_Tuner
             else
                 lblTauCUnits.Text = "(sec)";
 
+            // The pid fills the recommended IMC model whenever the slider position goes through its
+            // setter, so the current position is sent through it once for this controller.
+            myPID.SliderPos = myPID.SliderPos;
             ShowRecommended();
         }
 

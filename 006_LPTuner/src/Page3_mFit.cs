@@ -1520,9 +1520,9 @@ namespace LP_Tuner
             CurFit.ModelType = Static.ModelOrder;
             if (Config.thisIsALiveSession || !Static.FloatTime)
             {
-                // Time conversion for the fit follows the data: minutes when DataTimeUnits is 1,
-                // otherwise seconds, for live or timestamped data. Plain numeric time uses hours.
-                CurFit.ConvertOADate = (Static.DataTimeUnits == 1 ? mFitDataTag.OAConversions.toMin : mFitDataTag.OAConversions.toSec);
+                // Time conversion for the fit follows the data's units, which Reset sets to minutes
+                // (2) or seconds (1) for live or timestamped data. Plain numeric time uses hours.
+                CurFit.ConvertOADate = (Static.DataTimeUnits == 2 ? mFitDataTag.OAConversions.toMin : mFitDataTag.OAConversions.toSec);
             }
             else
             {

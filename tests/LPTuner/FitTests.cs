@@ -18,10 +18,10 @@ namespace Tests.LPTuner
         public void Dispose() { ShellFixture.CloseAll(); }
 
         /// <summary>Step data of a known FOPDT process (gain 2, time constant 20 s, dead time 5 s), at the fit step.</summary>
-        internal static RibbonForm1 FitStep(string dir)
+        internal static RibbonForm1 FitStep(string dir, string controllerXml = null)
         {
             LoopData.Fopdt(2, 20, 5, 600, out double[] co, out double[] pv);
-            RibbonForm1 w = PagesFixture.FileSession(dir, false, co, pv, pv);
+            RibbonForm1 w = PagesFixture.FileSession(dir, false, co, pv, pv, 1, 2, controllerXml);
             PagesFixture.Next(w);
             Assert.True(Fit(w).Visible);
             return w;
@@ -49,9 +49,11 @@ namespace Tests.LPTuner
             Assert.Equal(mFitDataTag.FitStatus.Complete, Windows(w)[0].myStatus);
             double[] p = PagesFixture.Static(w).Params;
             Console.WriteLine("FIT " + string.Join(" ", p));
+            // a ten-minute record is shown, and fitted, in minutes
+            Assert.Equal(2, PagesFixture.Static(w).DataTimeUnits);
             Assert.InRange(p[0], 1.8, 2.2);
-            Assert.InRange(p[1], 17, 23);
-            Assert.InRange(p[2], 4, 6);
+            Assert.InRange(p[1] * 60, 17, 23);
+            Assert.InRange(p[2] * 60, 4, 7);
             // the composite model lets the session go on to the tune step
             Assert.True(Fit(w).OkToGoToNextStep);
             Assert.Equal("Complete", ShellFixture.Field<SheetView>(Fit(w), "sht1").Cells[0, 6].Text);

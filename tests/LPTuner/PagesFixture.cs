@@ -37,7 +37,7 @@ namespace Tests.LPTuner
             }
         }
 
-        public static RibbonForm1 FileSession(string dir, bool stats, double[] co, double[] pv, double[] sp, double sampleSeconds = 1, int spColumn = 2)
+        public static RibbonForm1 FileSession(string dir, bool stats, double[] co, double[] pv, double[] sp, double sampleSeconds = 1, int spColumn = 2, string controllerXml = null)
         {
             StringBuilder log = new StringBuilder("Time,CO,PV,SP\n");
             for (int i = 0; i < pv.Length; i++)
@@ -48,6 +48,16 @@ namespace Tests.LPTuner
 
             MFGInfo mfg = ShellFixture.Mfg();
             ConfigData config = ShellFixture.Config(mfg, dir, false, true, true, false);
+            if (controllerXml != null)
+            {
+                // one more controller in the settings' quick list
+                System.Xml.XmlDocument doc = ShellFixture.Settings(dir);
+                System.Xml.XmlDocumentFragment more = doc.CreateDocumentFragment();
+                more.InnerXml = controllerXml;
+                doc.SelectSingleNode("//QuickList").AppendChild(more);
+                config = new ConfigData(mfg, doc);
+                config.Permissions.Offline = config.Permissions.Stats = true;
+            }
             RibbonForm1 w = ShellFixture.Window(config, mfg);
             w.Width = 1200; w.Height = 900;
             Application.DoEvents();
