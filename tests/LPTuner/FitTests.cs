@@ -35,7 +35,8 @@ namespace Tests.LPTuner
         {
             Assert.True(PagesFixture.WaitFor(() => Windows(w).TrueForAll(f =>
                 f.myStatus == mFitDataTag.FitStatus.Complete || f.myStatus == mFitDataTag.FitStatus.Error), 120));
-            PagesFixture.WaitFor(() => false, 1);
+            // the page takes each result on its own thread, then updates the composite model
+            PagesFixture.WaitFor(() => Fit(w).OkToGoToNextStep, 20);
         }
 
         [Fact]
