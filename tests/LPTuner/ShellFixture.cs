@@ -15,7 +15,7 @@ namespace Tests.LPTuner
     /// (sessions in a temp folder), permissions set by the test's own call, and a main window
     /// made by the program's own CreateTopLevelForm.
     /// </summary>
-    static class ShellFixture
+    public static class ShellFixture
     {
         public static MFGInfo Mfg(string storage = "TUNER_TEST")
         {
@@ -59,6 +59,7 @@ namespace Tests.LPTuner
 
         public static RibbonForm1 Window(ConfigData config, MFGInfo mfg)
         {
+            PagesFixture.ProgramFolders();
             RibbonForm1 f = RibbonForm1.CreateTopLevelForm(config, mfg, null);
             Application.DoEvents();
             return f;
@@ -107,7 +108,12 @@ namespace Tests.LPTuner
         /// <summary>Closes every tuner window without the exit question.</summary>
         public static void CloseAll()
         {
-            foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+            {
+                // as the window's own closing does: its coordinator (and connection) goes first
+                if (f is RibbonForm1) Field<global::TunerCommBase.Coordination.CommCoordinator>(f, "CommCoord")?.Dispose();
+                f.Dispose();
+            }
         }
     }
 }
