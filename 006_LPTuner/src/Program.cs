@@ -21,7 +21,9 @@ namespace LP_Tuner
                 LicenseFileName = "TUNER.lic",
                 SingleProductId = 123808,
                 // the communication plug-ins, beside the program
-                CommDlls = new[] { "ABComm.dll", "DVComm.dll", "NorteVik.dll" }
+                CommDlls = new[] { "ABComm.dll", "DVComm.dll", "NorteVik.dll" },
+                // the header every report page draws at its top (a blank placeholder beside the program)
+                ReportHeader = new System.Drawing.Bitmap(System.IO.Path.Combine(Application.StartupPath, "Resources", "ReportHeader.png"))
             };
 
             new pseudoMain().LaunchMain(mfg, new ReadOnlyCollection<string>(args));
