@@ -258,6 +258,34 @@ namespace Tests.Plugins
         }
 
         /// <summary>
+        /// The configuration tool's NorteVik settings panel keeps the chosen write-event (the block
+        /// to notify) through load and save, and the node it gives is what the tuner reads.
+        /// </summary>
+        [Fact]
+        public void NorteVikSettingsPanelKeepsTheWriteEvent()
+        {
+            Plugin pl = plugins["NorteVik"];
+            var admin = new CommCoordinator(new[] { new ProviderReference(pl.Dll, "") }, new[] { pl.MfgCode }, null, null);
+            var def = (OPCServerConfigurationDefinition)admin.GetEmptyServerDefinition(pl.ProviderId);
+            def.opc_PROGID = pl.ProgID;
+            def.GetType().GetProperty("OPCWriteToBlock").SetValue(def, "EVENTS.TUNED");
+            def.GetType().GetProperty("OpMarkNumber").SetValue(def, 21);
+
+            ServerConfigurationDefinitionBase saved;
+            using (FileLocationsPanelBase panel = admin.GetLocationPanel("Yokogawa OPC Server"))
+            {
+                panel.LoadFromDefinition(def);
+                saved = panel.SaveToDefinition();
+            }
+            var doc = new XmlDocument();
+            XmlNode node = saved.GetXMLFromConfig(new XmlDocWorker(doc));
+            Assert.Equal("EVENTS.TUNED", node.Attributes["WriteEventBlock"].Value);
+            Assert.Equal("", node.Attributes["WriteEventScriptPath"].Value);
+            Assert.Equal("21", node.Attributes["OpMarkNumber"].Value);
+            Assert.Equal(pl.ProviderId, node.Attributes["providerId"].Value);
+        }
+
+        /// <summary>
         /// The manufacturer-code gate: servers of a plug-in whose code the licence does not allow
         /// are not offered, while the allowed plug-in's are.
         /// </summary>
