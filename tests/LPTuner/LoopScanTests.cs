@@ -1,0 +1,49 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using LP_Tuner;
+using LP_Tuner.Forms.Panels;
+using TunerCommBase;
+using Xunit;
+
+namespace Tests.LPTuner
+{
+    public class LoopScanTests : IDisposable
+    {
+        readonly string dir = ShellFixture.TempDir();
+        readonly string placedSignatures = ShellFixture.PlaceSignatures();
+
+        public void Dispose()
+        {
+            ShellFixture.CloseAll();
+            if (placedSignatures != null) Directory.Delete(placedSignatures, true);
+        }
+
+        [Fact]
+        public void DeepScan_FindsTheLoopOnTheServerAndSelectingItChoosesIt()
+        {
+            MFGInfo mfg = ShellFixture.Mfg();
+            ConfigData config = ShellFixture.Config(mfg, dir, true, true, true, true);
+            RibbonForm1 w = ShellFixture.Window(config, mfg);
+            scanPanel scan = ShellFixture.Field<Page1_LoopSpecTest>(w, "pnlLoopSpec").scanPanel;
+            TreeView servers = ShellFixture.Field<TreeView>(scan, "treeView1");
+            Assert.Equal(new[] { "AB OPC Server", "DV OPC Server", "Yokogawa OPC Server" }, servers.Nodes.Cast<TreeNode>().Select(n => n.Text));
+
+            servers.SelectedNode = servers.Nodes[0];
+            ShellFixture.Pump(1);
+            ShellFixture.Field<Button>(scan, "btnScan").PerformClick();
+            DataGridView found = ShellFixture.Field<DataGridView>(scan, "loopView");
+            DateTime end = DateTime.Now.AddSeconds(20);
+            while (found.Rows.Count == 0 && DateTime.Now < end) ShellFixture.Pump(0.2);
+
+            DataGridViewRow loop = found.Rows.Cast<DataGridViewRow>().Single();
+            Assert.Equal("[PLC1]TIC100", loop.Cells[0].Value);
+
+            loop.Selected = true;
+            Application.DoEvents();
+            Assert.Equal("[PLC1]TIC100", config.LoopID);
+            Assert.NotNull(config.LoopIdentification);
+        }
+    }
+}
