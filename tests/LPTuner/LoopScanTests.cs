@@ -26,9 +26,12 @@ namespace Tests.LPTuner
             MFGInfo mfg = ShellFixture.Mfg();
             ConfigData config = ShellFixture.Config(mfg, dir, true, true, true, true);
             RibbonForm1 w = ShellFixture.Window(config, mfg);
+            // live data: the loop choice, which opens at the scan when there are no favourites
+            ShellFixture.Click(ShellFixture.Field<C1.Win.C1Ribbon.RibbonButton>(ShellFixture.Field<TunerPanelBase>(w, "pnlWelcome"), "ribbonButton1"));
             scanPanel scan = ShellFixture.Field<Page1_LoopSpecTest>(w, "pnlLoopSpec").scanPanel;
             TreeView servers = ShellFixture.Field<TreeView>(scan, "treeView1");
             Assert.Equal(new[] { "AB OPC Server", "DV OPC Server", "Yokogawa OPC Server" }, servers.Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Assert.True(scan.Visible);
 
             servers.SelectedNode = servers.Nodes[0];
             ShellFixture.Pump(1);
