@@ -593,7 +593,9 @@ namespace LP_Tuner
         {
             // Restores change many panels at once. They call StepEnabledManager once when done
             // instead of once for each change.
-            if (!restoring)
+            // Under Mono a page's grid reports its selection again while the closing window is
+            // disposed, after the window's image lists are gone.
+            if (!restoring && !Disposing)
             {
                 StepEnabledManager();   //update the Next and Back buttons on the form
             }
