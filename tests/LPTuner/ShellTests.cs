@@ -119,5 +119,27 @@ namespace Tests.LPTuner
             Assert.True(labels.IndexOf("FIC2_b.xml") >= 0 && labels.IndexOf("FIC2_b.xml") < labels.IndexOf("FIC1_a.xml"), string.Join("|", labels));
             Assert.Contains(w.Text, labels);
         }
+
+        [Fact]
+        public void About_ShowsTheProgramAndExit_AsksFirst()
+        {
+            MFGInfo mfg = ShellFixture.Mfg();
+            RibbonForm1 w = ShellFixture.Window(ShellFixture.Config(mfg, dir, true, true, true, true), mfg);
+
+            using (DialogAnswerer answer = new DialogAnswerer("OK"))
+            {
+                ShellFixture.Click(ShellFixture.Field<RibbonButton>(w, "rBtn_About"));
+                Assert.Equal(new[] { "About TUNER" }, answer.Captions);
+            }
+
+            // "No" to the exit question keeps the window
+            using (DialogAnswerer answer = new DialogAnswerer("No"))
+            {
+                ShellFixture.Click(ShellFixture.Field<RibbonButton>(w, "rBtn_ExitTuner"));
+                Assert.Equal(new[] { "Exit TUNER" }, answer.Captions);
+            }
+            Assert.False(w.IsDisposed);
+            Assert.Contains(w, Application.OpenForms.OfType<RibbonForm1>());
+        }
     }
 }
