@@ -21,7 +21,7 @@ namespace Tests.LPTuner
         }
 
         [Fact]
-        public void DeepScan_FindsTheLoopOnTheServerAndSelectingItChoosesIt()
+        public void DeepScan_FindsTheLoop_NextCollectsItsData_DisconnectEndsIt()
         {
             MFGInfo mfg = ShellFixture.Mfg();
             ConfigData config = ShellFixture.Config(mfg, dir, true, true, true, true);
@@ -47,6 +47,25 @@ namespace Tests.LPTuner
             Application.DoEvents();
             Assert.Equal("[PLC1]TIC100", config.LoopID);
             Assert.NotNull(config.LoopIdentification);
+
+            // Next: the collect step connects to the chosen loop and trends it
+            C1.Win.C1Ribbon.C1Ribbon ribbon = ShellFixture.Field<C1.Win.C1Ribbon.C1Ribbon>(w, "c1Ribbon1");
+            using (DialogAnswerer answer = new DialogAnswerer("OK"))
+            {
+                ShellFixture.Field<Button>(w, "btn_Next").PerformClick();
+                ShellFixture.Pump(2);
+            }
+            global::TunerCommBase.Coordination.CommCoordinator coord = ShellFixture.Field<global::TunerCommBase.Coordination.CommCoordinator>(w, "CommCoord");
+            Assert.Equal(4, ribbon.SelectedTabIndex);
+            Assert.Equal(ConnectionStatus.Connected, coord.CurrentComm.Status);
+            Assert.True(coord.CurrentComm.LiveData.PV.nPoints > 0);
+
+            // back to the loop choice and disconnect
+            ShellFixture.Field<Button>(w, "btn_Prev").PerformClick();
+            Assert.Equal(3, ribbon.SelectedTabIndex);
+            ShellFixture.Click(ShellFixture.Field<C1.Win.C1Ribbon.RibbonButton>(ShellFixture.Field<Page1_LoopSpecTest>(w, "pnlLoopSpec"), "btnDisconnect"));
+            Assert.True(coord.CurrentComm == null || coord.CurrentComm.Status == ConnectionStatus.Disconnected);
+            Assert.False(ribbon.Tabs[5].Enabled);   // no model fit without data
         }
     }
 }
