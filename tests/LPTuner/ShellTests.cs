@@ -31,6 +31,26 @@ namespace Tests.LPTuner
         }
 
         [Fact]
+        public void Start_EndsAtTheLicenceMessageWithoutALicence()
+        {
+            // the program's start (pseudoMain) with its settings where the configuration tool writes them
+            MFGInfo mfg = ShellFixture.Mfg("TUNER_START_" + Guid.NewGuid().ToString("N"));
+            string settingsDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Loopwise Systems", mfg.ProductStorageLocation);
+            Directory.CreateDirectory(settingsDir);
+            ShellFixture.Settings(dir).Save(Path.Combine(settingsDir, "settings.xml"));
+            try
+            {
+                using (DialogAnswerer answer = new DialogAnswerer("OK"))
+                {
+                    new pseudoMain().LaunchMain(mfg, new System.Collections.ObjectModel.ReadOnlyCollection<string>(new string[0]));
+                    Assert.Equal(new[] { "License File Missing" }, answer.Captions);
+                }
+                Assert.Empty(Application.OpenForms.OfType<RibbonForm1>());
+            }
+            finally { Directory.Delete(settingsDir, true); }
+        }
+
+        [Fact]
         public void LicenceCheck_RefusesALicenceItCannotVerify()
         {
             // an offline licence in a chosen folder: the file is there, but nothing signs it
