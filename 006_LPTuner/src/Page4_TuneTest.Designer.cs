@@ -1265,6 +1265,13 @@ namespace LP_Tuner
                 {
                     return;
                 }
+                // Saved before this step was first shown, the node holds no tunings of the page's own
+                // (AddSaveData leaves them out): the step stays a first visit, set up when it is shown.
+                if (bool.Parse(fromThisNode.Attributes["firstTime"].Value))
+                {
+                    FirstTimeInStep = true;
+                    return;
+                }
 
                 restoring = true;
                 

@@ -58,5 +58,54 @@ namespace Tests.LPTuner
             menu.DroppedDown = false;
             Assert.Contains(menu.RightPaneItems.OfType<RibbonListItem>(), i => i.Items.Cast<RibbonItem>().Any(l => l.Text == Path.GetFileName(saved)));
         }
+    
+        [Fact]
+        public void OpenSession_ASessionSavedBeforeItsTuneStepOpensInANewWindow()
+        {
+            using var dialogs = new PagesFixture.Dialogs("frm_FileSavePopUp");
+            // the controller output held still: the fit step finds no model, so the session is saved there
+            double[] co = Enumerable.Repeat(50.0, 300).ToArray();
+            double[] pv = Enumerable.Range(0, 300).Select(i => 30.0 + i % 7).ToArray();
+            RibbonForm1 w = PagesFixture.FileSession(dir, false, co, pv, pv);
+            PagesFixture.Next(w);
+            Assert.True(PagesFixture.WaitFor(() => FitTests.Windows(w).TrueForAll(f => f.myStatus == JalsaLia.mFitDataTag.FitStatus.Error)));
+            w.SaveSession();
+            string saved = Directory.GetFiles(Path.Combine(dir, "Data"), "*.xml").Single();
+
+            // a new window, sized as after a resize, opens it with its open-session button
+            MFGInfo mfg = ShellFixture.Mfg();
+            RibbonForm1 second = ShellFixture.Window(ShellFixture.Config(mfg, dir, false, true, true, false), mfg);
+            second.Width = 1200; second.Height = 900;
+            System.Windows.Forms.Control panel = ShellFixture.Field<System.Windows.Forms.Control>(second, "panel1");
+            foreach (System.Windows.Forms.Control page in panel.Controls) page.Bounds = panel.ClientRectangle;
+            using (System.Windows.Forms.Timer type = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                // the file name typed into the dialog's name box
+                type.Tick += delegate
+                {
+                    foreach (System.Windows.Forms.Form f in System.Windows.Forms.Application.OpenForms)
+                        foreach (System.Windows.Forms.ComboBox c in Controls(f).OfType<System.Windows.Forms.ComboBox>())
+                            if (c.Text == "") c.Text = saved;
+                };
+                type.Start();
+                dialogs.OpenFile = true;
+                ShellFixture.Click(ShellFixture.Field<RibbonButton>(second, "rBtn_OpenSession"));
+            }
+
+            Assert.Equal(new[] { "frm_FileSavePopUp: File Saved" }, dialogs.Texts);
+            Assert.Equal(Path.GetFileName(saved) + " - TUNER", second.Text);
+            JalsaLia.DataTag restored = PagesFixture.Static(second).AllTags[1];
+            Assert.Equal(pv, Enumerable.Range(0, restored.nPoints).Select(i => Convert.ToDouble(restored.data[i])));
+            Assert.True(second.pnlDImport.Visible);
+        }
+
+        static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> Controls(System.Windows.Forms.Control c)
+        {
+            foreach (System.Windows.Forms.Control k in c.Controls)
+            {
+                yield return k;
+                foreach (System.Windows.Forms.Control i in Controls(k)) yield return i;
+            }
+        }
     }
 }
