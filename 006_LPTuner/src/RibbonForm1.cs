@@ -282,7 +282,7 @@ namespace LP_Tuner
             {
                 MessageBox.Show(ex.Message);
             }
-            // Runs even after a failure. Only Dock is changed, and only when StepPanels exists.
+            // Runs even after a failure. Only Dock and the page sizes are changed, and only when StepPanels exists.
             RibbonForm1_Resize(null, null);
         }
 
@@ -1277,6 +1277,8 @@ namespace LP_Tuner
                 foreach (ItunerPanel p in StepPanels)
                 {
                     p.Dock = System.Windows.Forms.DockStyle.Fill;
+                    // a hidden page takes no part in the panel's layout: it is sized here, so a step restored before it is shown has room
+                    ((Control)p).Bounds = panel1.ClientRectangle;
                 }
         }
 

@@ -62,11 +62,6 @@ namespace Tests.LPTuner
             w.Width = 1200; w.Height = 900;
             Application.DoEvents();
 
-            // step pages are sized to the window's panel before they are first shown, as after a resize
-            Control panel = ShellFixture.Field<Control>(w, "panel1");
-            foreach (Control page in panel.Controls) page.Bounds = panel.ClientRectangle;
-            Application.DoEvents();
-
             // the welcome step's "from file" start: its file dialog is answered with the log file
             TunerPanelBase welcome = ShellFixture.Field<TunerPanelBase>(w, "pnlWelcome");
             ShellFixture.Field<OpenFileDialog>(welcome, "openFileDialog1").FileName = file;

@@ -72,12 +72,19 @@ namespace Tests.LPTuner
             w.SaveSession();
             string saved = Directory.GetFiles(Path.Combine(dir, "Data"), "*.xml").Single();
 
-            // a new window, sized as after a resize, opens it with its open-session button
-            MFGInfo mfg = ShellFixture.Mfg();
-            RibbonForm1 second = ShellFixture.Window(ShellFixture.Config(mfg, dir, false, true, true, false), mfg);
-            second.Width = 1200; second.Height = 900;
-            System.Windows.Forms.Control panel = ShellFixture.Field<System.Windows.Forms.Control>(second, "panel1");
-            foreach (System.Windows.Forms.Control page in panel.Controls) page.Bounds = panel.ClientRectangle;
+            // the window the new-session button opens, its steps never shown, opens it with its open-session button
+            MFGInfo mfg = ShellFixture.Mfg("TUNER_TEST_" + Guid.NewGuid().ToString("N"));
+            string settingsDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Loopwise Systems", mfg.ProductStorageLocation);
+            Directory.CreateDirectory(settingsDir);
+            ShellFixture.Settings(dir).Save(Path.Combine(settingsDir, "settings.xml"));
+            RibbonForm1 first;
+            try
+            {
+                first = ShellFixture.Window(ShellFixture.Config(mfg, dir, false, true, true, false), mfg);
+                ShellFixture.Click(ShellFixture.Field<RibbonButton>(first, "rbtn_NewSession"));
+            }
+            finally { Directory.Delete(settingsDir, true); }
+            RibbonForm1 second = System.Windows.Forms.Application.OpenForms.OfType<RibbonForm1>().Single(f => f != w && f != first);
             using (System.Windows.Forms.Timer type = new System.Windows.Forms.Timer { Interval = 100 })
             {
                 // the file name typed into the dialog's name box
