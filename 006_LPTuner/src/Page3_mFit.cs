@@ -204,6 +204,12 @@ namespace LP_Tuner
                         //just became visible
                         if (firstTime)
                         {
+                            // The fits started here report from their own threads. The page's, sheet's
+                            // and chart's handles are made first, on this thread, so those reports
+                            // are marshalled to it instead of running on the fit thread while hidden.
+                            Handle.ToString();
+                            FpSpread1.Handle.ToString();
+                            trend1.Handle.ToString();
                             Reset();
                             this.SetCompositeModelLabels();
                             initializeClean();
