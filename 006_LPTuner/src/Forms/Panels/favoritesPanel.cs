@@ -30,8 +30,8 @@ namespace LP_Tuner.Forms.Panels
         [DllImport("user32.dll", EntryPoint = "LockWindowUpdate")]
         private static extern bool LockWindowUpdateNative(IntPtr hWndLock);
 
-        /// <summary>Only a drawing optimisation: where user32 does not exist (Mono) nothing is locked.</summary>
-        private static bool LockWindowUpdate(IntPtr hWndLock)
+        /// <summary>Only a drawing optimisation: where user32 does not exist (Mono) nothing is locked. The scan panel locks through it too.</summary>
+        internal static bool LockWindowUpdate(IntPtr hWndLock)
         {
             try { return LockWindowUpdateNative(hWndLock); }
             catch (DllNotFoundException) { return false; }

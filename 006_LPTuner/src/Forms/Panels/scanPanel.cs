@@ -75,17 +75,6 @@ namespace LP_Tuner.Forms.Panels
 
         #region Properties and Public Members
 
-        [DllImport("user32.dll", EntryPoint = "LockWindowUpdate")]
-        private static extern bool LockWindowUpdateNative(IntPtr hWndLock);
-
-        /// <summary>Only a drawing optimisation: where user32 does not exist (Mono) nothing is locked.</summary>
-        private static bool LockWindowUpdate(IntPtr hWndLock)
-        {
-            try { return LockWindowUpdateNative(hWndLock); }
-            catch (DllNotFoundException) { return false; }
-            catch (EntryPointNotFoundException) { return false; }
-        }
-
         public bool nextOk
         {
             get
@@ -597,15 +586,15 @@ namespace LP_Tuner.Forms.Panels
                 loopView.Rows[loopView.Rows.Count - 1].Cells[1].Tag = s;
                 loopView.Rows[loopView.Rows.Count - 1].Cells[2].Tag = s.Tags;
                 iSent = false;
-                LockWindowUpdate(txt_Filter.Handle);
+                favoritesPanel.LockWindowUpdate(txt_Filter.Handle);
                 acsc.AddRange(new string[] { "", tags, s.DisplayName });
-                LockWindowUpdate(IntPtr.Zero);
+                favoritesPanel.LockWindowUpdate(IntPtr.Zero);
 
-                LockWindowUpdate(loopView.Handle);
+                favoritesPanel.LockWindowUpdate(loopView.Handle);
                 // Re-arms the filter timer so the new row is checked against the current filter
                 // text.
                 textBox1_TextChanged(null, null);
-                LockWindowUpdate(IntPtr.Zero);
+                favoritesPanel.LockWindowUpdate(IntPtr.Zero);
 
                 loopView.Refresh();
                 myIDs.Add(loopID);
