@@ -19,7 +19,6 @@ namespace JalsaLia
 		private horizontalGauge_1 gauge;
 		private Label lbl_Warning;
 		private PictureBox pic_Stiction;
-		private float _indication;
 
 		public Stiction_Panel()
 		{
@@ -46,14 +45,6 @@ namespace JalsaLia
 			}
 		}
 
-		/// <summary>
-		/// The last stiction indication, 0 to 100.
-		/// </summary>
-		public float StictionIndication
-		{
-			get { return _indication; }
-		}
-
 		public void setDataTags(DataTag co, DataTag pv, DataTag sp)
 		{
 			int n = Math.Min(co.nPoints, Math.Min(pv.nPoints, sp.nPoints));
@@ -64,14 +55,14 @@ namespace JalsaLia
 				u[i] = Convert.ToDouble(co.data[i]);
 				e[i] = Convert.ToDouble(sp.data[i]) - Convert.ToDouble(pv.data[i]);
 			}
-			_indication = (float)Indication(u, e);
-			gauge.Value = _indication;
-			gauge.TitleText = "Stiction Probability: " + _indication.ToString("F0") + "%";
-			if (_indication < 25)
+			float indication = (float)Indication(u, e);
+			gauge.Value = indication;
+			gauge.TitleText = "Stiction Probability: " + indication.ToString("F0") + "%";
+			if (indication < 25)
 				pic_Stiction.Image = Properties.Resources.NoStiction;
-			else if (_indication < 50)
+			else if (indication < 50)
 				pic_Stiction.Image = Properties.Resources.VeryLittleStiction;
-			else if (_indication < 75)
+			else if (indication < 75)
 				pic_Stiction.Image = Properties.Resources.StictionWarning;
 			else
 				pic_Stiction.Image = Properties.Resources.HighStictionProbability;

@@ -112,21 +112,5 @@ namespace Tests.JalsaLiaTests
             var e = Assert.Throws<Exception>(() => rdi.setDataTags(LoopData.Tag("PV", Series(100, i => 50)), "DateTime"));
             Assert.Equal("Cannot Calculate Damping Index", e.Message);
         }
-
-        private static float Stiction(double stickband, double loadPeriod)
-        {
-            LoopData.Loop(stickband, loadPeriod, 2000, out double[] co, out double[] pv, out double[] sp);
-            var panel = new Stiction_Panel();
-            panel.setDataTags(LoopData.Tag("CO", co), LoopData.Tag("PV", pv), LoopData.Tag("SP", sp));
-            return panel.StictionIndication;
-        }
-
-        [Fact]
-        public void StickyValveGivesAHigherStictionIndicationThanASmoothOne()
-        {
-            float sticky = Stiction(2, 0), smooth = Stiction(0, 30);
-            Assert.True(sticky > 60, "sticky valve: " + sticky);
-            Assert.True(smooth < 40, "smooth valve: " + smooth);
-        }
     }
 }

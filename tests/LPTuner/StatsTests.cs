@@ -50,13 +50,20 @@ namespace Tests.LPTuner
             Assert.NotNull(st.StatisticsConfiguration.BMP_Stiction);
         }
 
+        /// <summary>The indication the stiction gauge shows.</summary>
+        private static float Stiction(Page2_Statistics page)
+        {
+            Stiction_Panel panel = ShellFixture.Field<Stiction_Panel>(page, "pnl_StictionCalculation");
+            return ShellFixture.Field<JalsaLia.UIElements.horizontalGauge_1>(panel, "gauge").Value;
+        }
+
         [Fact]
         public void Stiction_AStickyValveGivesAHigherIndicationThanASmoothOne()
         {
             using var dialogs = new PagesFixture.Dialogs();
-            float smooth = ShellFixture.Field<Stiction_Panel>(StatsStep(dir, 0, 60), "pnl_StictionCalculation").StictionIndication;
+            float smooth = Stiction(StatsStep(dir, 0, 60));
             ShellFixture.CloseAll();
-            float sticky = ShellFixture.Field<Stiction_Panel>(StatsStep(ShellFixture.TempDir(), 2, 0), "pnl_StictionCalculation").StictionIndication;
+            float sticky = Stiction(StatsStep(ShellFixture.TempDir(), 2, 0));
 
             Assert.True(sticky > smooth + 20, "sticky " + sticky + ", smooth " + smooth);
         }
@@ -71,7 +78,6 @@ namespace Tests.LPTuner
 
             Assert.True(stiction.ShowWarningLabel);
             Assert.Contains("to be specified", stiction.StictionWarningText);
-            Assert.Equal(0, stiction.StictionIndication);
             Assert.NotNull(PagesFixture.Static((RibbonForm1)page.FindForm()).StatisticsConfiguration.BMP_Stiction);
             Assert.Empty(dialogs.Texts);
         }

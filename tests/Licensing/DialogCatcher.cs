@@ -16,6 +16,9 @@ namespace Tests.Licensing
         public string Text { get; private set; }
         public int Count { get; private set; }
 
+        /// <summary>The full path a file dialog is answered with: typed into its name box, then Save or Open.</summary>
+        public string FileName;
+
         public DialogCatcher()
         {
             timer.Interval = 50;
@@ -23,6 +26,13 @@ namespace Tests.Licensing
             {
                 foreach (Form f in Application.OpenForms)
                 {
+                    Button accept = FileName == null ? null : Find<Button>(f, b => b.Text.Replace("&", "") == "Save" || b.Text.Replace("&", "") == "Open");
+                    if (accept != null)
+                    {
+                        Find<ComboBox>(f, c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = FileName;
+                        accept.PerformClick();
+                        break;
+                    }
                     if (!f.GetType().FullName.Contains("MessageBox")) continue;
                     Count++;
                     Caption = f.Text;
@@ -33,6 +43,17 @@ namespace Tests.Licensing
                 }
             };
             timer.Start();
+        }
+
+        private static T Find<T>(Control c, Func<T, bool> match) where T : Control
+        {
+            foreach (Control k in c.Controls)
+            {
+                if (k is T t && match(t)) return t;
+                T inner = Find(k, match);
+                if (inner != null) return inner;
+            }
+            return null;
         }
 
         public void Dispose()

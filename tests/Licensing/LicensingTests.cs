@@ -4,6 +4,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.ServiceModel;
+using System.Windows.Forms;
 using LicensingFunctions;
 using LicensingFunctions.Forms.License_Activation;
 using LicensingFunctions.NetworkLicenseReference;
@@ -127,24 +128,34 @@ namespace Tests.Licensing
         }
 
         [Fact]
-        public void ManualActivationRequestIsWritten()
+        public void ManualActivationWritesTheRequestFileAndRefusesTheResponse()
         {
-            ClientLicense license = new ClientLicense(150544);
-            license.InstallationName = "TUNER-PC";
-            string path = Path.Combine(dir, "request.html");
+            ClientLicense license = new ClientLicense(150544) { InstallationName = "TUNER-PC" };
+            string request = Path.Combine(dir, "request.html"), response = Path.Combine(dir, "response.xml");
+            File.WriteAllText(response, "<ActivateInstallationLicenseFileResponse><ResultCode>0</ResultCode></ActivateInstallationLicenseFileResponse>");
 
-            string request = license.GetActivationInstallationLicenseFileRequest(123456, "secret");
-            Assert.True(license.getManualHTML(request, path));
+            using (frm_SimpleManualActivation form = new frm_SimpleManualActivation(license, 123456, "secret", "TUNER"))
+            {
+                form.Show();
+                Button step2 = Priv.Get<Button>(form, "btn_OpenResponseFile");
+                Assert.False(step2.Enabled);
 
-            string html = File.ReadAllText(path);
-            Assert.Contains("<form", html);
-            Assert.Contains(WebUtility.HtmlEncode("<LicenseID>123456</LicenseID>"), html);
-            Assert.Contains(WebUtility.HtmlEncode("<InstallationName>TUNER-PC</InstallationName>"), html);
-            Assert.Contains(WebUtility.HtmlEncode("<ProductID>150544</ProductID>"), html);
-            Assert.Contains("ComputerNameIdentifier", html);
+                // Step 1: the request file is saved where the file dialog is pointed
+                using (new DialogCatcher { FileName = request })
+                    Priv.Get<Button>(form, "btn_SaveWebRequest").PerformClick();
+                string html = File.ReadAllText(request);
+                Assert.Contains("<form", html);
+                Assert.Contains(WebUtility.HtmlEncode("<LicenseID>123456</LicenseID>"), html);
+                Assert.Contains(WebUtility.HtmlEncode("<InstallationName>TUNER-PC</InstallationName>"), html);
+                Assert.Contains(WebUtility.HtmlEncode("<ProductID>150544</ProductID>"), html);
+                Assert.True(step2.Enabled);
 
-            // The response to such a request can only come back signed; an unsigned one is refused.
-            Assert.False(license.ActivateOffline("<ActivateInstallationLicenseFileResponse><ResultCode>0</ResultCode></ActivateInstallationLicenseFileResponse>"));
+                // Step 2: an unsigned response is refused
+                using (new DialogCatcher { FileName = response })
+                    step2.PerformClick();
+                Assert.False(form.Success);
+                Assert.Contains("(Code: ", form.ErrMessage);
+            }
         }
 
         [Fact]

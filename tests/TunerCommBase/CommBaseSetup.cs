@@ -24,7 +24,7 @@ namespace Tests.TunerCommBase
 
         public static string NewTempDir()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "h008tests_" + Guid.NewGuid().ToString("N"));
+            string dir = Path.Combine(Path.GetTempPath(), "commbase_tests_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             return dir;
         }

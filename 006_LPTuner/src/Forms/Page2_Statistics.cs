@@ -16,6 +16,7 @@ using Correlation = JalsaLia.Correlation;
 
 namespace LP_Tuner.Forms
 {
+    using FontSize = Gigasoft.ProEssentials.Enums.FontSize;
     /// <summary>
     /// This class is the 'Statistics' tab of the application.
     /// It displays several different types of statistics related to the control loop of interrest.

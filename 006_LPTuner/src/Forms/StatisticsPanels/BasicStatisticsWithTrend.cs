@@ -11,6 +11,7 @@ using JalsaLia;
 
 namespace LP_Tuner.Forms.StatisticsPanels
 {
+	using FontSize = Gigasoft.ProEssentials.Enums.FontSize;
 	public partial class BasicStatisticsWithTrend : UserControl
 	{
 		#region Private Declarations

@@ -7,7 +7,7 @@ namespace TunerCommBase.Forms.OPC
     /// <summary>
     /// The OPC connection fields every OPC plug-in's settings panel shows (host, server, login,
     /// minimum sample time), copied from and to an OPCServerConfigurationDefinition, and the
-    /// commands that find a server and test the connection.
+    /// command that tests the connection.
     /// </summary>
     public abstract class BaseOPCConnectionSettingsPanelVM : BaseConnectionSettingsPanelVM, INotifyPropertyChanged
     {
@@ -25,7 +25,6 @@ namespace TunerCommBase.Forms.OPC
         protected BaseOPCConnectionSettingsPanelVM()
         {
             TestConnection = new RelayCommand(RunTest);
-            FindServer = new RelayCommand(RunFind);
         }
 
         public bool LocalHost { get { return localHost; } set { localHost = value; NotifyPropertyChanged("LocalHost"); } }
@@ -42,7 +41,6 @@ namespace TunerCommBase.Forms.OPC
         public int MinSampleTimeRangeMax { get; private set; }
 
         public ICommand TestConnection { get; private set; }
-        public ICommand FindServer { get; private set; }
 
         protected void StandardLoad(OPCServerConfigurationDefinition Definition)
         {
@@ -86,27 +84,6 @@ namespace TunerCommBase.Forms.OPC
                 dlg.SetPanelDataContext(new OPCServerTestPanelVM(def));
                 dlg.ShowDialog();
             }
-        }
-
-        /// <summary>
-        /// Lists the OPC servers of the chosen computer; on OK the computer, login and server are
-        /// taken over.
-        /// </summary>
-        private void RunFind()
-        {
-            var def = (OPCServerConfigurationDefinition)SaveToDefinition();
-            using (FindOPCServer dlg = new FindOPCServer(new FindOPCServerPanelVM(def)))
-            {
-                dlg.ShowDialog();
-                if (!dlg.Accepted) return;
-            }
-            LocalHost = (def.ComputerName ?? "").ToLower() == "localhost";
-            ComputerName = LocalHost ? "" : def.ComputerName;
-            UseAltLogin = !string.IsNullOrEmpty(def.OPC_User);
-            Username = def.OPC_User;
-            Password = def.OPC_PW;
-            UseProgID = true;
-            ProgID = def.opc_PROGID;
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
