@@ -14,7 +14,8 @@ namespace LP_Tuner
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 
-            MFGInfo mfg = new MFGInfo("mfgAny")
+            // no default online code: only the licence grants the manufacturers whose servers are offered
+            MFGInfo mfg = new MFGInfo(null)
             {
                 ProductName = "TUNER",
                 ProductStorageLocation = "TUNER",

@@ -38,12 +38,14 @@ namespace TunerCommBase
         public event EventHandler OnlineMFGCodesChanged;
 
         /// <summary>
-        /// Replaces the licensed codes (null clears them) and raises OnlineMFGCodesChanged.
+        /// Replaces the licensed codes (null clears them) and raises OnlineMFGCodesChanged when the
+        /// online codes change.
         /// </summary>
         public void SetOnlineCodes(IEnumerable<string> Codes)
         {
+            string[] before = OnlineMFGCodes.ToArray();
             licensedCodes = Codes == null ? new string[0] : Codes.Where(c => c != DefaultOnlineCode).ToArray();
-            if (OnlineMFGCodesChanged != null) OnlineMFGCodesChanged(this, EventArgs.Empty);
+            if (OnlineMFGCodesChanged != null && !before.SequenceEqual(OnlineMFGCodes)) OnlineMFGCodesChanged(this, EventArgs.Empty);
         }
 
         public abstract DateTime BuildDate { get; }

@@ -20,8 +20,9 @@ namespace ConfigExample
         {
             Application.EnableVisualStyles();
 
-            // the same product as the tuner's own start (006_LPTuner/src/Program.cs)
-            MFGInfo mfg = new MFGInfo("mfgAny", new BasicLicenseInfoProvider())
+            // the same product as the tuner's own start (006_LPTuner/src/Program.cs): no default
+            // online code, the licence grants the manufacturers
+            MFGInfo mfg = new MFGInfo(null, new BasicLicenseInfoProvider())
             {
                 ProductName = "TUNER",
                 BaseProductName = "TUNER",
@@ -37,12 +38,9 @@ namespace ConfigExample
             string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
                 "Loopwise Systems", mfg.ProductStorageLocation, "settings.xml");
             XmlDocument settings = new XmlDocument();
-            if (File.Exists(file))
-            {
-                settings.Load(file);
-                try { Password.XMLDecrypt(settings); } catch { }
-            }
-            if (settings.DocumentElement == null) settings.AppendChild(settings.CreateElement("Settings"));
+            // until the first save, the program's default settings (006_LPTuner/settings.xml, copied beside this one)
+            settings.Load(File.Exists(file) ? file : Path.Combine(Application.StartupPath, "settings.xml"));
+            try { Password.XMLDecrypt(settings); } catch { }
             if (settings.GetElementsByTagName("EncryptMe").Count == 0)
                 settings.DocumentElement.AppendChild(settings.CreateElement("EncryptMe"));
 

@@ -35,7 +35,7 @@ namespace Tests.AdminTool
         public SettingsPanelTests()
         {
             Directory.CreateDirectory(dir);
-            mfg = new MFGInfo("mfgAB", new BasicLicenseInfoProvider())
+            mfg = new MFGInfo(null, new BasicLicenseInfoProvider())
             {
                 ProductName = "TUNER",
                 BaseProductName = "TUNER",
@@ -45,6 +45,7 @@ namespace Tests.AdminTool
                 SingleProductId = 123808,
                 CommDlls = new[] { "ABComm.dll" }
             };
+            mfg.SetOnlineCodes(new[] { "mfgAB" });
             doc.LoadXml(
                 "<Settings><EncryptMe><Users /><Groups FullGroupCount='0' ReadGroupCount='0' /><AuthenticationType Type='Basic' /></EncryptMe>" +
                 "<CommSettings /><FileLocations MaxNumberTunerSessions='2' saveSessionLocation='" + dir + "' Touch='False' />" +
@@ -161,7 +162,7 @@ namespace Tests.AdminTool
             Assert.False(Priv.Get<Control>(panel, "btn_ReturnLicense").Visible);
             Assert.False(Priv.Get<Control>(panel, "lbl_NewLicense").Visible);
             Assert.Equal(TunerLevels.Offline, shared.LicenseLevel);
-            Assert.Equal(new[] { "mfgAB" }, mfg.OnlineMFGCodes.ToArray());
+            Assert.Empty(mfg.OnlineMFGCodes);
 
             // no licence file at all: the "no licence" text, and the type saved as invalid
             File.Delete(Path.Combine(dir, "TUNER.lic"));
@@ -174,6 +175,8 @@ namespace Tests.AdminTool
         [Fact]
         public void ServerAddedThroughPluginIsOfferedByCommCoordinator()
         {
+            // a server saved before
+            doc.GetElementsByTagName("CommSettings")[0].InnerXml = "<Server providerId='ABComm' computerName='' friendlyName='Line 1 OPC' CLSID='' ProgID='RSLinx OPC Server' UseLogin='false' Username='' Password='' />";
             CommPanel panel = Open(new CommPanel());
             using (Modal.When<AddEditServer>(f =>
             {
@@ -184,15 +187,17 @@ namespace Tests.AdminTool
                 Priv.Get<Button>(f, "btnOK").PerformClick();
             }))
                 Priv.Call(panel, "btnAddServer_Click", null, EventArgs.Empty);
-            Assert.Single(Priv.Get<ListBox>(panel, "lbServers").Items);
+            Assert.Equal(2, Priv.Get<ListBox>(panel, "lbServers").Items.Count);
+            // a licence action that grants the same codes keeps the unsaved server
+            mfg.SetOnlineCodes(new[] { "mfgAB" });
+            Assert.Equal(2, Priv.Get<ListBox>(panel, "lbServers").Items.Count);
             panel.WriteToSettings();
 
             ConfigData config = new ConfigData(mfg, doc);
             string signatures = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Loop_Signatures") + Path.DirectorySeparatorChar;
             CommCoordinator coordinator = new CommCoordinator(new[] { new ProviderReference("ABComm.dll", "") }, mfg.OnlineMFGCodes,
                 config.CommSettings, new SignatureManager(null, new SigXMLFileSource(signatures, null), null));
-            ServerInfoBase server = Assert.Single(coordinator.Servers);
-            Assert.Equal("Line 3 OPC", server.FriendlyName);
+            Assert.Equal(new[] { "Line 1 OPC", "Line 3 OPC" }, coordinator.Servers.Select(s => s.FriendlyName).ToArray());
         }
         [Fact]
         public void ControllersChosenInAlgorithmsPanelReachConfigData()

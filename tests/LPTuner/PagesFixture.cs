@@ -54,7 +54,7 @@ namespace Tests.LPTuner
                 System.Xml.XmlDocument doc = ShellFixture.Settings(dir);
                 System.Xml.XmlDocumentFragment more = doc.CreateDocumentFragment();
                 more.InnerXml = controllerXml;
-                doc.SelectSingleNode("//QuickList").AppendChild(more);
+                doc.SelectSingleNode("//Controllers").AppendChild(more);
                 config = new ConfigData(mfg, doc);
                 config.Permissions.Offline = config.Permissions.Stats = true;
             }

@@ -12,14 +12,14 @@ namespace Tests.LPTuner
 {
     /// <summary>
     /// Builds the tuner's start state behind the licence check: the shipped settings document
-    /// (sessions in a temp folder), permissions set by the test's own call, and a main window
-    /// made by the program's own CreateTopLevelForm.
+    /// (sessions in a temp folder), permissions and online codes set by the test's own call, and a
+    /// main window made by the program's own CreateTopLevelForm.
     /// </summary>
     public static class ShellFixture
     {
         public static MFGInfo Mfg(string storage = "TUNER_TEST")
         {
-            return new MFGInfo("mfgAny")
+            return new MFGInfo(null)
             {
                 ProductName = "TUNER",
                 ProductStorageLocation = storage,
@@ -54,6 +54,7 @@ namespace Tests.LPTuner
             c.Permissions.Offline = offline;
             c.Permissions.Stats = stats;
             c.Permissions.Browse = browse;
+            mfg.SetOnlineCodes(new[] { "mfgAB", "mfgDeltaV", "mfgYokogawa" });
             return c;
         }
 
