@@ -1,7 +1,8 @@
 // Stand-in for the network licence server (the vendor's Enterprise License Manager, a WCF
 // service), written from its client in 001_LicensingFunctions. It listens on 127.0.0.1 only, at
 // the address the client builds (http://127.0.0.1:<port>/Design_Time_Addresses/cs_LicenseService/Licensing/),
-// holds no master licences, and refuses every seat request.
+// holds no master licences, and refuses every seat request. It reports version 1.2.0.0, the lowest the
+// seat request form accepts.
 // Start: mono LicenseServer.exe [port]   (port 8732 when none is given)
 using System;
 using System.Runtime.Serialization;

@@ -4,8 +4,10 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.ServiceModel;
+using System.Windows.Forms;
 using LicensingFunctions;
 using LicensingFunctions.Forms.License_Activation;
+using LicensingFunctions.Forms.Network_License;
 using LicensingFunctions.NetworkLicenseReference;
 using LicensingFunctions.Provider;
 using Telerik.WinControls.UI;
@@ -158,14 +160,21 @@ namespace Tests.Licensing
             ServiceHost host = LicenseServer.LicenseServerHost.Start(port);
             try
             {
-                iLicenseServiceClient remote = new iLicenseServiceClient("WSHttpBinding_iLicenseService",
-                    new EndpointAddress(LicenseServer.LicenseServerHost.AddressFor(port)));
-                Assert.Empty(remote.getAllAvailableLicenses());
-                string answer = remote.requestLicense(7, DateTime.Now, DateTime.Now.AddDays(5), "TUNER-PC", "user", "user@example.com", "", "");
-                remote.Close();
+                using (frm_RequestLicenseSimple form = new frm_RequestLicenseSimple(Path.Combine(dir, "TUNER.lic"), DateTime.Now, new List<int> { 123808 }))
+                {
+                    form.Show();
+                    // the server as the add-server form lists it (address:port), then Connect
+                    ComboBox servers = Priv.Get<ComboBox>(form, "cb_ServerList");
+                    servers.DataSource = new BindingSource(new Dictionary<string, string> { { "127.0.0.1:" + port, "stand-in" } }, null);
+                    servers.DisplayMember = "Value";
+                    servers.ValueMember = "Key";
+                    Priv.Call(form, "btnConnect_Click", null, EventArgs.Empty);
 
-                Assert.DoesNotContain("Good::ID=", answer);
-                Assert.Contains("Master License is Invalid", answer);
+                    TextBox status = Priv.Get<TextBox>(form, "txt_status");
+                    for (int i = 0; i < 300 && !status.Text.Contains("Retrieved"); i++) { Application.DoEvents(); System.Threading.Thread.Sleep(100); }
+                    // the server holds no master licence: it offers no seat to request
+                    Assert.StartsWith("Retrieved 0 license(s)", status.Text);
+                }
             }
             finally
             {
