@@ -884,8 +884,8 @@ namespace JalsaLia
             }
             int num6 = k*2;
             int num8 = num6*2;
-            int num9 = num8 + 2;
-            int num10 = num8 + 1;
+            int num9 = num8 + 4;
+            int num10 = num8 + 3;
             double num11 = 0;
             double csx = (k - 0.5);
             double csn = (1/(k + 0.5));

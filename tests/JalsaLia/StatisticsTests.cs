@@ -31,9 +31,20 @@ namespace Tests.JalsaLiaTests
             var spectrum = new PowerSpectrum();
             spectrum.strDateTime = "DateTime";
             spectrum.TimeUnit = PowerSpectrum.TimeUnits.Seconds;
-            spectrum.AllDataTags = new[] { LoopData.Tag("PV", Series(4096, i => 50 + 3 * Math.Sin(2 * Math.PI * i / 32.0))) };
+            spectrum.AllDataTags = new[] { LoopData.Tag("PV", Series(1200, i => 50 + 3 * Math.Sin(2 * Math.PI * i / 60.0))) };
 
-            Assert.InRange(spectrum.Subsets[0].PrimaryOcillationPeriod, 30, 34);
+            // a 60 s sine falls in bin 17 of 1024 (60.24 s); bin 16 would be 64 s
+            Assert.InRange(spectrum.Subsets[0].PrimaryOcillationPeriod, 59, 61);
+            Assert.InRange(1 / ChartPeak(spectrum), 59, 61);
+            spectrum.DisplayMode = PowerSpectrum.DisplayModes.Time;
+            spectrum.Compute(true);
+            Assert.InRange(ChartPeak(spectrum), 59, 61);
+        }
+
+        /// <summary>The x of the chart's highest point: a frequency (per sample) or a period.</summary>
+        private static float ChartPeak(PowerSpectrum chart)
+        {
+            return chart.PeData.X[0, Enumerable.Range(0, chart.PeData.Points).OrderByDescending(i => chart.PeData.Y[0, i]).First()];
         }
 
         [Fact]

@@ -40,7 +40,7 @@ namespace Tests.LPTuner
             // the bin of the largest power above the lowest bins, in cycles per sample (as the chart computes it)
             int peak = Enumerable.Range(3, power.Length - 4).OrderByDescending(i => power[i]).First();
             double period = 2.0 * (power.Length - 1) / peak;
-            Assert.InRange(period, 50, 72);
+            Assert.InRange(period, 59, 61);
             Assert.Empty(dialogs.Texts);
 
             // the report's copies of the charts are kept
