@@ -543,8 +543,11 @@ namespace JalsaLia
                 }
                 else
                 {
+                    // Float times are day counts in the file's own unit (ms, sec, min or hr), so
+                    // the spacing is turned into minutes as well.
                     SampleTime = (float)((_tag1.TimeStamp[_tag1.nPoints - 1].ToOADate()
-                        - _tag1.TimeStamp[0].ToOADate()) / _tag1.nPoints);
+                        - _tag1.TimeStamp[0].ToOADate()) / (_tag1.nPoints - 1)
+                        * (strTimeUnits == "ms" ? 1 / 60000.0 : strTimeUnits == "sec" ? 1 / 60.0 : strTimeUnits == "hr" ? 60 : 1));
                 }
 
                 

@@ -37,12 +37,13 @@ namespace Tests.LPTuner
             }
         }
 
-        public static RibbonForm1 FileSession(string dir, bool stats, double[] co, double[] pv, double[] sp, double sampleSeconds = 1, int spColumn = 2, string controllerXml = null)
+        /// <summary>With numericTime the time column holds seconds, as the file's TIME UNITS SEC line says.</summary>
+        public static RibbonForm1 FileSession(string dir, bool stats, double[] co, double[] pv, double[] sp, double sampleSeconds = 1, int spColumn = 2, string controllerXml = null, bool numericTime = false)
         {
-            StringBuilder log = new StringBuilder("Time,CO,PV,SP\n");
+            StringBuilder log = new StringBuilder((numericTime ? "TIME UNITS SEC\n" : "") + "Time,CO,PV,SP\n");
             for (int i = 0; i < pv.Length; i++)
-                log.AppendLine(string.Format(CultureInfo.InvariantCulture, "{0:yyyy-MM-dd HH:mm:ss},{1},{2},{3}",
-                    Start.AddSeconds(i * sampleSeconds), co[i], pv[i], sp[i]));
+                log.AppendLine(string.Format(CultureInfo.InvariantCulture, numericTime ? "{4},{1},{2},{3}" : "{0:yyyy-MM-dd HH:mm:ss},{1},{2},{3}",
+                    Start.AddSeconds(i * sampleSeconds), co[i], pv[i], sp[i], i * sampleSeconds));
             string file = Path.Combine(dir, "loop.csv");
             File.WriteAllText(file, log.ToString());
 

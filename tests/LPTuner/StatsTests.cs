@@ -99,5 +99,27 @@ namespace Tests.LPTuner
             Assert.True(topBottom.Panel1Collapsed);
             Assert.Empty(dialogs.Texts);
         }
+
+        [Fact]
+        public void Statistics_ANumericTimeFileInSecondsGivesLagsInMinutesAndRatesPerHour()
+        {
+            using var dialogs = new PagesFixture.Dialogs();
+            var rnd = new Random(1);
+            double[] co = Enumerable.Range(0, 1200).Select(i => rnd.NextDouble()).ToArray();
+            double[] pv = co.Select((c, i) => i >= 15 ? co[i - 15] : 0.5).ToArray(), sp = new double[1200];
+            RibbonForm1 w = PagesFixture.FileSession(dir, true, co, pv, sp, 1, 2, null, true);
+            PagesFixture.Next(w);
+
+            // the pair the Add Correlation Pairs dialog adds for CO / PV
+            JalsaLia.Correlation corr = ShellFixture.Field<JalsaLia.Correlation>(w.pnlStats, "correlation1");
+            corr.Subsets.Add(corr.myTags[0], corr.myTags[1], "0|1");
+            corr.Compute(corr.myTimeUnits);
+            int mid = (corr.PeData.Points - 1) / 2, peak = Enumerable.Range(mid - 60, 121).OrderByDescending(i => corr.PeData.Y[0, i]).First();
+            Assert.Equal(0.25, corr.PeData.X[0, peak], 3);   // 15 s, in the axis' minutes
+
+            double travelPerHour = pv.Skip(1).Select((v, i) => Math.Abs(v - pv[i])).Sum() / (1199 / 3600.0);
+            double shown = double.Parse((string)PagesFixture.Static(w).StatisticsConfiguration.generalStatValues.Rows[0]["Travel/Hr"]);
+            Assert.InRange(shown, travelPerHour * 0.999, travelPerHour * 1.001);
+        }
     }
 }

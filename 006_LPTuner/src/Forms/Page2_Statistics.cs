@@ -924,6 +924,9 @@ namespace LP_Tuner.Forms
             dt.Columns.Add("Travel/Hr", typeof(string));
             dt.Columns.Add("Reversals/Hr", typeof(string));
             dt.Columns.Add("Num. of Pts.", typeof(string));
+            // DataTag's rates take the stamps as days; float times count the file's own unit, so
+            // the rates are scaled from per 24 of that unit to per hour.
+            float perHour = strTimeUnits == "ms" ? 86400000f : strTimeUnits == "sec" ? 86400f : strTimeUnits == "min" ? 1440f : strTimeUnits == "hr" ? 24f : 1f;
 
             foreach (DataTag A in DataTags)
             {
@@ -936,8 +939,8 @@ namespace LP_Tuner.Forms
                 SRow["Std. Dev"] = A.StandardDeviation.ToString("G4");
                 SRow["Minimum"] = A.Min.ToString("G4");
                 SRow["Maximum"] = A.Max.ToString("G4");
-                SRow["Travel/Hr"] = A.Travel.ToString("G4");
-                SRow["Reversals/Hr"] = A.Reversals.ToString("G4");
+                SRow["Travel/Hr"] = (A.Travel * perHour).ToString("G4");
+                SRow["Reversals/Hr"] = (A.Reversals * perHour).ToString("G4");
                 SRow["Num. of Pts."] = A.nPoints.ToString("G4");
 
                 dt.Rows.Add(SRow);
