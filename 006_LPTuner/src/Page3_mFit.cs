@@ -237,6 +237,9 @@ namespace LP_Tuner
                 }
 
                 base.Visible = value;
+                // Shown, the table's panel has its laid-out size: the table takes it (the panel's
+                // resize handler last ran while the page was hidden, before the layout).
+                if (value) splitContainer2_Panel2_Resize(null, null);
             }
         }
         #endregion

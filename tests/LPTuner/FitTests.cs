@@ -57,7 +57,10 @@ namespace Tests.LPTuner
             Assert.InRange(p[2] * 60, 4, 7);
             // the composite model lets the session go on to the tune step
             Assert.True(Fit(w).OkToGoToNextStep);
-            Assert.Equal("Complete", ShellFixture.Field<SheetView>(Fit(w), "sht1").Cells[0, 6].Text);
+            SheetView sheet = ShellFixture.Field<SheetView>(Fit(w), "sht1");
+            Assert.Equal("Complete", sheet.Cells[0, 6].Text);
+            // the table has room for its header and its row on the step's first show
+            Assert.True(ShellFixture.Field<FpSpread>(Fit(w), "FpSpread1").Height > sheet.ColumnHeader.Rows[0].Height + sheet.Rows[0].Height);
         }
     
         /// <summary>A mouse press on a cell of the fit-window table, as a user's click gives it.</summary>
