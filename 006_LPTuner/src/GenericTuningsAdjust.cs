@@ -43,7 +43,8 @@ namespace LP_Tuner
 
 			this.Config = (TunerCommBase.ConfigData)ConfigData;
 			// With DataSourceUpdateMode.Never, typing never writes tauC. The value is pushed only
-			// by WriteValue on Enter and is reloaded by ReadValue when the group becomes visible.
+			// by WriteValue on Enter and is reloaded by ReadValue after it, when the slider moves
+			// and when the group becomes visible.
 			// Each Format rebuilds the recommended values.
 			Binding myB = new Binding("Text", myPID, "tauC", true, DataSourceUpdateMode.Never, "", "G4");
 			myB.ControlUpdateMode = ControlUpdateMode.OnPropertyChanged;
@@ -114,6 +115,8 @@ namespace LP_Tuner
 				// Flashes only for changes raised by this panel's own pid.
 				txtTauC.Flash(Color.Yellow, 200, 1000);
 			}
+			// The binding does not re-read tauC on its own under Mono: the box is reloaded here.
+			txtTauC.DataBindings["Text"].ReadValue();
 		}
 		public override void AddSaveData(XmlNode ToThisNode)
 		{
@@ -399,7 +402,11 @@ namespace LP_Tuner
 			// Enter is the only key that commits tauC, because the binding never writes on its
 			// own.
 			if (e.KeyChar == 13)
+			{
 				this.txtTauC.DataBindings["Text"].WriteValue();
+				// Read back, the box shows tauC formatted and Format rebuilds the recommended values.
+				this.txtTauC.DataBindings["Text"].ReadValue();
+			}
 		}
 
 		private void SetTuningValueBoxLocations()

@@ -54,12 +54,15 @@ namespace LP_Tuner
         public override void Initialize(pid pid, object ConfigData)
         {
             this.myPID = pid;
+            this.myPID.SliderPosChanged += new System.EventHandler(myPID_SliderPosChanged);
             this.Config = (TunerCommBase.ConfigData)ConfigData;
 
             Binding myB = new Binding("Text", myPID, "tauC", true, DataSourceUpdateMode.Never, "", "G4");
             myB.ControlUpdateMode = ControlUpdateMode.OnPropertyChanged;
             myB.Parse += new ConvertEventHandler(myBinding_Parse);
             myB.Format += new ConvertEventHandler(myBinding_Format);
+            // Mono's Binding constructor drops formattingEnabled (see GenericTuningsAdjust).
+            myB.FormattingEnabled = true;
             this.txtTauC.DataBindings.Clear();
             this.txtTauC.DataBindings.Add(myB);
 
@@ -82,6 +85,12 @@ namespace LP_Tuner
             // setter, so the current position is sent through it once for this controller.
             myPID.SliderPos = myPID.SliderPos;
             ShowRecommended();
+        }
+
+        private void myPID_SliderPosChanged(object sender, EventArgs e)
+        {
+            // The binding does not re-read tauC on its own under Mono: the box is reloaded here.
+            txtTauC.DataBindings["Text"].ReadValue();
         }
 
         private void myBinding_Format(object sender, ConvertEventArgs e)
@@ -116,16 +125,24 @@ namespace LP_Tuner
         private void txtTauC_KeyPress(object sender, KeyPressEventArgs e)
         {
             if (e.KeyChar == 13)
+            {
                 this.txtTauC.DataBindings["Text"].WriteValue();
+                // Read back, the box shows tauC formatted and Format refreshes the model.
+                this.txtTauC.DataBindings["Text"].ReadValue();
+            }
         }
 
         public override void AddSaveData(XmlNode ToThisNode) { }
 
         public override void RestoreFromXml(XmlNode FromThisNode) { }
 
+        /// <summary>
+        /// The slot of the stats the page shows: drawResponse draws the IMC curve in slot 5 when
+        /// the controller hides the PID values.
+        /// </summary>
         public override int SelectedPID
         {
-            get { return 0; }
+            get { return myPID.CurrentController.showPID ? 0 : 5; }
         }
 
         public override bool UserSelected
