@@ -1,7 +1,9 @@
 // Stand-in for the OPC DA client library's background part (namespace OPCDA.NET): BGServer,
 // BGGroup, BGDataBind, their completion delegates and data classes. Each call does its work against
 // the in-process stand-in server (SimServer.cs) and reports once, later, on the thread that created
-// the BGServer's owner form (the caller's UI thread). Written from its callers in this repository.
+// the BGServer's owner form (the caller's UI thread); only a subscribed item's change that the client
+// writes itself on that thread is reported at once, with the write, as a real server's callback reaches
+// a client waiting on its STA thread. Written from its callers in this repository.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -90,6 +92,23 @@ namespace OPCDA.NET
         else (SynchronizationContext.Current ?? new SynchronizationContext()).Post(_ => run(), null);
       }
       catch (InvalidOperationException) { }
+    }
+
+    /// <summary>Runs the completion at once on the owner's thread; from another thread as Complete does.</summary>
+    internal void CompleteNow(Action completion)
+    {
+      if (owner == null || owner.IsDisposed || owner.InvokeRequired) Complete(completion);
+      else if (!disposed) completion();
+    }
+
+    /// <summary>Reports the change of the items the client wrote to every subscription of them.</summary>
+    internal void Written(IEnumerable<string> itemIDs)
+    {
+      int error;
+      HashSet<SimNode> items = new HashSet<SimNode>(itemIDs.Select(id => Sim.FindItem(id, out error)));
+      List<BGDataBind> now;
+      lock (binds) now = binds.ToList();
+      foreach (BGDataBind bind in now) bind.Poll(items);
     }
 
     /// <summary>Does the work now and reports its failure (or null) through the completion.</summary>
@@ -213,6 +232,7 @@ namespace OPCDA.NET
         errors = values.Select(v => sim.Write(v.ItemID, v.Value)).ToArray();
       });
       OPCWriteResult[] results = values.Select(v => new OPCWriteResult()).ToArray();
+      if (ex == null) server.Written(values.Select(v => v.ItemID));
       if (onCompleted != null) server.Complete(() => onCompleted(ex, errors, results, tag));
     }
   }
@@ -231,6 +251,7 @@ namespace OPCDA.NET
       public ItemDef Def;
       public Delegate Update;
       public long Version = -1;
+      public long Reported = -1;
     }
 
     internal BGDataBind(BGServer server, SimServer sim, int updateRate)
@@ -264,18 +285,22 @@ namespace OPCDA.NET
       if (onCompleted != null) server.Complete(() => onCompleted(ex, subscription, tag));
     }
 
-    private void Poll()
+    /// <summary>Reports the changed items later; the written ones (when given) at once. A report
+    /// older than one already made (a write's overtakes those queued before it) is dropped.</summary>
+    internal void Poll(HashSet<SimNode> written = null)
     {
       List<Subscribed> now;
       lock (subscribed) now = subscribed.ToList();
       foreach (Subscribed s in now)
       {
+        if (written != null && !written.Contains(s.Item)) continue;
         long version;
         OPCItemState state = sim.Read(s.Item, out version);
-        if (version == s.Version || s.Update == null) continue;
+        if ((version == s.Version && written == null) || s.Update == null) continue;
         s.Version = version;
         DataBindEventData data = new DataBindEventData { itemInfo = s.Def, val = state.DataValue, timestamp = state.TimeStampNet, quality = (OPC_QUALITY_STATUS)state.Quality };
-        server.Complete(() => s.Update.DynamicInvoke(this, data));
+        Action update = () => { if (version > s.Reported) { s.Reported = version; s.Update.DynamicInvoke(this, data); } };
+        if (written != null) server.CompleteNow(update); else server.Complete(update);
       }
     }
   }

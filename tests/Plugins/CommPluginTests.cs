@@ -224,7 +224,7 @@ namespace Tests.Plugins
         /// NorteVik reserves the block: connecting writes the tuner's OPMark number (the server's
         /// OpMarkNumber setting); sending tunings to a PID-STC block first sets STC to -1 (when the
         /// user agrees) and notifies the configured write-event block with the loop id; disconnecting
-        /// clears the OPMark.
+        /// clears the OPMark without a long wait.
         /// </summary>
         [Fact]
         public void NorteVikReservesTheBlockAndRunsTheWriteEvent()
@@ -240,6 +240,7 @@ namespace Tests.Plugins
             // the program's manual path (a favourite or the command line) for a PID-STC block
             LoopIdentificationBase loop = server.SigWorkers[0].ManuallyCreateLoop(sig, server, "TIC301", null);
 
+            var disconnecting = new System.Diagnostics.Stopwatch();
             IComm comm = Connect(coord, pl, loop);
             try
             {
@@ -251,10 +252,14 @@ namespace Tests.Plugins
             }
             finally
             {
+                disconnecting.Start();
                 comm.Disconnect();
+                disconnecting.Stop();
             }
             Assert.Equal(0, ServerValue(pl, "TIC301.OPMK"));
             coord.Dispose();
+            // the cleared OPMark is reported while Disconnect waits for it (at most 10 s)
+            Assert.True(disconnecting.Elapsed.TotalSeconds < 3, "disconnect took " + disconnecting.Elapsed);
         }
 
         /// <summary>
