@@ -112,7 +112,7 @@ namespace Tests.LPTuner
             /// <summary>The name typed into the statistics page's save-view dialog before Save.</summary>
             public string ViewName;
 
-            private static T Find<T>(Control c, Func<T, bool> match) where T : Control
+            internal static T Find<T>(Control c, Func<T, bool> match) where T : Control
             {
                 foreach (Control k in c.Controls)
                 {

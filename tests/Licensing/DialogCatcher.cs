@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using System.Windows.Forms;
+using Dialogs = Tests.LPTuner.PagesFixture.Dialogs;
 
 namespace Tests.Licensing
 {
@@ -26,10 +27,10 @@ namespace Tests.Licensing
             {
                 foreach (Form f in Application.OpenForms)
                 {
-                    Button accept = FileName == null ? null : Find<Button>(f, b => b.Text.Replace("&", "") == "Save" || b.Text.Replace("&", "") == "Open");
+                    Button accept = FileName == null ? null : Dialogs.Find<Button>(f, b => b.Text.Replace("&", "") == "Save" || b.Text.Replace("&", "") == "Open");
                     if (accept != null)
                     {
-                        Find<ComboBox>(f, c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = FileName;
+                        Dialogs.Find<ComboBox>(f, c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = FileName;
                         accept.PerformClick();
                         break;
                     }
@@ -43,17 +44,6 @@ namespace Tests.Licensing
                 }
             };
             timer.Start();
-        }
-
-        private static T Find<T>(Control c, Func<T, bool> match) where T : Control
-        {
-            foreach (Control k in c.Controls)
-            {
-                if (k is T t && match(t)) return t;
-                T inner = Find(k, match);
-                if (inner != null) return inner;
-            }
-            return null;
         }
 
         public void Dispose()

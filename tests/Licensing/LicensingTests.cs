@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using LicensingFunctions;
 using LicensingFunctions.Forms.License_Activation;
 using LicensingFunctions.Forms.Network_License;
-using LicensingFunctions.NetworkLicenseReference;
 using LicensingFunctions.Provider;
 using Telerik.WinControls.UI;
 using Xunit;
