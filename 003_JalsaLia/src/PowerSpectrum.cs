@@ -866,12 +866,15 @@ namespace JalsaLia
                 else
                     numArray[j] = 0.0;
             }
-            // SampleTime is the average positive gap between stamps. With no positive gap Every is
-            // zero, and this double division yields NaN rather than throwing.
+            // SampleTime is the average positive gap between stamps, in seconds. With no positive
+            // gap Every is zero, and this double division yields NaN rather than throwing. Float
+            // times are counts in the file's own unit (ms, sec, min or hr), so they are turned
+            // into seconds as well.
             if (_p.strDateTime == "DateTime")
                 this._sTime = (double) totalTime/Every;
             else
-                this._sTime = totalDateTime.ToOADate()/Every;
+                this._sTime = totalDateTime.ToOADate()/Every
+                    *(_p.strDateTime == "ms" ? 1/1000.0 : _p.strDateTime == "min" ? 60 : _p.strDateTime == "hr" ? 3600 : 1);
 
             k = _psPoints;
             if (overlap)

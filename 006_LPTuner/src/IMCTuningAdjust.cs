@@ -129,6 +129,12 @@ namespace LP_Tuner
                 this.txtTauC.DataBindings["Text"].WriteValue();
                 // Read back, the box shows tauC formatted and Format refreshes the model.
                 this.txtTauC.DataBindings["Text"].ReadValue();
+                // The slider's binding is not re-read either. Under Mono that read also writes the rounded
+                // position back to the pid, so updates are held back for it and tauC stays as typed.
+                Binding slider = this.tbTauC.DataBindings["Value"];
+                slider.DataSourceUpdateMode = DataSourceUpdateMode.Never;
+                slider.ReadValue();
+                slider.DataSourceUpdateMode = DataSourceUpdateMode.OnPropertyChanged;
             }
         }
 

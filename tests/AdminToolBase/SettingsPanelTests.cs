@@ -178,6 +178,10 @@ namespace Tests.AdminTool
             // a server saved before
             doc.GetElementsByTagName("CommSettings")[0].InnerXml = "<Server providerId='ABComm' computerName='' friendlyName='Line 1 OPC' CLSID='' ProgID='RSLinx OPC Server' UseLogin='false' Username='' Password='' />";
             CommPanel panel = Open(new CommPanel());
+            // a selected server's settings view fills the details panel
+            Priv.Get<ListBox>(panel, "lbServers").SelectedIndex = 0;
+            Panel details = Priv.Get<Panel>(panel, "panel1");
+            Assert.Equal(details.ClientSize, details.Controls[0].Size);
             using (Modal.When<AddEditServer>(f =>
             {
                 Panel settings = Priv.Get<Panel>(f, "pnlSettings");

@@ -39,6 +39,17 @@ namespace Tests.JalsaLiaTests
             spectrum.DisplayMode = PowerSpectrum.DisplayModes.Time;
             spectrum.Compute(true);
             Assert.InRange(ChartPeak(spectrum), 59, 61);
+
+            // a numeric-time file in minutes: a 5 min sine 0.05 min apart, its stamps counts of minutes
+            var minutes = new PowerSpectrum { strDateTime = "min", TimeUnit = PowerSpectrum.TimeUnits.Minutes };
+            var tag = new DataTag(0, "PV", 0, 1210);
+            for (int i = 0; i < 1200; i++)
+                tag.AddPoint(50 + 3 * Math.Sin(2 * Math.PI * i / 100.0), DateTime.FromOADate(i * 0.05));
+            minutes.AllDataTags = new[] { tag };
+            minutes.DisplayMode = PowerSpectrum.DisplayModes.Time;
+            minutes.Compute(true);
+            Assert.InRange(minutes.Subsets[0].PrimaryOcillationPeriod, 4.8, 5.4);
+            Assert.InRange(ChartPeak(minutes), 4.8, 5.4);
         }
 
         /// <summary>The x of the chart's highest point: a frequency (per sample) or a period.</summary>

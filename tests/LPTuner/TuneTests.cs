@@ -29,7 +29,7 @@ namespace Tests.LPTuner
         {
             Control box = ShellFixture.Field<Control>(adjust, "txtTauC");
             box.Text = text;
-            typeof(Control).GetMethod("OnKeyPress", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(box.Controls.OfType<TextBox>().First(), new object[] { new KeyPressEventArgs('\r') });
+            typeof(Control).GetMethod("OnKeyPress", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(box as TextBox ?? box.Controls.OfType<TextBox>().First(), new object[] { new KeyPressEventArgs('\r') });
             Application.DoEvents();
         }
 
@@ -38,6 +38,7 @@ namespace Tests.LPTuner
         {
             string kc = Math.Abs(st.myPID.displaytunings.PIKc).ToString("G4");
             Assert.Equal(st.myPID.tauC.ToString("G4"), ShellFixture.Field<Control>(adjust, "txtTauC").Text);
+            Assert.Equal(st.myPID.SliderPos, ShellFixture.Field<TrackBar>(adjust, "tbTauC").Value);
             Assert.Equal(kc, ShellFixture.Field<Label>(adjust, "lblKc").Text);
             Assert.Equal(kc, ((JalsaLia.ControllerSpecification.pid.StdParams)st.myPID.CurrentController.RecommendedTuningInfo).PTerm.ToString("G4"));
             Assert.Equal(st.PerformanceStats[adjust.SelectedPID].SettlingTime.ToString("G3"), ShellFixture.Field<Label>(tune, "lblStat01").Text);
@@ -100,6 +101,11 @@ namespace Tests.LPTuner
             Assert.True(((JalsaLia.ControllerSpecification.pid.IMCParams)st.myPID.CurrentController.RecommendedTuningInfo).RespTC > 1.5 * respTC);
             Assert.Equal(st.myPID.tauC.ToString("G4"), ShellFixture.Field<TextBox>(adjust, "txtTauC").Text);
             Assert.Equal(st.PerformanceStats[5].SettlingTime.ToString("G3"), ShellFixture.Field<Label>(tune, "lblStat01").Text);
+
+            // a faster one typed into the box: the slider moves to its position and the tauC stays as typed
+            TypeTauC(adjust, "0.3");
+            Assert.Equal(0.3, st.myPID.tauC, 6);
+            Assert.Equal(st.myPID.SliderPos, ShellFixture.Field<TrackBar>(adjust, "tbTauC").Value);
             Assert.Empty(dialogs.Texts);
         }
     }

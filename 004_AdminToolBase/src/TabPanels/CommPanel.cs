@@ -62,7 +62,7 @@ namespace AdminToolBase.TabPanels
             else
                 panel1.Controls.Clear();
 
-            panel1.ResumeLayout(false);
+            panel1.ResumeLayout();
         }
 
         private void btnDelete_Click(object sender, System.EventArgs e)
