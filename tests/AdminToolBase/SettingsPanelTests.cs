@@ -229,10 +229,25 @@ namespace Tests.AdminTool
             // the maker whose online code the product has is always offered, online too
             Assert.Contains("Allen-Bradley : ControlLogix : PIDE", config.OnlineControllerNames);
             Assert.DoesNotContain("Generic : Ideal PID", config.OfflineControllerNames);
+            // the loop signatures load for the makers whose controllers the saved file has online
+            Assert.Contains("ABComm_PIDE", Signatures(config));
+            Assert.DoesNotContain("DVComm_PID", Signatures(config));
 
             // the saved choice comes back checked
             AlgorithmsPanel again = Open(new AlgorithmsPanel());
             Assert.True(Nodes(Priv.Get<TreeView>(again, "PIDTree").Nodes).Single(n => n.Text == "PID" && n.Parent.Text == "DeltaV").Checked);
+
+            mfg.SetOnlineCodes(new[] { "mfgAB", "mfgDeltaV", "mfgYokogawa" });
+            again.WriteToSettings();
+            Assert.Equal(new[] { "ABComm_PIDE", "DVComm_PID", "NorteVik_PID" }, Signatures(new ConfigData(mfg, doc)));
+        }
+
+        /// <summary>The loop signatures the tuner loads with the settings' online controllers.</summary>
+        private static string[] Signatures(ConfigData config)
+        {
+            string dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Loop_Signatures") + Path.DirectorySeparatorChar;
+            return new SignatureManager(null, new SigXMLFileSource(dir, null), config.OnlineControllerNames)
+                .AvailableSignatures.Select(s => s.DisplayName).OrderBy(n => n).ToArray();
         }
 
         private static System.Collections.Generic.IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)

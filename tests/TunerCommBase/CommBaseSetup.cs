@@ -44,8 +44,8 @@ namespace Tests.TunerCommBase
             doc.LoadXml(
                 "<Settings>" +
                 "<FileLocations MaxNumberTunerSessions=\"3\" saveSessionLocation=\"" + sessionDir + "\" Touch=\"false\" />" +
-                "<Controller pidName=\"Independent PID\" ShowOffline=\"true\" OnlineAllowed=\"true\" />" +
-                "<Controller pidName=\"Ideal PID\" ShowOffline=\"true\" OnlineAllowed=\"false\" />" +
+                "<Controller pidName=\"Allen-Bradley : ControlLogix : PIDE\" ShowOffline=\"true\" OnlineAllowed=\"true\" />" +
+                "<Controller pidName=\"Generic : Ideal PID\" ShowOffline=\"true\" OnlineAllowed=\"false\" />" +
                 "<TunerLevel>Plus</TunerLevel>" +
                 licenseOptions +
                 "<Users " + users + " />" +

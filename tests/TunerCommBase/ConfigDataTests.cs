@@ -19,9 +19,9 @@ namespace Tests.TunerCommBase
             Assert.Equal(3, config.MaxNumberTunerSessions);
             Assert.Equal(dir, config.SessionSaveLocation);
             Assert.False(config.Touch);
-            Assert.Equal(new[] { "Independent PID", "Ideal PID" }, config.OfflineControllerNames);
-            Assert.Contains("Independent PID", config.OnlineControllerNames);
-            Assert.DoesNotContain("Ideal PID", config.OnlineControllerNames);
+            Assert.Equal(new[] { "Allen-Bradley : ControlLogix : PIDE", "Generic : Ideal PID" }, config.OfflineControllerNames);
+            Assert.Contains("Allen-Bradley : ControlLogix : PIDE", config.OnlineControllerNames);
+            Assert.DoesNotContain("Generic : Ideal PID", config.OnlineControllerNames);
             Assert.True(config.Permissions.IsTunerPlus);
             Assert.Equal(LicenseTypes.Standard, config.LFType);
             Assert.Single(config.UserList);
