@@ -40,6 +40,15 @@ namespace Tests.LPTuner
             return doc;
         }
 
+        /// <summary>The settings saved where the configuration tool writes them and the program reads them; returns that folder.</summary>
+        public static string SaveSettings(MFGInfo mfg, string sessionDir)
+        {
+            string settingsDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Loopwise Systems", mfg.ProductStorageLocation);
+            Directory.CreateDirectory(settingsDir);
+            Settings(sessionDir).Save(Path.Combine(settingsDir, "settings.xml"));
+            return settingsDir;
+        }
+
         public static string TempDir()
         {
             string d = Path.Combine(Path.GetTempPath(), "lptuner_" + Guid.NewGuid().ToString("N"));

@@ -74,9 +74,7 @@ namespace Tests.LPTuner
 
             // the window the new-session button opens, its steps never shown, opens it with its open-session button
             MFGInfo mfg = ShellFixture.Mfg("TUNER_TEST_" + Guid.NewGuid().ToString("N"));
-            string settingsDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Loopwise Systems", mfg.ProductStorageLocation);
-            Directory.CreateDirectory(settingsDir);
-            ShellFixture.Settings(dir).Save(Path.Combine(settingsDir, "settings.xml"));
+            string settingsDir = ShellFixture.SaveSettings(mfg, dir);
             RibbonForm1 first;
             try
             {

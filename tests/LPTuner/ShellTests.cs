@@ -35,9 +35,7 @@ namespace Tests.LPTuner
         {
             // the program's start (pseudoMain) with its settings where the configuration tool writes them
             MFGInfo mfg = ShellFixture.Mfg("TUNER_START_" + Guid.NewGuid().ToString("N"));
-            string settingsDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Loopwise Systems", mfg.ProductStorageLocation);
-            Directory.CreateDirectory(settingsDir);
-            ShellFixture.Settings(dir).Save(Path.Combine(settingsDir, "settings.xml"));
+            string settingsDir = ShellFixture.SaveSettings(mfg, dir);
             try
             {
                 using (DialogAnswerer answer = new DialogAnswerer("OK"))
@@ -104,9 +102,7 @@ namespace Tests.LPTuner
         {
             // a new window reads the settings from where the configuration tool writes them
             MFGInfo mfg = ShellFixture.Mfg("TUNER_TEST_" + Guid.NewGuid().ToString("N"));
-            string settingsDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Loopwise Systems", mfg.ProductStorageLocation);
-            Directory.CreateDirectory(settingsDir);
-            ShellFixture.Settings(dir).Save(Path.Combine(settingsDir, "settings.xml"));
+            string settingsDir = ShellFixture.SaveSettings(mfg, dir);
             RibbonForm1 w;
             try
             {
