@@ -57,6 +57,9 @@ namespace LP_Tuner
 			this.txtTauC.DataBindings.Clear();
 			this.txtTauC.DataBindings.Add(myB);
 
+            // Mono keeps a cleared binding listening to the slider, so the old ones write SliderPos no more.
+            foreach (Binding old in this.tbTauC.DataBindings)
+                old.DataSourceUpdateMode = DataSourceUpdateMode.Never;
             this.tbTauC.DataBindings.Clear();
             // The designer range is -20 to 40, and this value is set before the binding pushes
             // SliderPos into the slider.

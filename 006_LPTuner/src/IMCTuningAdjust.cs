@@ -66,6 +66,9 @@ namespace LP_Tuner
             this.txtTauC.DataBindings.Clear();
             this.txtTauC.DataBindings.Add(myB);
 
+            // Mono keeps a cleared binding listening to the slider, so the old ones write SliderPos no more.
+            foreach (Binding old in this.tbTauC.DataBindings)
+                old.DataSourceUpdateMode = DataSourceUpdateMode.Never;
             this.tbTauC.DataBindings.Clear();
             tbTauC.Value = 10;
             Binding myC = this.tbTauC.DataBindings.Add("Value", myPID, "SliderPos", true, DataSourceUpdateMode.OnPropertyChanged, "", "G4");

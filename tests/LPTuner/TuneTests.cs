@@ -61,7 +61,9 @@ namespace Tests.LPTuner
             Assert.True(st.myPID.displaytunings.PIKc > 0);
 
             // a slower closed loop typed into the tauC box: the page redraws and its scores follow
-            TypeTauC(adjust, (st.myPID.tauC * 3).ToString("G4"));
+            string typed = (st.myPID.tauC * 3).ToString("G4");
+            TypeTauC(adjust, typed);
+            Assert.Equal(typed, st.myPID.tauC.ToString("G4"));
             Response.performaceStats slow = st.PerformanceStats[pi];
             Console.WriteLine("TUNE tauC " + st.myPID.tauC + " settle " + slow.SettlingTime + " iae " + slow.IAE);
             Assert.True(slow.SettlingTime > moderate.SettlingTime);
@@ -79,13 +81,16 @@ namespace Tests.LPTuner
         public void Tune_AnImcControllerGetsItsPanelAndTheRecommendedModel()
         {
             using var dialogs = new PagesFixture.Dialogs();
-            RibbonForm1 w = TuneStep(dir, "<Controller pidName=\"IMC Test\" pidForm=\"0\" filterForm=\"0\" GainOrPBand=\"0\" propOn=\"0\" resetForm=\"0\" derivOn=\"0\" TiUnits=\"1\" TdUnits=\"1\" showPIDInfo=\"0\" AdjustPanel=\"IMC\" ShowOffline=\"true\" OnlineAllowed=\"true\" />");
+            RibbonForm1 w = FitTests.FitStep(dir, "<Controller pidName=\"IMC Test\" pidForm=\"0\" filterForm=\"0\" GainOrPBand=\"0\" propOn=\"0\" resetForm=\"0\" derivOn=\"0\" TiUnits=\"1\" TdUnits=\"1\" showPIDInfo=\"0\" AdjustPanel=\"IMC\" ShowOffline=\"true\" OnlineAllowed=\"true\" />");
             StaticData st = PagesFixture.Static(w);
             Page4_TuneTest tune = ShellFixture.Field<Page4_TuneTest>(w, "pnlTune");
 
-            // the controller chosen from the page's controller menu
+            // the controller chosen before the tune step, as from the import step's controller menu:
+            // the tune step's first show sets its panel up twice
             st.myPID.SetCurrentController("IMC Test");
-            Application.DoEvents();
+            st.pidLookupName = "IMC Test";
+            FitTests.WaitForFits(w);
+            PagesFixture.Next(w);
 
             TuningAdjustBase adjust = Assert.IsType<IMCTuningAdjust>(ShellFixture.Field<TuningAdjustBase>(tune, "TuningsAdjust"));
             var imc = Assert.IsType<JalsaLia.ControllerSpecification.pid.IMCParams>(st.myPID.CurrentController.RecommendedTuningInfo);
