@@ -37,6 +37,7 @@ namespace ABComm
             // Dispose removes this subscription. A new delegate for the same method and instance
             // matches the one added here.
             owner.TuningsChanged += new EventHandler(TuningReadDone);
+            Disposed += delegate { owner.TuningsChanged -= new EventHandler(TuningReadDone); };
         }
 
         public void Dispose()
@@ -181,7 +182,12 @@ namespace ABComm
         private void btnImplementOriginal_Click(object sender, EventArgs e)
         {
             string curActionName = owner.LiveData.ActionTerm == 0 ? Static.myPID.CurrentController.DirectName : Static.myPID.CurrentController.ReverseName;
-            ConfirmTuningChange ct = new ConfirmTuningChange(Static.myPID.CurrentController.KcPic, Static.myPID.CurrentController.TauIPic,
+            ConfirmTuningChange ct = IMC
+                ? new ConfirmTuningChange(Static.myPID.CurrentController.KcPic, Static.myPID.CurrentController.TauIPic,
+                    Static.myPID.CurrentController.TauDPic, Static.myPID.CurrentController.alphaPic, curActionName, Math.Abs(owner.LiveData.PTerm).ToString(),
+                    Math.Abs(owner.LiveData.ITerm).ToString(), Math.Abs(owner.LiveData.DTerm).ToString(), Math.Abs(owner.LiveData.FTerm).ToString(), lblOrigAction.Text,
+                    lblOrigP.Text, lblOrigI.Text, lblOrigD.Text, lblOrigF.Text, Config.LoopID)
+                : new ConfirmTuningChange(Static.myPID.CurrentController.KcPic, Static.myPID.CurrentController.TauIPic,
                 Static.myPID.CurrentController.TauDPic, curActionName, Math.Abs(owner.LiveData.PTerm).ToString(),
                 Math.Abs(owner.LiveData.ITerm).ToString(), Math.Abs(owner.LiveData.DTerm).ToString(), lblOrigAction.Text,
                 lblOrigP.Text, lblOrigI.Text, lblOrigD.Text,Config.LoopID);
@@ -211,6 +217,7 @@ namespace ABComm
                 lblRecP.Text = Math.Abs(tuningInfo.PTerm).ToString();
                 lblRecI.Text = (tuningInfo.ITerm).ToString();
                 lblRecD.Text = (tuningInfo.DTerm).ToString();
+                if (IMC) lblRecF.Text = Math.Abs(Static.recFTerm).ToString();
                 this.Refresh();
             }
         }
