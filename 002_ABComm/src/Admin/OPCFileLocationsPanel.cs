@@ -90,6 +90,7 @@ namespace ABComm.Admin
             try
             {
                 rb_LocalHost.Checked = myParams.ComputerName.Trim() == "";
+                rb_RemoteHost.Checked = !rb_LocalHost.Checked;
                 txt_ComputerName.Text = myParams.ComputerName;
                 txt_ComputerName.Enabled = rb_RemoteHost.Checked;
                 chkCustomName.Checked = myParams.FriendlyName != "";
