@@ -180,12 +180,14 @@ namespace NorteVik
                 lv_TestList.Items[2].SubItems[1].Text = "Failed..";
                 txt_Status.Text = txt_Status.Text + "Group could not Create Asynchronous Callback Group" + Environment.NewLine;
                 txt_Status.Text = txt_Status.Text + "OPC Exception (" + OPCE.Result.ToString() + "):  " + OPCE.Message + Environment.NewLine;
+                svr.Disconnect();
                 return;
             }
             catch
             {
                 lv_TestList.Items[2].SubItems[1].Text = "Failed..";
                 txt_Status.Text = txt_Status.Text + "Group could not Create Asynchronous Callback Group" + Environment.NewLine;                
+                svr.Disconnect();
                 return;
             }
 
@@ -205,6 +207,8 @@ namespace NorteVik
                 lv_TestList.Items[3].SubItems[1].Text = "Failed..";
                 txt_Status.Text = txt_Status.Text + "Could Not Browse Server Address Space" + Environment.NewLine;
             }
+            group.Remove(false);
+            svr.Disconnect();
         }
     }
 }

@@ -297,6 +297,13 @@ namespace OPCDA.NET
       return errors.Any(e => e != 0) ? HRESULTS.S_FALSE : HRESULTS.S_OK;
     }
 
+    /// <summary>Removes the group's items from the server.</summary>
+    public void Remove(bool force)
+    {
+      lock (items)
+        items.Clear();
+    }
+
     public int Read(OPCDATASOURCE source, int[] serverHandles, out OPCItemState[] itemStates)
     {
       itemStates = serverHandles.Select(h => sim.Read(Item(h))).ToArray();

@@ -256,12 +256,13 @@ namespace ABComm.Admin
             // The update rate is in milliseconds and the deadband in percent. A deadband of 0 asks
             // for every change to be reported.
             int ScanRate = 2000;
+            OpcGroup Group = null;
             try
             {
                 txt_Status.Text = txt_Status.Text + "Attempting to Create an Asynchronous Callback Group" + Environment.NewLine;
                 // Created active with time bias 0 and lcid 0. The step passes whenever AddGroup
                 // returns without throwing.
-                OpcGroup Group = MyTestServer.AddGroup(
+                Group = MyTestServer.AddGroup(
                                                         "Test_Group",
                                                         true,
                                                         ScanRate,
@@ -278,6 +279,7 @@ namespace ABComm.Admin
                 lv_TestList.Items[2].SubItems[1].Text = "Failed..";
                 txt_Status.Text = txt_Status.Text + "Group could Create Asynchronous Callback Group" + Environment.NewLine;
                 txt_Status.Text = txt_Status.Text + "OPC Exception (" + e1.Result.ToString() + "):  " + e1.Message + Environment.NewLine;
+                MyTestServer.Disconnect();
                 return;
             }
             catch
@@ -285,6 +287,7 @@ namespace ABComm.Admin
                 // Non-OPC failures give no detail beyond this line.
                 lv_TestList.Items[2].SubItems[1].Text = "Failed..";
                 txt_Status.Text = txt_Status.Text + "Group could Create Asynchronous Callback Group" + Environment.NewLine;
+                MyTestServer.Disconnect();
                 return;
             }
 
@@ -311,6 +314,16 @@ namespace ABComm.Admin
                 lv_TestList.Items[3].SubItems[1].Text = "Failed..";
                 txt_Status.Text = txt_Status.Text + "Could Not Browse Server Address Space" + Environment.NewLine;
             }   // try/catch error trap
+
+            // release the test group and the server connection
+            try
+            {
+                Group.Remove(false);
+            }
+            catch
+            {
+            }
+            MyTestServer.Disconnect();
 
             #endregion
         }   // Load()

@@ -161,12 +161,14 @@ namespace DVComm.Admin
 				lv_TestList.Items[2].SubItems[1].Text = "Failed..";
 				txt_Status.Text = txt_Status.Text + "Group could Create Asynchronous Callback Group" + Environment.NewLine;
 				txt_Status.Text = txt_Status.Text + "OPC Exception (" + _OPC.Result.ToString() +"):  " + _OPC.Message + Environment.NewLine;
+				server.Disconnect();
 				return;
 			}
 			catch
 			{
 				lv_TestList.Items[2].SubItems[1].Text = "Failed..";
 				txt_Status.Text = txt_Status.Text + "Group could Create Asynchronous Callback Group" + Environment.NewLine;
+				server.Disconnect();
 				return;
 			}
 
@@ -186,6 +188,8 @@ namespace DVComm.Admin
 				lv_TestList.Items[3].SubItems[1].Text = "Failed..";
 				txt_Status.Text = txt_Status.Text + "Could Not Browse Server Address Space" + Environment.NewLine;
 			}
+			group.Remove(false);
+			server.Disconnect();
 		}
 
 		/// <summary>
