@@ -280,6 +280,7 @@ namespace JalsaLia.ControllerSpecification {
 			this.btnCancel.TabIndex = 16;
 			this.btnCancel.Text = "&Cancel";
 			this.btnCancel.UseVisualStyleBackColor = true;
+			this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			// 
 			// btnDone
 			// 
