@@ -910,9 +910,9 @@ namespace JalsaLia.ControllerSpecification
             get
             {
                 double x;
-                if (this.kMod == ModelTypes.FOPDTint || this.kMod == ModelTypes.FOPDTintCO)
+                if (this.kMod == ModelTypes.FOPDTint || this.kMod == ModelTypes.FOPDTintCO || this.kMod == ModelTypes.SOPDTintCO)
                 {
-                    if (tauCSliderPos < 0)
+                    if (tauCSliderPos < (1.0 / 3.0))
                     {
                         x = TUNITS_MINUTES * tauCSliderPos - 10.0;
                     }
@@ -1623,7 +1623,15 @@ namespace JalsaLia.ControllerSpecification
 
             //swap in DiscreteController for the duration of the discrete tunings calculation
             curController = DiscreteController;
-            GetTunings(ref newTunings, ref ui);
+            try
+            {
+                GetTunings(ref newTunings, ref ui);
+            }
+            catch
+            {
+                curController = ControllerTable[oldpid] as PIDStruct;
+                throw;
+            }
 
             switch (PIDform) //switch on which pidform..
             {
