@@ -114,9 +114,9 @@ namespace JalsaLia
             for (; jx < n; jx++)
             {
                 float sampleTime = (float)Subsets[jx].SampleTime;
-                if (this._timeUnit == TimeUnits.Miliseconds) sampleTime *= 1000;
-                else if (this._timeUnit == TimeUnits.Seconds) sampleTime /= 60;
-                else if (_timeUnit == TimeUnits.Hours) sampleTime /= 3600;
+                if (this._timeUnit == TimeUnits.Miliseconds) sampleTime *= 60000;
+                else if (this._timeUnit == TimeUnits.Seconds) sampleTime *= 60;
+                else if (_timeUnit == TimeUnits.Hours) sampleTime /= 60;
                 int npoints = (Subsets[jx].data == null) ? 0 : Subsets[jx].data.Length;
                 int px = 0;
                 for (; px < npoints; px++)
@@ -553,11 +553,11 @@ namespace JalsaLia
                 
                 //Set time delay, i.e. k variable
                 int k;
-                // A negative delay or one above N is clamped to N, so k never exceeds N.
-                if (_k < 0) { k = N; }
+                // A negative delay, or one of N or more, becomes N - 1, the largest delay that still overlaps a sample.
+                if (_k < 0) { k = N - 1; }
                 else
                 {
-                    if (_k > N) k = N;
+                    if (_k >= N) k = N - 1;
                     else k = _k;
                 }
                
