@@ -280,7 +280,7 @@ namespace JalsaLia
                 int timecol = -1;
                 if (contthing.Count == 0)
                 {
-                    // With no candidate, the last joined token is retyped as F and the search runs
+                    // With no candidate, the last joined token is retyped as O and the search runs
                     // again with a shorter date.
                     if (groupTIengine.Contains("+"))
                     {
@@ -288,7 +288,7 @@ namespace JalsaLia
                         {
                             if (groupTIengine.Substring(k, 1) == "+")
                             {
-                                groupTIengine = groupTIengine.Substring(0, k) + "F" + groupTIengine.Substring(k + 1, groupTIengine.Length - k - 1);
+                                groupTIengine = groupTIengine.Substring(0, k) + "O" + groupTIengine.Substring(k + 1, groupTIengine.Length - k - 1);
                                 break;
                             }
                         }
@@ -303,7 +303,7 @@ namespace JalsaLia
 
                     for (int j = 0; j < contthing.Count - 1; j++)
                     {
-                        for (int k = j; k < contthing.Count - 1; k++)
+                        for (int k = 0; k < contthing.Count - 1; k++)
                         {
                             int order = ((contender)contthing[k]).CompareTo(contthing[k + 1]);
                             if (order == -1)
