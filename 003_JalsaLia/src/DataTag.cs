@@ -28,12 +28,12 @@ namespace JalsaLia
                 else if( nInitialPoints > this._maxpoints ) this._nPoints = this._maxpoints;
                 else this._nPoints = nInitialPoints;
                 // With a positive count the lists are sized up front and data is filled with boxed
-                // 0.0f values. TimeStamp and Status start empty in both branches.
+                // 0.0f values. TimeStamp and Status are filled with default times and TagStatus.Nothing.
                 if( _nPoints > 0 ) {
                     this.data = new IndexedArrayList(_nPoints);
                     this.TimeStamp = new IndexedList(_nPoints);
                     this.Status = new IndexedArrayList(_nPoints);
-                    for( int i = 0; i < _nPoints; i++ ) this.data.Add(0.0f);
+                    for( int i = 0; i < _nPoints; i++ ) { this.data.Add(0.0f); this.TimeStamp.Add(default(DateTime)); this.Status.Add(DataTag.TagStatus.Nothing); }
                 }
                 else {
                     this.data = new IndexedArrayList();
@@ -221,6 +221,14 @@ namespace JalsaLia
                     if( this._maxpoints < this.nPoints ) {
                         this.data.RemoveRange(0, (this.nPoints - this._maxpoints));
                         this.TimeStamp.RemoveRange(0, (this.nPoints - this._maxpoints));
+                        this.Status.RemoveRange(0, (this.nPoints - this._maxpoints));
+                        this.nPoints = this._maxpoints;
+                        advancedStatsHaveBeenCalced = false;
+                        if( this.data[0] is float ) {
+                            this._average = 0.0f;
+                            for( int i = 0; i < this.nPoints; i++ ) this._average += (float)this.data[i] / this.nPoints;
+                            findMinMax();
+                        }
                     }
                 }
             }
@@ -359,10 +367,12 @@ namespace JalsaLia
             if( this.nPoints >= this._maxpoints ) {
                 removedPoint = true;
                 if( this.nPoints > this._maxpoints ) {
-                    this.data.RemoveRange(1, (this.nPoints - this._maxpoints - 1));
-                    this.TimeStamp.RemoveRange(1, (this.nPoints - this._maxpoints - 1));
-                    this.Status.RemoveRange(1, (this.nPoints - this._maxpoints - 1));
+                    this.data.RemoveRange(0, (this.nPoints - this._maxpoints));
+                    this.TimeStamp.RemoveRange(0, (this.nPoints - this._maxpoints));
+                    this.Status.RemoveRange(0, (this.nPoints - this._maxpoints));
                     this.nPoints = this._maxpoints;
+                    this._average = 0.0f;
+                    for( int i = 0; i < this.nPoints; i++ ) this._average += (float)this.data[i] / this.nPoints;
                 }
                 // The removed point's value and time are reported in the PointAdded event.
                 removedValue = (float)data[0];
@@ -433,17 +443,18 @@ namespace JalsaLia
             if( this.nPoints >= this._maxpoints ) {
                 removedPoint = true;
                 if( this.nPoints > this._maxpoints ) {
-                    this.data.RemoveRange(1, (this.nPoints - this._maxpoints - 1));
-                    this.TimeStamp.RemoveRange(1, (this.nPoints - this._maxpoints - 1));
-                    this.Status.RemoveRange(1, (this.nPoints - this._maxpoints - 1));
+                    this.data.RemoveRange(0, (this.nPoints - this._maxpoints));
+                    this.TimeStamp.RemoveRange(0, (this.nPoints - this._maxpoints));
+                    this.Status.RemoveRange(0, (this.nPoints - this._maxpoints));
                     this.nPoints = this._maxpoints;
                 }
-                removedValue = (float)data[0];
+                removedValue = data[0] is float ? (float)data[0] : 0.0f;
                 removedTime = TimeStamp[0];
                 data.RemoveAt(0);
                 TimeStamp.RemoveAt(0);
                 Status.RemoveAt(0);
             }
+            else this.nPoints++;
             // The event reports the string with PointValue 0 and ValueIsFloat false.
             PointAddedEventArgs ret = new PointAddedEventArgs(false, 0.0f, value,
                                         timeStamp, removedPoint, removedValue, removedTime);
@@ -637,10 +648,9 @@ namespace JalsaLia
                 // Walks down if the guessed point is later than the target, otherwise up, one
                 // point at a time.
                 int direction = testTime > ForThisTime ? -1 : 1;
-                //A secondery test for easy returns.  Array Browse from End.
+                //From the last point, start the walk at the last pair.
                 if( direction == -1 && inter == nPoints - 1 ) {
-                    Index = nPoints - 1;
-                    return data[nPoints - 1];
+                    inter = nPoints - 2;
                 }
                 // j stays below nPoints - 1 so that TimeStamp[j + 1] exists.
                 for( int j = inter; (j >= 0) && (j < nPoints - 1); j += direction ) {
