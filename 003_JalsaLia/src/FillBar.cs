@@ -231,6 +231,7 @@ namespace JalsaLia
 							
 							// The brush is rebuilt over the 5-pixel band at ybar, so the gradient
 							// spans the arrow rather than the whole control.
+							fGrad.Dispose();
 							fGrad = new LinearGradientBrush(
 								cutLine, 
 								fGrad1_Color, 
@@ -243,6 +244,7 @@ namespace JalsaLia
 
 							e.Graphics.FillPath(fGrad, myPath);
 							e.Graphics.DrawPath(Pens.Black, myPath);
+							myPath.Dispose();
 						} 
 						else 
 						{
@@ -260,10 +262,13 @@ namespace JalsaLia
 							(int)(this.ClientSize.Width*((val-min)/(max-min))), 
 							this.ClientSize.Height);
 					} 
+					bGrad.Dispose();
+					fGrad.Dispose();
 				}
 				else 
 				{
-					e.Graphics.FillRectangle(new Pen(bColor).Brush, 0, 0, 
+					using (SolidBrush bBrush = new SolidBrush(bColor))
+					e.Graphics.FillRectangle(bBrush, 0, 0, 
 						this.ClientSize.Width, 
 						this.ClientSize.Height);
 
@@ -275,19 +280,23 @@ namespace JalsaLia
 						{
 							GraphicsPath myPath = returnArrowPath(0,ybar, 5, this.ClientSize.Width);
 
-							e.Graphics.FillPath(new Pen(fColor).Brush, myPath);
+							using (SolidBrush fBrush = new SolidBrush(fColor))
+								e.Graphics.FillPath(fBrush, myPath);
 							e.Graphics.DrawPath(Pens.Black, myPath);
+							myPath.Dispose();
 						} 
 						else 
 						{
 
-							e.Graphics.FillRectangle(new Pen(fColor).Brush, 0, ybar, 
+							using (SolidBrush fBrush = new SolidBrush(fColor))
+							e.Graphics.FillRectangle(fBrush, 0, ybar, 
 								this.ClientSize.Width, this.ClientSize.Height-ybar);
 						}
 					} 
 					else 
 					{ //horizontal
-						e.Graphics.FillRectangle(new Pen(fColor).Brush, 0, 0, 
+						using (SolidBrush fBrush = new SolidBrush(fColor))
+						e.Graphics.FillRectangle(fBrush, 0, 0, 
 							(int)(this.ClientSize.Width*((val-min)/(max-min))),
 							this.ClientSize.Height);
 					} 
@@ -300,7 +309,7 @@ namespace JalsaLia
 					// the middle half of the width, whatever the orientation.
 					float ypos = Convert.ToSingle(i)/10f*this.ClientSize.Height;
 
-					e.Graphics.DrawLine(new Pen(Color.Black), 
+					e.Graphics.DrawLine(Pens.Black, 
 						(int)(this.ClientSize.Width*0.25), 
 						Convert.ToInt16(ypos), 
 						this.ClientSize.Width - (int)(this.ClientSize.Width*0.25), 
@@ -321,6 +330,7 @@ namespace JalsaLia
 				do 
 				{
 					Size -= 0.25f;
+					myFont.Dispose();
 					myFont = new Font("Microsoft Sans Serif", Size);
 					minSize = e.Graphics.MeasureString(min.ToString(), myFont);
 					maxSize = e.Graphics.MeasureString(max.ToString(), myFont);
@@ -331,11 +341,12 @@ namespace JalsaLia
 				} while(!fits && Size > 4);
 			
 				// Min is centred at the bottom edge and Max at the top.
-				e.Graphics.DrawString(min.ToString(), myFont, new Pen(Color.Black).Brush,
+				e.Graphics.DrawString(min.ToString(), myFont, Brushes.Black,
 					(float)((int)(0.5*this.ClientSize.Width-0.5*minSize.Width)),
 					this.ClientSize.Height-minSize.Height+1);
-				e.Graphics.DrawString(max.ToString(), myFont, new Pen(Color.Black).Brush,
+				e.Graphics.DrawString(max.ToString(), myFont, Brushes.Black,
 					(float)((int)(0.5*this.ClientSize.Width-0.5*maxSize.Width)), 0);
+				myFont.Dispose();
 
 			} 
 			catch 
