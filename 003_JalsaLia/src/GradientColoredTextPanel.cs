@@ -89,9 +89,9 @@ namespace JalsaLia
         {
             Color curr_MyGradient;
             Rectangle mypanel_rect = new Rectangle(0, 0, this.Width, this.Height);
-            // Width scales by value/max, not by position within the range. Width 200, value 30 and
-            // max 100 give 60 px even when min is 20.
-            Rectangle mygradient_rect = new Rectangle(0, 0, (int)(Convert.ToInt16(this.Width * (myValue / (float)myMaxValue))), this.Height);
+            // Width scales by position within the range. Width 200, value 30, min 20 and
+            // max 100 give 25 px.
+            Rectangle mygradient_rect = new Rectangle(0, 0, (int)(Convert.ToInt16(this.Width * ((myValue - myMinValue) / (float)(myMaxValue - myMinValue)))), this.Height);
 
             LinearGradientBrush white_gradientbrsuh = new LinearGradientBrush(mypanel_rect, myGradientStartColor, Color.Gray, LinearGradientMode.Horizontal);
             LinearGradientBrush cur_gradiuentbrsuh;
