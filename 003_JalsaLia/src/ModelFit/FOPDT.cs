@@ -234,7 +234,7 @@ namespace JalsaLia.ModelFit
             catch (Exception ex)
             {
                 myParams.myException = ex;
-                Thread.CurrentThread.Abort();
+                return;
             }
         }
 
