@@ -339,9 +339,10 @@ namespace JalsaLia.ModelFit {
                     for (int i = 0; i < thP.dtWeight.Length; i++) thP.dtWeight[i] = 1;//If Not Just Use a Weight of 1 Everywhere
                 }                
                 FitTools.Golden(ModelTypes.FOPDTintCO, Data, null, thP.Params, 0, -100, 100);
-                FitTools.MRQRefine(Data, thP.Params, ModelTypes.FOPDTintCO, null, .00001);
+                FitFlags weightFlags = new FitFlags(thP.dtWeight);
+                FitTools.MRQRefine(Data, thP.Params, ModelTypes.FOPDTintCO, weightFlags, .00001);
                 // Second refinement with the mask false for Params[1].
-                FitTools.MRQRefine(Data, thP.Params, new bool[] { true, false, true }, ModelTypes.FOPDTintCO, null, .00001);
+                FitTools.MRQRefine(Data, thP.Params, new bool[] { true, false, true }, ModelTypes.FOPDTintCO, weightFlags, .00001);
             } catch (Exception e) { thP.myException = e; }
         }
         /// <summary>
@@ -352,7 +353,7 @@ namespace JalsaLia.ModelFit {
             if (current * old == 0) {
                 if (current + old == 0) return true;
                 else return Math.Abs(current - old) <= tolerance;
-            } else return Math.Abs(current - old) / current <= tolerance;
+            } else return Math.Abs(current - old) / Math.Abs(current) <= tolerance;
         }
         /// <summary>
         /// Chi-square and every parameter must pass. oldParams is overwritten with curParams
