@@ -320,7 +320,7 @@ namespace JalsaLia.ModelFit
             int L;
             int i;
 
-            double[] COVAR = new double[Params.Length];
+            double[] COVAR = (double[])Params.Clone();
             double[] DA = new double[MFIT];
 
             double[,] TMPARAM = new double[MFIT, MFIT];
@@ -520,7 +520,7 @@ namespace JalsaLia.ModelFit
                 for (I = J; I < N; I++)
                 {
                     SUM = 0;
-                    for (K = 1; K < J; K++)
+                    for (K = 0; K < J; K++)
                         SUM = SUM + A[O[I], K] * A[O[K], J];
 
                     A[O[I], J] = A[O[I], J] - SUM;
