@@ -158,7 +158,7 @@ namespace JalsaLia.ModelFit
             }
             else
             {
-                return Math.Abs(current - old) / current <= tolerance;
+                return Math.Abs(current - old) / Math.Abs(current) <= tolerance;
             }
 
         }
@@ -393,8 +393,8 @@ namespace JalsaLia.ModelFit
             {
                 // The fractional part blends two weights: 3.25 gives 0.75 * dtWeight[3] + 0.25 *
                 // dtWeight[4]. An index above nPoints - 2 multiplies CHISQ by 100000 instead.
-                int ndt = (int)Params[2];
-                double weightT = Params[2] - ndt;
+                int ndt = (int)Params[3];
+                double weightT = Params[3] - ndt;
                 if (ndt > Data.nPoints - 2)
                     CHISQ = CHISQ * 100000;
                 else
