@@ -326,7 +326,10 @@ namespace JalsaLia.ModelFit
             // The setter fires only on change, so an existing UserPlot status is reported again
             // directly.
             if (Status == FitStatus.UserPlot)
-                fitStatusChangedEventHandler(this, FitStatus.UserPlot);
+            {
+                if (fitStatusChangedEventHandler != null)
+                    fitStatusChangedEventHandler(this, FitStatus.UserPlot);
+            }
             else
                 Status = FitStatus.UserPlot;
         }
@@ -357,10 +360,17 @@ namespace JalsaLia.ModelFit
             wStart = sIndex;
             wEnd = eIndex;
             FitTools.SetData(RawPVTag, RawCOTag, wStart, wEnd, RawData, NormalizedData);
+            foreach (WindowInfo wi in Fits.Values)
+                if (wi.WindowStart != wStart || wi.WindowEnd != wEnd)
+                {
+                    wi.WindowStart = DateTime.MinValue;
+                    wi.WindowEnd = DateTime.MinValue;
+                }
             Fits[CurrentModelType].Params = Params;
             UpdatePlot();            
             Fits[CurrentModelType].Status = toThisStatus;
-            fitStatusChangedEventHandler(this, Fits[CurrentModelType].Status);
+            if (fitStatusChangedEventHandler != null)
+                fitStatusChangedEventHandler(this, Fits[CurrentModelType].Status);
         }
 
         #endregion
@@ -375,19 +385,28 @@ namespace JalsaLia.ModelFit
         private void FitModel(object forceFit)
         {
             bool doForce = (bool)forceFit;
+            ModelTypes fitType = CurrentModelType;
+            WindowInfo fit = Fits[fitType];
             try
             {
-                LastException = null;
+                fit.lastException = null;
 
                 bool tryToSkip = false;
 
                 //Whenever our wStart or wEnd times change, make sure to recalculate our window.
-                if (wStart != Fits[CurrentModelType].WindowStart || wEnd != Fits[CurrentModelType].WindowEnd)
+                if (wStart != fit.WindowStart || wEnd != fit.WindowEnd)
                 {
-                    Status = FitStatus.Fitting;
+                    SetFitStatus(fit, FitStatus.Fitting);
 
-                    Fits[CurrentModelType].WindowStart = wStart;
-                    Fits[CurrentModelType].WindowEnd = wEnd;
+                    // The data is shared, so no other model may keep a record of another window.
+                    foreach (WindowInfo wi in Fits.Values)
+                        if (wi.WindowStart != wStart || wi.WindowEnd != wEnd)
+                        {
+                            wi.WindowStart = DateTime.MinValue;
+                            wi.WindowEnd = DateTime.MinValue;
+                        }
+                    fit.WindowStart = wStart;
+                    fit.WindowEnd = wEnd;
 
                     FitTools.SetData(RawPVTag, RawCOTag, wStart, wEnd, RawData, NormalizedData);
 
@@ -397,16 +416,17 @@ namespace JalsaLia.ModelFit
                     tryToSkip = doForce ? false : true;   //Don't skip the plot if the fit is forced.
 
                 // If we are trying to skip the plot and we already have a calculated status, skip it.
-                if (tryToSkip && (Status == FitStatus.Complete || Status == FitStatus.UserPlot))
+                if (tryToSkip && (fit.Status == FitStatus.Complete || fit.Status == FitStatus.UserPlot))
                 {
-                    fitStatusChangedEventHandler(this, Status);
+                    if (fitStatusChangedEventHandler != null)
+                        fitStatusChangedEventHandler(this, fit.Status);
                 }
                 else
                 {
-                    Status = FitStatus.Fitting;
+                    SetFitStatus(fit, FitStatus.Fitting);
 
                     double[] NormFitParams;
-                    FitTools.FitModel(CurrentModelType, NormalizedData, null, out NormFitParams);
+                    FitTools.FitModel(fitType, NormalizedData, null, out NormFitParams);
 
 
                     //Now convert the fit params back to the time parameters before returning
@@ -422,26 +442,38 @@ namespace JalsaLia.ModelFit
 
                     // UnNormalizeParams multiplies both times by this multiplier and divides the
                     // gain by it.
-                    FitTools.UnNormalizeParams(CurrentModelType, NormalizedData, RawData, NormFitParams, out Fits[CurrentModelType].Params, timeMultiplier);
+                    FitTools.UnNormalizeParams(fitType, NormalizedData, RawData, NormFitParams, out fit.Params, timeMultiplier);
 
                     //Plot the fitted response
-                    FitTools.PlotData(CurrentModelType, RawData, NormalizedData, null, NormFitParams, Fits[CurrentModelType].FitPV, out Fits[CurrentModelType].R2);
+                    FitTools.PlotData(fitType, RawData, NormalizedData, null, NormFitParams, fit.FitPV, out fit.R2);
 
-                    Status = FitStatus.Complete;
+                    SetFitStatus(fit, FitStatus.Complete);
                 }
             }
             catch (System.Threading.ThreadAbortException)
             {
-                // An abort leaves the current model Ready with no exception recorded.
-                LastException = null;
-                Status = FitStatus.Ready;
-                DoFitCancel();
+                // An abort leaves the fitted model Ready with no exception recorded.
+                fit.lastException = null;
+                SetFitStatus(fit, FitStatus.Ready);
+                if (FitThread == Thread.CurrentThread)
+                    DoFitCancel();
             }
             catch (Exception e)
             {
-                LastException = e;
-                Status = FitStatus.Error;
-                DoFitCancel();
+                fit.lastException = e;
+                SetFitStatus(fit, FitStatus.Error);
+                if (FitThread == Thread.CurrentThread)
+                    DoFitCancel();
+            }
+        }
+
+        private void SetFitStatus(WindowInfo fit, FitStatus value)
+        {
+            if (value != fit.Status)
+            {
+                fit.Status = value;
+                if (fitStatusChangedEventHandler != null)
+                    fitStatusChangedEventHandler(this, value);
             }
         }
 
