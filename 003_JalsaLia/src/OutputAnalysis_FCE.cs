@@ -128,8 +128,12 @@ namespace JalsaLia
 			LinkLabel obj = (LinkLabel)sender; 
 			numberInput myNumberInput = new JalsaLia.numberInput(obj.Name,ReturnLinkLabelValue(obj.Text));
 			myNumberInput.ShowDialog();
+			string oldText = obj.Text;
 			obj.Text = SetLinkLabelValue(obj.Text,myNumberInput.ReturnedValue);
-			SetLimits(ReturnLinkLabelValue(lnk_LSL.Text),ReturnLinkLabelValue(lnk_LDL.Text),ReturnLinkLabelValue(lnk_USL.Text),ReturnLinkLabelValue(lnk_UDL.Text));
+			float lsl = ReturnLinkLabelValue(lnk_LSL.Text), ldl = ReturnLinkLabelValue(lnk_LDL.Text), usl = ReturnLinkLabelValue(lnk_USL.Text), udl = ReturnLinkLabelValue(lnk_UDL.Text);
+			SetLimits(lsl,ldl,usl,udl);
+			if (_myLSL != lsl || _myLDL != ldl || _myUSL != usl || _myUDL != udl)
+				obj.Text = oldText;
 		}
 		/// <summary>
 		/// Link text is "(&lt;5)" or "(&gt;95)". The first two characters and the last one are
