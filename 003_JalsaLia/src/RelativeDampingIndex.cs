@@ -213,8 +213,13 @@ namespace JalsaLia
             }
             else if (rb_Custom.Checked)
             {
-                RDI_FastBenchmark = Convert.ToDouble(txt_Custom_LR.Text);
-                RDI_SlowBenchmark = Convert.ToDouble(txt_Custom_UR.Text);
+                double customLR, customUR;
+                if (double.TryParse(txt_Custom_LR.Text, out customLR) &&
+                    double.TryParse(txt_Custom_UR.Text, out customUR))
+                {
+                    RDI_FastBenchmark = customLR;
+                    RDI_SlowBenchmark = customUR;
+                }
             }
         }
 		private void CalculateDampingIndex()
