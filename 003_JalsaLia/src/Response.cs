@@ -400,7 +400,7 @@ namespace JalsaLia {
 
             int size = t.Length, j = 1;
 
-            if (ShowCO) xDat = new float[2 * count * size + size + 1]; else xDat = new float[count * size + size + 1];
+            xDat = new float[2 * count * size + size + 1];
             ydat = new float[xDat.Length];
 
             for (int i = 0; i < which.Length; i++) {
@@ -417,6 +417,9 @@ namespace JalsaLia {
                         if (ShowCO) {
                             xDat[idx + ((j + count) * size)] = numberCheck(t[(idx - 1) % size]);
                             ydat[idx + ((j + count) * size)] = numberCheck(myco[i][(idx - 1) % size]) * cf + COmin; // Controller Output Low
+                        } else {
+                            xDat[idx + ((j + count) * size)] = -9999;
+                            ydat[idx + ((j + count) * size)] = -9999;
                         }
                     }
                     j++;
@@ -1017,7 +1020,7 @@ namespace JalsaLia {
                         }
                     }
                     if (processPV > SP - .05 && i > stepIndex && X.SettlingTime == -1) {
-                        X.SettlingTime = (float)(time.TotalSeconds + tImc[stepIndex / nDecimation].TotalSeconds);
+                        X.SettlingTime = (float)(time.TotalSeconds - tImc[stepIndex / nDecimation].TotalSeconds);
                     }
                     X.IAE += (float)(Math.Abs(SP - processPV) * nuCTLTSample.TotalSeconds);
                     X.ITAE += (float)(Math.Abs(SP - processPV) * nuCTLTSample.TotalSeconds * time.TotalSeconds);
@@ -1133,7 +1136,7 @@ namespace JalsaLia {
                 lastPostFilter = 0;
                 lastlastpostfilter = 0;
                 stepsback = (int)Math.Ceiling(thetap.TotalMilliseconds / CtrlTSample.TotalMilliseconds);
-                fracback = CtrlTSample.TotalMilliseconds * stepsback - thetap.TotalMilliseconds;
+                fracback = CtrlTSample.TotalSeconds * stepsback - thetap.TotalSeconds;
                 this.kp = kp;
                 this.taup = taup.TotalMilliseconds / CtrlTSample.TotalMilliseconds;
                 tauc = TauC.TotalMilliseconds / CtrlTSample.TotalMilliseconds;
