@@ -269,7 +269,7 @@ namespace JalsaLia
         /// <returns>the amplitude ratio</returns>
         private double AR_pidfIndependentParallel(ref Data d)
         {
-            return d.taui / d.omega * Math.Sqrt((Math.Pow(d.omega * d.omega * (d.kc + d.alpha + d.taud) / d.taui - 1, 2) + Math.Pow(d.omega * (d.kc / d.taui + d.alpha), 2)) / (1 + Math.Pow(d.omega * d.alpha, 2)));
+            return d.taui / d.omega * Math.Sqrt((Math.Pow(d.omega * d.omega * (d.kc * d.alpha + d.taud) / d.taui - 1, 2) + Math.Pow(d.omega * (d.kc / d.taui + d.alpha), 2)) / (1 + Math.Pow(d.omega * d.alpha, 2)));
         }
 
         private double PA_fopdt(ref Data d)
