@@ -105,7 +105,7 @@ namespace JalsaLia
                 // are then cleared for the next pair.
                 if (_singletag || (_storeTag1Add && _storeTag2Add))
                 {
-                    if (_nAdded <= _tag1.nPoints || _nAdded <= _tag2.nPoints)
+                    if (_nAdded <= _tag1.nPoints || (!_singletag && _nAdded <= _tag2.nPoints))
                         _nAdded++;
                     _storeTag1Add = false;
                     _storeTag2Add = false;
@@ -116,7 +116,7 @@ namespace JalsaLia
             {
                 if (_singletag || (_storeTag1Rem && _storeTag2Rem))
                 {
-                    if (_nRemoved <= _tag1.nPoints || _nRemoved <= _tag2.nPoints)
+                    if (_nRemoved <= _tag1.nPoints || (!_singletag && _nRemoved <= _tag2.nPoints))
                         _nRemoved++;
                     _storeTag1Rem = false;
                     _storeTag2Rem = false;
@@ -402,7 +402,7 @@ namespace JalsaLia
 
             for (i = 0; i < NSubsets; i++)
             {
-                DateTime firstTime = (DateTime)Subsets[i].TimeData[0];
+                DateTime firstTime = Subsets[i].TimeData.Count > 0 ? (DateTime)Subsets[i].TimeData[0] : DateTime.MinValue;
                 int wsCut = Subsets[i].data.Count;
                 for (int ii = 0; ii < CurLength; ii++)
                 {
@@ -412,7 +412,7 @@ namespace JalsaLia
                         y[(i * CurLength) + ii] = -9999;
                     else
                         y[(i * CurLength) + ii] = (float)Subsets[i].data[ii - (CurLength - wsCut)];
-                    x[(i * CurLength) + ii] = (((DateTime)Subsets[i].TimeData[ii - (CurLength - wsCut)]).ToOADate() / cc);
+                    x[(i * CurLength) + ii] = ((ii < (CurLength - wsCut) ? firstTime : (DateTime)Subsets[i].TimeData[ii - (CurLength - wsCut)]).ToOADate() / cc);
                 }
             }
 
