@@ -29,7 +29,8 @@ namespace JalsaLia.Statistics
             if (_Tags.Length == 0)
             {
                 MessageBox.Show("No Columns of Data Found...");
-                this.Close();
+                this.newCorrelationPair = "";
+                this.Load += (s, e) => this.Close();
                 return;
             }
             existingCorrelationPairs = _existCorrelationPairs;
