@@ -858,14 +858,14 @@ namespace JalsaLia
 					}
 				}
 				
-				theseStats.TMax = TimeSpan.FromSeconds( (double)( seconds( timePerStep ) * (float)( 50 * steps - 1 ) ) );
+				theseStats.TMax = makeTime( seconds( timePerStep ) * (float)( 50 * steps - 1 ) );
 
 				theseStats.ValveTravel = (float)( valveTravel / seconds( x - dummy ) );
 				if( myPID.DataTimeUnits == Enums.Modeling.TimeUnits.mSec )
 					theseStats.ValveTravel *= 3600000f;
-				else if ( myPID.DataTimeUnits == Enums.Modeling.TimeUnits.Min )
+				else if ( myPID.DataTimeUnits == Enums.Modeling.TimeUnits.Sec )
 					theseStats.ValveTravel *= 3600f;
-				else if ( myPID.DataTimeUnits == Enums.Modeling.TimeUnits.Hr )
+				else if ( myPID.DataTimeUnits == Enums.Modeling.TimeUnits.Min )
 					theseStats.ValveTravel *= 60f;
 
 				// Indexed by the style before the USER remapping, so the user tuning always fills
