@@ -5,7 +5,7 @@ namespace JalsaLia
 {
     /// <summary>
     /// Keeps data, TimeStamp and Status behind one shared lock, so a call on one list waits for
-    /// calls on the others; each call locks on its own, so a sequence of calls is not atomic.
+    /// calls on the others; AddPoint and ShallowClone hold it for their whole sequence of calls.
     /// </summary>
     public class ThreadSafeDataTag : DataTag
    {
@@ -25,9 +25,9 @@ namespace JalsaLia
                     data = new ThreadSafeIndexedArrayList(_nPoints, locker);
                     TimeStamp = new ThreadSafeIndexedList(_nPoints, locker);
                     Status = new ThreadSafeIndexedArrayList(_nPoints, locker);
-                    // Only data is pre-filled with zeros; TimeStamp and Status start empty, so the
-                    // three lists can differ in length.
-                    for (int i = 0; i < _nPoints; i++) data.Add(0f);
+                    // data is pre-filled with zeros, TimeStamp and Status with default times and
+                    // TagStatus.Nothing, so the three lists keep one length.
+                    for (int i = 0; i < _nPoints; i++) { data.Add(0f); TimeStamp.Add(default(DateTime)); Status.Add(DataTag.TagStatus.Nothing); }
                 }
                 else
                 {
@@ -68,8 +68,9 @@ namespace JalsaLia
         public override DataTag ShallowClone()
         {
             DataTag l = new ThreadSafeDataTag(0, tagName, GroupID, MaxPoints);
-            // Stops at the shorter list, e.g. a tag built with 5 initial points and no stamps yet
-            // clones as empty.
+            // Stops at the shorter list.
+            lock (locker)
+            {
             int npoints = Math.Min(data.Count, TimeStamp.Count);
             for (int i = 0; i < npoints; i++)
             {
@@ -85,7 +86,18 @@ namespace JalsaLia
                     l.AddPoint((string)tdata, t);
                 else throw new Exception("Unrecognized Data Type");
             }
+            }
             return l;
+        }
+
+        public override void AddPoint(float value, DateTime timeStamp, DataTag.TagStatus status)
+        {
+            lock (locker) { base.AddPoint(value, timeStamp, status); }
+        }
+
+        public override void AddPoint(string value, DateTime timeStamp, DataTag.TagStatus status)
+        {
+            lock (locker) { base.AddPoint(value, timeStamp, status); }
         }
 
    }
