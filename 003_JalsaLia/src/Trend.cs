@@ -59,6 +59,7 @@ namespace JalsaLia
 			PeUserInterface.Allow.Maximization = false;
 
 			YAxes= new yAxisCollection(this);
+			this.timeFunc = new timeFromDouble(sTime);
 
 			// Both zoom directions redraw, so the thinning is recomputed for the new visible
 			// range.
