@@ -120,6 +120,7 @@ namespace JalsaLia.UIElements
             valueNameTop = Height * 0.5f - textSize.Height * 0.5f;
             valueNameLeft = padding + 0.8333333333f * barDrawWidth - textSize.Width * 0.5f;
             g.DrawString(HighValueName, valueNameFont, valueNameBrush, valueNameLeft, valueNameTop);
+            g.Dispose();
         }
         #endregion
 
