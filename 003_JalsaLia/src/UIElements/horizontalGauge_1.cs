@@ -230,6 +230,12 @@ namespace JalsaLia.UIElements
             g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
             g.Clear(BackColor);
 
+            if (MaxValue <= 0)
+            {
+                g.Dispose();
+                return;
+            }
+
             if (Value <= 0)
                 Value = 0.0001f;
             if (Value > MaxValue)
@@ -286,9 +292,9 @@ namespace JalsaLia.UIElements
             g.FillPolygon(brush2, gPoints);
 
             Color backColor = Color.Green;
-            if (Value > 0 * (MaxValue - MinValue))
+            if (Value > 0.66f * (MaxValue - MinValue))
                 backColor = Color.Red;
-            else if (Value > 0 * (MaxValue - MinValue))
+            else if (Value > 0.33f * (MaxValue - MinValue))
                 backColor = Color.Yellow;
 
             float[] gPoss3 = new float[] { 0.0f, 0.05f, 0.95f, 1f };
