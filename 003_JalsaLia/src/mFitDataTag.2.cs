@@ -253,10 +253,11 @@ namespace JalsaLia
                 }
 
                 //*** NON-DIMENSIONALIZE ARRAYS
+                double TBASE = T[1];
                 for (int i = 1; i <= m.NUMROW; i++)
                 {
                     if (m.killFit) throw new Exception("Fit Killed");
-                    T[i] = (T[i] - TMIN) / (TMAX - TMIN);
+                    T[i] = (T[i] - TBASE) / (TMAX - TMIN);
                     // Scales PV and CO to 0..1 over the window; YMIN 20 and YMAX 80 map 50 to 0.5.
                     // A flat PV or CO gives a zero range, and the values become NaN or infinity.
                     YR[i] = (YR[i] - YMIN) / (YMAX - YMIN);
