@@ -507,7 +507,7 @@ namespace JalsaLia
                     }
                     if (VECTPAR[1, 13] >= 2.9 || VECTPAR[1, 13] <= TIMELIM)
                     {
-                        KPERR = 2;
+                        KPERR = 1;
                         STERROR++;
                     }
                 }
@@ -583,13 +583,13 @@ namespace JalsaLia
             TSTMP2[0] = T[2];
             // Set 2 gets the same rescale as set 1 above.
             VECTPAR[1, 11] = VECTPAR[1, 11] * (YMAX - YMIN) / (UMAX - UMIN);
-            if (m.KMOD == 14)
+            if (m.KMOD == 14 || m.KMOD == 15)
             { VECTPAR[1, 11] = VECTPAR[1, 11] / (TMAX - TMIN); }
-            if (m.KMOD == 14)
+            if (m.KMOD == 14 || m.KMOD == 15)
                 VECTPAR[1, 12] = VECTPAR[1, 12] * (UMAX - UMIN) + UMIN;
             else
                 VECTPAR[1, 12] = VECTPAR[1, 12] * (TMAX - TMIN);
-            if (m.KMOD <= 8) VECTPAR[1, 13] = VECTPAR[1, 13] * (TMAX - TMIN);
+            if (m.KMOD <= 8 || m.KMOD == 15) VECTPAR[1, 13] = VECTPAR[1, 13] * (TMAX - TMIN);
             VECTPAR[1, 14] = VECTPAR[1, 14] * (TMAX - TMIN);
             if (VECTPAR[1, 15] <= .000010)
                 VECTPAR[1, 15] = 0;
@@ -1017,7 +1017,7 @@ namespace JalsaLia
             for (J = 1; J <= m.NUMROW; J++)
                 YA[J] = YA[J + 1];
             m.NUMROW = NMROLD[0];
-            if (((m.KMOD == 2) || (m.KMOD == 4) || (m.KMOD == 6) || (m.KMOD == 8) || (m.KMOD == 10) || (m.KMOD == 12) || (m.KMOD == 14)) && (NINC == 1))
+            if (((m.KMOD == 2) || (m.KMOD == 4) || (m.KMOD == 6) || (m.KMOD == 8) || (m.KMOD == 10) || (m.KMOD == 12) || (m.KMOD == 14) || (m.KMOD == 15)) && (NINC == 1))
                 INVERPOL();
         }
 
