@@ -859,7 +859,7 @@ namespace JalsaLia
                 mOut.newIG = false;
                 FITIG(mrq, mOut);
                 double sse = 0; double ydm = 0;
-                int i = (int)(Math.Ceiling(mOut.p.PARAM[ParamIndices.ALPHA, 2]));
+                int i = (int)(Math.Ceiling(mOut.p.PARAM[ParamIndices.ALPHA, 14]));
                 if (i == 0)
                     i = 1;
 
@@ -1041,7 +1041,7 @@ namespace JalsaLia
                 //*Calculation Part 3, Calculate info for return
                 double sse = 0;
                 double ssto = 0, ydm = 0;
-                int i3 = (int)(Math.Ceiling(mOut.p.PARAM[ParamIndices.ALPHA, 2]));
+                int i3 = (int)(Math.Ceiling(mOut.p.PARAM[ParamIndices.ALPHA, mOut.KMOD]));
                 if (i3 == 0)
                     i3 = 1;
                 for (i = i3; i <= mOut.NUMROW; i++)
