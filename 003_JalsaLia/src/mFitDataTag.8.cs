@@ -155,6 +155,7 @@ namespace JalsaLia
 				result.MFIT = MFIT;
 				if( ALPHA != null ) result.ALPHA = (double[,])ALPHA.Clone();
 				if( BETA != null ) result.BETA = (double[])BETA.Clone();
+				result.ALAMDA = ALAMDA;
 				return result;
 			}
 
