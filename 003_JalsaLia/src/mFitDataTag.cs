@@ -198,6 +198,7 @@ namespace JalsaLia
             UpdatePlot();
             
             _myStatus = toThisStatus;
+            sStates[ModelType].Status = _myStatus;
             if (h != null)
                 h(this, _myStatus);
         }
@@ -548,7 +549,7 @@ namespace JalsaLia
 
             double maxR2 = _m.NUMROW;
             double penalty;
-            double best_penalty_untame = double.MaxValue;
+            double best_penalty_untame = 0;
             double best_penalty = 0;
             for (int i = 0; i < q.GetUpperBound(0)+1; i++)
             {
@@ -678,12 +679,12 @@ namespace JalsaLia
 
                 // Reset_Fit emptied ThreadCollection before this thread was added, so entry 0 is
                 // this thread. Giving it _m lets Kill_Threads flag the params this fit uses.
-                if(ThreadCollection[0].m == null)
+                if(ThreadCollection.Count > 0)
                     ThreadCollection[0].m = _m;
 
                 // A UserPlot status means outputVector holds user-entered values, which become the
                 // starting guess.
-                _m.userIG = _myStatus == FitStatus.UserPlot;
+                _m.userIG = outputVector != null && userRefitInfo != null && sStates[ModelType].Status == FitStatus.UserPlot;
 
                 if(!_m.userIG)
                     myStatus = FitStatus.Fitting;
@@ -796,9 +797,9 @@ namespace JalsaLia
                     }
 
                     // The user's values are scaled into the fitter's units: gain by CO span over
-                    // PV span, times by TMAX − TMIN. With a CO span of 10 and a PV span of 5, a
-                    // gain of 1.5 becomes 3. userRefitInfo comes from an earlier FINADEFI and is
-                    // null before any fit has finished.
+                    // PV span, times by TMAX − TMIN after oaMultiplier is taken off. With a CO span
+                    // of 10 and a PV span of 5, a gain of 1.5 becomes 3. userRefitInfo comes from an
+                    // earlier FINADEFI.
                     if (_m.userIG)
                     {
                         CurrentModelVector = (double[,])outputVector.Clone();
@@ -807,16 +808,16 @@ namespace JalsaLia
                         double yuuminusc = userRefitInfo[1] - userRefitInfo[0];
                         if (_m.KMOD == 14)
                         {
-                            CurrentModelVector[1, 5] = CurrentModelVector[1, 5] * (dtuu * (UMAX - UMIN) / (YMAX - YMIN));
+                            CurrentModelVector[1, 5] = CurrentModelVector[1, 5] * oaMultiplier * (dtuu * (UMAX - UMIN) / (YMAX - YMIN));
                             CurrentModelVector[1, 6] = (CurrentModelVector[1, 6] - UMIN) / (UMAX - UMIN);
-                            CurrentModelVector[1, 9] = CurrentModelVector[1, 9] / (yuuminusc * dtuu);
+                            CurrentModelVector[1, 9] = CurrentModelVector[1, 9] / oaMultiplier / (yuuminusc * dtuu);
                             
                         }
                         else
                         {
                             CurrentModelVector[1, 5] = CurrentModelVector[1, 5] * ((UMAX - UMIN) / (YMAX - YMIN));
-                            CurrentModelVector[1, 6] = CurrentModelVector[1, 6] / dtuu;
-                            CurrentModelVector[1, 9] = CurrentModelVector[1, 9] / (yuuminusc * dtuu);
+                            CurrentModelVector[1, 6] = CurrentModelVector[1, 6] / oaMultiplier / dtuu;
+                            CurrentModelVector[1, 9] = CurrentModelVector[1, 9] / oaMultiplier / (yuuminusc * dtuu);
                         }
 
                     }
@@ -1065,7 +1066,17 @@ namespace JalsaLia
             ModelOutParams[] x = newFOPDTCOss(nullMod, mrq);
             if (!sStates.ContainsKey(JalsaLia.Enums.Modeling.ModelTypes.FOPDTintCO))
             {
-                ModelOutParams best = ChooseBest(x);
+                int savedKMOD = _m.KMOD;
+                _m.KMOD = 14;
+                ModelOutParams best;
+                try
+                {
+                    best = ChooseBest(x);
+                }
+                finally
+                {
+                    _m.KMOD = savedKMOD;
+                }
 
                 double[,] CurrentModelVector = new double[7, 21];
 
