@@ -343,7 +343,12 @@ namespace AdminToolBase.TabPanels
 
 
             if (StartupServerSettings != null)
-                LoadStartupXml(StartupServerSettings);
+            {
+                XmlDocument doc = new XmlDocument();
+                XmlNode current = doc.CreateNode(XmlNodeType.Element, "current", "");
+                AddServerDataToNode(current, new XmlDocWorker(doc));
+                LoadStartupXml(current);
+            }
 
             ServersAvailable = coord.ServerMetadata.Count() > 0;
             
