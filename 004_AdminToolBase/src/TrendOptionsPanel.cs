@@ -489,17 +489,17 @@ namespace AdminToolBase
             }
             if (mFit)
             {
-                _pesgo.PeLegend.SubsetLineTypes[0] = (LineType)cmbFitHModelLineType.SelectedIndex;
-                _pesgo.PeLegend.SubsetLineTypes[1] = (LineType)cmbFitOModelsLineType.SelectedIndex;
-                _pesgo.PeLegend.SubsetLineTypes[2] = (LineType)cmbOPCPVLineType.SelectedIndex;
-                _pesgo.PeLegend.SubsetLineTypes[3] = (LineType)cmbOPCSPLineType.SelectedIndex;
-                _pesgo.PeLegend.SubsetLineTypes[4] = (LineType)cmbOPCCOLineType.SelectedIndex;
+                _pesgo.PeLegend.SubsetLineTypes[0] = IndexToLineTypeOrCast(cmbFitHModelLineType.SelectedIndex);
+                _pesgo.PeLegend.SubsetLineTypes[1] = IndexToLineTypeOrCast(cmbFitOModelsLineType.SelectedIndex);
+                _pesgo.PeLegend.SubsetLineTypes[2] = IndexToLineTypeOrCast(cmbOPCPVLineType.SelectedIndex);
+                _pesgo.PeLegend.SubsetLineTypes[3] = IndexToLineTypeOrCast(cmbOPCSPLineType.SelectedIndex);
+                _pesgo.PeLegend.SubsetLineTypes[4] = IndexToLineTypeOrCast(cmbOPCCOLineType.SelectedIndex);
             }
             else
             {
-                _pesgo.PeLegend.SubsetLineTypes[0] = (LineType)cmbOPCPVLineType.SelectedIndex;
-                _pesgo.PeLegend.SubsetLineTypes[1] = (LineType)cmbOPCSPLineType.SelectedIndex;
-                _pesgo.PeLegend.SubsetLineTypes[2] = (LineType)cmbOPCCOLineType.SelectedIndex;
+                _pesgo.PeLegend.SubsetLineTypes[0] = IndexToLineTypeOrCast(cmbOPCPVLineType.SelectedIndex);
+                _pesgo.PeLegend.SubsetLineTypes[1] = IndexToLineTypeOrCast(cmbOPCSPLineType.SelectedIndex);
+                _pesgo.PeLegend.SubsetLineTypes[2] = IndexToLineTypeOrCast(cmbOPCCOLineType.SelectedIndex);
             }
 
             _pesgo.PeGrid.Option.MultiAxesSeparators = Gigasoft.ProEssentials.Enums.MultiAxesSeparators.None; 
@@ -577,6 +577,15 @@ namespace AdminToolBase
             _pesgo.PeColor.BitmapGradientMode = false;
             _pesgo.Refresh();
 
+        }
+
+        /// <summary>
+        /// Maps a line-style combo index through IndexToLineType. An index outside the table, such
+        /// as -1 when nothing is selected, is cast directly as before.
+        /// </summary>
+        private LineType IndexToLineTypeOrCast(int index)
+        {
+            return (index >= 0 && index < IndexToLineType.Length) ? IndexToLineType[index] : (LineType)index;
         }
 
         /// <summary>
