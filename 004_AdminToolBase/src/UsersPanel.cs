@@ -105,7 +105,7 @@ namespace AdminToolBase
                     int i;
                     for (i = 0; i < u.Attributes.Count; i++)
                     {
-                        string[] s = Decrypt(u.Attributes["User" + i.ToString()].Value.ToString()).Split(':');
+                        string[] s = Decrypt(u.Attributes["User" + i.ToString()].Value.ToString()).Split(new char[] { ':' }, 3);
                         ListViewItem lvi = new ListViewItem();
                         if ((s[0] == "True") || (s[0] == "true")) lvi.Checked = true;
                         else lvi.Checked = false;
@@ -239,8 +239,10 @@ namespace AdminToolBase
 
             if ((username != "") || (password != ""))
             {
+                bool wasChecked = lv_UserList.SelectedItems[0].Checked;
                 lv_UserList.SelectedItems[0].Remove();
                 ListViewItem lvi = new ListViewItem();
+                lvi.Checked = wasChecked;
                 lvi.SubItems.Add(username);
                 lvi.SubItems.Add(password);
                 this.lv_UserList.Items.Add(lvi);
@@ -336,8 +338,10 @@ namespace AdminToolBase
 
                 if ((username != "") || (password != ""))
                 {
+                    bool wasChecked = lv_UserList.SelectedItems[0].Checked;
                     lv_UserList.SelectedItems[0].Remove();
                     ListViewItem lvi = new ListViewItem();
+                    lvi.Checked = wasChecked;
                     lvi.SubItems.Add(username);
                     lvi.SubItems.Add(password);
                     this.lv_UserList.Items.Add(lvi);

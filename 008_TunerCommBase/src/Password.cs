@@ -87,7 +87,7 @@ namespace TunerCommBase
                 for (int i = 0; i < Config.UserList.Count; i++)
                 {
                     string user = Decrypt((string)Config.UserList[i]);
-                    string[] user_parts = user.Split(new char[] { ':' });
+                    string[] user_parts = user.Split(new char[] { ':' }, 3);
                     this.txt_User.Items.Add(user_parts[1]);
                     this.UserList.Add(user_parts);
                 }
