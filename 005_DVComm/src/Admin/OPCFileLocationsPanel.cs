@@ -106,6 +106,7 @@ namespace DVComm.Admin
                 // A null ComputerName throws here, and the catch leaves every later control
                 // unchanged.
                 rb_LocalHost.Checked = (d.ComputerName.Trim() == "");
+                rb_RemoteHost.Checked = !rb_LocalHost.Checked;
 
                 txt_ComputerName.Text = d.ComputerName;
                 txt_ComputerName.Enabled = rb_RemoteHost.Checked;
