@@ -95,7 +95,7 @@ namespace NorteVik
                     // A zero round trip shows as "time<1ms"; 15 shows as "time=15ms".
                     if (reply.RoundtripTime > 0) rtime = "=" + reply.RoundtripTime.ToString();
                     txt_Status.Text = txt_Status.Text + "Pinging " + txt_ComputerName.Text.ToUpper() + " [" + reply.Address.ToString() + "] with 32 bytes of data." + Environment.NewLine;
-                    txt_Status.Text = txt_Status.Text + "Reply from " + reply.Address.ToString() + ": bytes=32 time" + rtime + "ms TTL=" + reply.Options.Ttl + Environment.NewLine;
+                    txt_Status.Text = txt_Status.Text + "Reply from " + reply.Address.ToString() + ": bytes=32 time" + rtime + "ms" + (reply.Options != null ? " TTL=" + reply.Options.Ttl : "") + Environment.NewLine;
                     return true;
                 }
                 else

@@ -68,7 +68,7 @@ namespace NorteVik
                     if (reply.RoundtripTime > 0) strRT = "=" + reply.RoundtripTime;
 
                     txt_Status.Text = txt_Status.Text + "Pinging " + myHost.HostName.ToUpper() + " [" + reply.Address.ToString() + "] with 32 bytes of data." + Environment.NewLine;
-                    txt_Status.Text = txt_Status.Text + "Reply from " + reply.Address.ToString() + ": bytes=32 time" + strRT + "ms TTL=" + reply.Options.Ttl + Environment.NewLine;
+                    txt_Status.Text = txt_Status.Text + "Reply from " + reply.Address.ToString() + ": bytes=32 time" + strRT + "ms" + (reply.Options != null ? " TTL=" + reply.Options.Ttl : "") + Environment.NewLine;
                     return true;
                 }
                 else

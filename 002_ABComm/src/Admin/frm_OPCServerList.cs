@@ -95,7 +95,7 @@ namespace ABComm.Admin
 
           // The "32 bytes" in these messages must match the buffer length.
           txt_Status.Text += "Pinging " + txt_ComputerName.Text.ToUpper() + " [" + reply.Address.ToString() + "] with 32 bytes of data." + Environment.NewLine;
-          txt_Status.Text += "Reply from " + reply.Address.ToString() + ": bytes=32 time" + PingTime + "ms TTL=" + reply.Options.Ttl + Environment.NewLine;
+          txt_Status.Text += "Reply from " + reply.Address.ToString() + ": bytes=32 time" + PingTime + "ms" + (reply.Options != null ? " TTL=" + reply.Options.Ttl : "") + Environment.NewLine;
 
           return true;
         }

@@ -132,7 +132,7 @@ namespace ABComm.Admin
                        TimeStr = "=" + reply.RoundtripTime.ToString();
 
                     txt_Status.Text = txt_Status.Text + "Pinging " + myHost.HostName.ToUpper() + " [" + reply.Address.ToString() + "] with 32 bytes of data." + Environment.NewLine;
-                    txt_Status.Text = txt_Status.Text + "Reply from " + reply.Address.ToString() + ": bytes=32 time" + TimeStr + "ms TTL=" + reply.Options.Ttl + Environment.NewLine;
+                    txt_Status.Text = txt_Status.Text + "Reply from " + reply.Address.ToString() + ": bytes=32 time" + TimeStr + "ms" + (reply.Options != null ? " TTL=" + reply.Options.Ttl : "") + Environment.NewLine;
 
                     return true;
                 }

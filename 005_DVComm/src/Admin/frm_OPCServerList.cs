@@ -107,7 +107,7 @@ namespace DVComm.Admin
 						Time="="+PingReply.RoundtripTime.ToString();
 					// "32 bytes" matches the 32 characters of Data.
 					txt_Status.Text += "Pinging " + this.txt_ComputerName.Text.ToUpper() + " [" + PingReply.Address.ToString() + "] with 32 bytes of data." + Environment.NewLine;
-					txt_Status.Text += "Reply from " + PingReply.Address.ToString() + ": bytes=32 time" + Time + "ms TTL=" + PingReply.Options.Ttl.ToString() + Environment.NewLine;
+					txt_Status.Text += "Reply from " + PingReply.Address.ToString() + ": bytes=32 time" + Time + "ms" + (PingReply.Options != null ? " TTL=" + PingReply.Options.Ttl.ToString() : "") + Environment.NewLine;
 					return true;
 				}
 				else

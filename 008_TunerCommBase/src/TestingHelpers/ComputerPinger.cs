@@ -31,7 +31,7 @@ namespace TunerCommBase.Classes.Devices.CommPorts
                 {
                     string TimeStr = reply.RoundtripTime > 0 ? "=" + reply.RoundtripTime.ToString() : "<1";
                     Report = "Pinging " + HostName.ToUpper() + " [" + reply.Address.ToString() + "] with 32 bytes of data." + Environment.NewLine
-                        + "Reply from " + reply.Address.ToString() + ": bytes=32 time" + TimeStr + "ms TTL=" + reply.Options.Ttl + Environment.NewLine;
+                        + "Reply from " + reply.Address.ToString() + ": bytes=32 time" + TimeStr + "ms" + (reply.Options != null ? " TTL=" + reply.Options.Ttl : "") + Environment.NewLine;
                     return true;
                 }
                 Report = "Could Not Establish a Connection to Computer: " + HostName.ToUpper() + Environment.NewLine
