@@ -59,7 +59,7 @@ namespace DVComm.Admin
 					// The "32 bytes" text is fixed and stays correct only while myBuffer is 32
 					// characters long.
 					txt_Status.Text = txt_Status.Text + "Pinging " + myHost.HostName.ToUpper() + " [" + _PingReply.Address.ToString() + "] with 32 bytes of data." + Environment.NewLine;
-					txt_Status.Text = txt_Status.Text + "Reply from " + _PingReply.Address.ToString() + ": bytes=32 time" + _Time + "ms TTL=" + _PingReply.Options.Ttl.ToString() + Environment.NewLine;
+					txt_Status.Text = txt_Status.Text + "Reply from " + _PingReply.Address.ToString() + ": bytes=32 time" + _Time + "ms" + (_PingReply.Options != null ? " TTL=" + _PingReply.Options.Ttl.ToString() : "") + Environment.NewLine;
 					return true;
 				}
 				else
