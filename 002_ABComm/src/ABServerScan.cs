@@ -224,7 +224,7 @@ namespace ABComm
                     {
                         try
                         {
-                            TreeNode newNode = new TreeNode(branch);
+                            TreeNode newNode = new TreeNode(branch) { Name = branch };
                             string fullBranch = oSrv.GetItemID(branch);
 
                             if (!subTags.Contains(fullBranch))
@@ -260,7 +260,7 @@ namespace ABComm
                         {
                             try
                             {
-                                TreeNode newNode = new TreeNode(branch);
+                                TreeNode newNode = new TreeNode(branch) { Name = branch };
                                 string fullBranch = oSrv.GetItemID(branch);
 
                                 if (!subTags.Contains(fullBranch))

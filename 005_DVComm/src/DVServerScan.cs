@@ -185,7 +185,7 @@ namespace DVComm
 					{
 						try
 						{
-							TreeNode newNode0 = new TreeNode(Tag);
+							TreeNode newNode0 = new TreeNode(Tag) { Name = Tag };
 							string FullID = oSrv.GetItemID(Tag);
 							if (!OtherTags.Contains(FullID)) OtherTags.Add(FullID.ToUpper());
 							newNode0.Tag = new tInfo(FullID, 0.0f, (scanToThisNode).scanner);
@@ -214,7 +214,7 @@ namespace DVComm
 					{
 						try
 						{
-							TreeNode newNode0 = new TreeNode(Tag);
+							TreeNode newNode0 = new TreeNode(Tag) { Name = Tag };
 							string FullID = oSrv.GetItemID(Tag);
 						if (!OtherTags.Contains(FullID)) OtherTags.Add(FullID.ToUpper());
 							newNode0.Tag = new tInfo(FullID, 1.0f, (scanToThisNode).scanner) { childBranches = 0, childLeaves = 0 };
