@@ -88,6 +88,8 @@ namespace LP_Tuner.Forms
         /// </summary>
         public void ShowDialog()
         {
+            cancelled = true;
+            LoopIdent = null;
             cmbServer.SelectedIndex = 0;
             this.Text = "Add New Favorite";
             button1.Text = "Add";
@@ -104,6 +106,8 @@ namespace LP_Tuner.Forms
         /// </summary>
         public void ShowDialog(LoopIdentificationBase Ident, bool makecopy)
         {
+            cancelled = true;
+            LoopIdent = null;
             // A different server rebuilds sigBox and ManualSigs before the lookup below.
             cmbServer.SelectedItem = Ident.Server;
             if (!makecopy)
@@ -216,7 +220,11 @@ namespace LP_Tuner.Forms
         private void sigBox_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (sigBox.SelectedIndex == -1)
+            {
+                mySig = null;
+                controlsPanel.Controls.Clear();
                 return;
+            }
 
             mySig = sigBox.SelectedItem as LoopSignature;
             // Removed controls are kept in ManualSigs for reuse, not disposed.
@@ -337,13 +345,13 @@ namespace LP_Tuner.Forms
         private void button1_Click(object sender, EventArgs e)
         {
             // A null result keeps the dialog open so the user can fill in the fields.
-            cancelled = false;
             LoopIdent = setUpLoop(mySig);
             if (LoopIdent == null)
             {
                 System.Windows.Forms.MessageBox.Show("All Fields must be specified");
                 return;
             }
+            cancelled = false;
             Close();
         }
 
