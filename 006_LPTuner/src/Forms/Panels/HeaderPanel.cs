@@ -43,6 +43,7 @@ namespace LP_Tuner.Forms.Panels
             { 
                 _HeaderText = value;
                 initHeaderLocations();
+                Invalidate();
             }
         }
 
@@ -55,6 +56,7 @@ namespace LP_Tuner.Forms.Panels
             { 
                 _DescriptionText = value;
                 initDescriptionLocations();
+                Invalidate();
             }
         }
 
@@ -70,6 +72,7 @@ namespace LP_Tuner.Forms.Panels
             { 
                 _AltText = value;
                 initDescriptionLocations();
+                Invalidate();
             }
         }
         [Category("Header Stuff"), Browsable(true)]
@@ -82,6 +85,7 @@ namespace LP_Tuner.Forms.Panels
             { 
                 _useAltText = value;
                 initDescriptionLocations();
+                Invalidate();
             }
         }
 
@@ -95,7 +99,7 @@ namespace LP_Tuner.Forms.Panels
             HeaderStartY = (int)((ClientSize.Height - strSize.Height) * 0.5);
             // The description starts 6 px past the header's measured width, which leaves a 3 px
             // gap after the header drawn at x = 3. For example, a header 80 px wide puts the
-            // description at x = 86. Only the header setter and Refresh update this value.
+            // description at x = 86. Only the header setter, handle creation and Refresh update this value.
             DescriptionStartX = (int)(6 + strSize.Width); 
         }
         private void initDescriptionLocations()
@@ -107,8 +111,8 @@ namespace LP_Tuner.Forms.Panels
         }
 
         /// <summary>
-        /// This re-measures both texts before repainting. Until a text property is set or Refresh
-        /// runs, all positions stay 0.
+        /// This re-measures both texts before repainting. Positions are first measured when the
+        /// handle is created.
         /// </summary>
         public override void Refresh()
         {
@@ -116,6 +120,13 @@ namespace LP_Tuner.Forms.Panels
             initDescriptionLocations();
 
             base.Refresh();
+        }
+
+        protected override void OnHandleCreated(System.EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            initHeaderLocations();
+            initDescriptionLocations();
         }
 
         protected override void OnPaint(PaintEventArgs e)
