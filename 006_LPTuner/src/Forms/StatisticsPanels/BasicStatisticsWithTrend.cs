@@ -291,10 +291,14 @@ namespace LP_Tuner.Forms.StatisticsPanels
 			}
 
 			ProcDataTrend.PeGrid.Configure.ManualScaleControlX	= ManualScaleControl.MinMax;
-			// The X range comes from PV's first and last timestamps, so pvTag must be non-null
-			// here.
-			ProcDataTrend.PeGrid.Configure.ManualMinX			= pvTag.TimeStamp[0].ToOADate();
-			ProcDataTrend.PeGrid.Configure.ManualMaxX			= pvTag.TimeStamp[pvTag.TimeStamp.Count - 1].ToOADate();
+			// The X range comes from PV's first and last timestamps, or from SP or CO when PV
+			// is absent.
+			DataTag xTag = pvTag ?? spTag ?? coTag;
+			if (xTag != null)
+			{
+				ProcDataTrend.PeGrid.Configure.ManualMinX			= xTag.TimeStamp[0].ToOADate();
+				ProcDataTrend.PeGrid.Configure.ManualMaxX			= xTag.TimeStamp[xTag.TimeStamp.Count - 1].ToOADate();
+			}
 
 			ProcDataTrend.Draw();
 		}
