@@ -85,7 +85,7 @@ namespace LP_Tuner.Forms
 
             // Keeps every Nth sample to land near 500 points, e.g. 1200 points gives ceil(2.4) =
             // 3, so 400 points.
-            thinningFactor = (int) Math.Ceiling((double) nPoints / 500d);
+            thinningFactor = Math.Max(1, (int) Math.Ceiling((double) nPoints / 500d));
 
             // The message resource holds the placeholders [0] to [3]; [2] is the thinned interval,
             // e.g. 2.00 s × 3 gives 6.00 s.
