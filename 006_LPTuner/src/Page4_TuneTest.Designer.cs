@@ -1333,7 +1333,7 @@ namespace LP_Tuner
 
                 restoring = false;
 
-                firstTime = true;
+                firstTime = bool.Parse(fromThisNode.Attributes["firstTime"].Value);
 
 
             }
