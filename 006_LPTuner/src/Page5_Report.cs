@@ -1275,6 +1275,8 @@ namespace LP_Tuner
                 gfx.DrawString("Output Travel", f, br, new Point(390, 650));
                 gfx.DrawString("IAE", f, br, new Point(493, 650));
 
+                bool recommendedRowDrawn = false;
+
                 for (int i = 0; i < 6; i++)
                 {
                     if (cvalues[i])
@@ -1314,12 +1316,16 @@ namespace LP_Tuner
                         }
                         gfx.DrawString("Recommended", new XFont("veranda", 10), br, new Point(51, 670));
 
-                        // Every recommended curve writes its figures on the y 670 row; the
+                        // The first recommended curve writes its figures on the y 670 row; the
                         // original tuning uses the y 685 row.
                         if (i != 4)
-                            for (int j = 0; j < 5; j++)
-                                gfx.DrawString(strTmp[j],
-                            f, br, new Point(rb_Label[j], 670));
+                        {
+                            if (!recommendedRowDrawn)
+                                for (int j = 0; j < 5; j++)
+                                    gfx.DrawString(strTmp[j],
+                                f, br, new Point(rb_Label[j], 670));
+                            recommendedRowDrawn = true;
+                        }
                         else
                             for (int j = 0; j < 5; j++)
                                 gfx.DrawString(strTmp[j],
@@ -1865,9 +1871,10 @@ namespace LP_Tuner
 
                         if (mLength > width)
                         {
-                            // A first word wider than the box is cut character by character. The
-                            // cut keeps the character that crossed the width for the next line.
-                            if (i == 0)
+                            // A word that starts a line and is wider than the box is cut character
+                            // by character. The cut keeps the character that crossed the width for
+                            // the next line.
+                            if (myString == splitWords[i] + " ")
                             {
                                 string tmp = "";
                                 int cnt = 0;
