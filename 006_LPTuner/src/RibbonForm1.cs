@@ -308,18 +308,25 @@ namespace LP_Tuner
         }
 
         /// <summary>
-        /// Matches on a substring of the window title and returns the first such form, which may be
-        /// the calling form itself. For example, "FIC1" also matches a window titled "FIC10 - ...".
-        /// An empty id matches every window.
+        /// Matches a window whose title starts with the loop id followed by " - " and returns the
+        /// first such form. For example, "FIC1" does not match a window titled "FIC10 - ...".
         /// </summary>
         static RibbonForm1 ActivateIfAlreadyRunning(string LoopId)
+        {
+            return ActivateIfAlreadyRunning(LoopId, null);
+        }
+
+        /// <summary>
+        /// As above, but never returns the given form.
+        /// </summary>
+        private static RibbonForm1 ActivateIfAlreadyRunning(string LoopId, RibbonForm1 except)
         {
 
             foreach (var form in Application.OpenForms)
             {
-                if (form is RibbonForm1)
+                if (form is RibbonForm1 && form != except)
                 {
-                    if (((RibbonForm1)form).Text.Contains(LoopId))
+                    if (((RibbonForm1)form).Text.StartsWith(LoopId + " - "))
                     {
                         ((RibbonForm1)form).Activate();
                         return ((RibbonForm1)form);
@@ -374,7 +381,7 @@ namespace LP_Tuner
                                 loopid = clap.LoopIdent.LoopId;
                             }
                              
-                            // Skipped for an empty id, which would match every open window.
+                            // Skipped for an empty id.
                             if (loopid != "")
                             {
                                 RibbonForm1 existingForm = ActivateIfAlreadyRunning(loopid);
@@ -1085,7 +1092,7 @@ namespace LP_Tuner
                         // If a window for this loop is already open, the view returns to
                         // identification (tab 3). startup is raised around that change so the
                         // handler does not run again for it.
-                        if (ActivateIfAlreadyRunning(Config.LoopID) != null)
+                        if (ActivateIfAlreadyRunning(Config.LoopID, this) != null)
                         {                            
                             pnlOPC.FirstTimeInStep = true;
                             startup = true;
