@@ -690,6 +690,7 @@ namespace ABComm.Admin
             this.rbCLSID.TabStop = true;
             this.rbCLSID.Text = "CLSID";
             this.rbCLSID.UseVisualStyleBackColor = true;
+            this.rbCLSID.CheckedChanged += new System.EventHandler(this.rb_ProgID_CheckedChanged);
             // 
             // openFileDialog1
             // 

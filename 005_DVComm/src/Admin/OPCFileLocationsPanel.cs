@@ -730,6 +730,7 @@ namespace DVComm.Admin
             this.rbCLSID.TabStop = true;
             this.rbCLSID.Text = "CLSID";
             this.rbCLSID.UseVisualStyleBackColor = true;
+            this.rbCLSID.CheckedChanged += new System.EventHandler(this.rb_ProgID_CheckedChanged);
             // 
             // openFileDialog1
             // 

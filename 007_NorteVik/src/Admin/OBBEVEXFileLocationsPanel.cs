@@ -122,6 +122,7 @@ namespace NorteVik.Admin
             txtServerName.Text = "";
 
             rb_LocalHost.Checked = theDefinition.ComputerName == "";
+            rb_RemoteHost.Checked = !rb_LocalHost.Checked;
             txt_ComputerName.Text = theDefinition.ComputerName;
             txt_ComputerName.Enabled = rb_RemoteHost.Checked;
 
@@ -731,6 +732,7 @@ namespace NorteVik.Admin
             this.chk_UseLogin.TabIndex = 11;
             this.chk_UseLogin.Text = "Use Alternative Credentials";
             this.chk_UseLogin.UseVisualStyleBackColor = true;
+            this.chk_UseLogin.CheckedChanged += new System.EventHandler(this.chk_UseLogin_CheckedChanged);
             // 
             // txt_PW
             // 
@@ -785,6 +787,7 @@ namespace NorteVik.Admin
             this.rb_RemoteHost.TabStop = true;
             this.rb_RemoteHost.Text = "Computer Name";
             this.rb_RemoteHost.UseVisualStyleBackColor = true;
+            this.rb_RemoteHost.CheckedChanged += new System.EventHandler(this.rb_RemoteHost_CheckedChanged);
             // 
             // txt_ComputerName
             // 
@@ -843,6 +846,7 @@ namespace NorteVik.Admin
             this.chkCustomName.TabIndex = 3;
             this.chkCustomName.Text = "Use Friendly Name";
             this.chkCustomName.UseVisualStyleBackColor = true;
+            this.chkCustomName.CheckedChanged += new System.EventHandler(this.chkCustomName_CheckedChanged);
             // 
             // txt_CustomName
             // 
@@ -863,6 +867,7 @@ namespace NorteVik.Admin
             this.rb_ProgID.TabStop = true;
             this.rb_ProgID.Text = "ProgID";
             this.rb_ProgID.UseVisualStyleBackColor = true;
+            this.rb_ProgID.CheckedChanged += new System.EventHandler(this.rb_ProgID_CheckedChanged);
             // 
             // txt_ClsId
             // 
@@ -881,6 +886,7 @@ namespace NorteVik.Admin
             this.txtServerName.Size = new System.Drawing.Size(314, 21);
             this.txtServerName.TabIndex = 6;
             this.txtServerName.Text = "Yokogawa.CSHIS_OPCDA1";
+            this.txtServerName.TextChanged += new System.EventHandler(this.txtServerName_TextChanged);
             // 
             // rbCLSID
             // 
@@ -892,6 +898,7 @@ namespace NorteVik.Admin
             this.rbCLSID.TabStop = true;
             this.rbCLSID.Text = "CLSID";
             this.rbCLSID.UseVisualStyleBackColor = true;
+            this.rbCLSID.CheckedChanged += new System.EventHandler(this.rb_ProgID_CheckedChanged);
             // 
             // radGroupBox1
             // 
