@@ -429,6 +429,10 @@ namespace NorteVik
 		/// </summary>
 		protected override void Dispose(bool disposing )
 		{
+			if( disposing && (owner != null) )
+			{
+				owner.synchTimer.Elapsed -= new System.Timers.ElapsedEventHandler(synchTimer_Elapsed);
+			}
 			if( disposing && (components != null) )
 			{
 				components.Dispose();

@@ -404,6 +404,8 @@ namespace TunerCommBase
         /// </summary>
         protected override void Dispose(bool disposing)
         {
+            if (disposing && (owner != null))
+                owner.synchTimer.Elapsed -= synchTimer_Elapsed;
             if (disposing && (components != null))
             {
                 components.Dispose();
