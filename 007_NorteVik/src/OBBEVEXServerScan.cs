@@ -198,7 +198,7 @@ namespace NorteVik
                     {
                         try
                         {
-                            TreeNode t = new TreeNode(id);
+                            TreeNode t = new TreeNode(id) { Name = id };
                             string data = oSrv.GetItemID(id);
                             // Item ids are collected uppercased for signature matching.
                             if (!tagsSeen.Contains(data)) tagsSeen.Add(data.ToUpper());
@@ -233,7 +233,7 @@ namespace NorteVik
                         {
                             try
                             {
-                                TreeNode t = new TreeNode(id);
+                                TreeNode t = new TreeNode(id) { Name = id };
                                 string data = oSrv.GetItemID(id);
                                 if (!tagsSeen.Contains(data)) tagsSeen.Add(data.ToUpper());
 
