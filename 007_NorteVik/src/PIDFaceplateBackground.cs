@@ -85,7 +85,7 @@ namespace NorteVik
       base.OnPaint (e);
       // A new bitmap is built on every paint, so the layout follows the current ClientSize and
       // counts.
-      e.Graphics.DrawImage(CynotiaMeddleBackgroundImage(),0,0);
+      using (Bitmap bgImage = CynotiaMeddleBackgroundImage()) e.Graphics.DrawImage(bgImage,0,0);
     }
     private Bitmap myBackGroundImage()
     {
@@ -355,7 +355,7 @@ namespace NorteVik
       gp.AddArc(pad, deltay + mysize - round, round * 2, round, 90, 90);
       gp.CloseFigure();
       // Paint the middle giri.
-      g.FillPath(new Pen(myBackColor).Brush, gp);
+      using (SolidBrush middleBrush = new SolidBrush(myBackColor)) g.FillPath(middleBrush, gp);
       g.DrawPath(p, gp);
 
       gp.Reset();
@@ -378,10 +378,10 @@ namespace NorteVik
       gp.AddArc(x - (int)(sz.Width * 0.5), deltay - (int)(sz.Height * 0.5), diam, diam, 180, 90);
       gp.CloseFigure();
       // The white fill hides the outline running under the label text.
-      g.FillPath(new Pen(Color.White).Brush, gp);
+      g.FillPath(Brushes.White, gp);
       g.DrawPath(p, gp);
       gp.Reset();
-      g.DrawString("Process Values", f, new Pen(Color.Black).Brush, 4 + pad + (int)(0.5 * (mxsize - pvsize)) - (int)(sz.Width * 0.5), 1 + deltay - (int)(sz.Height * 0.5));
+      g.DrawString("Process Values", f, Brushes.Black, 4 + pad + (int)(0.5 * (mxsize - pvsize)) - (int)(sz.Width * 0.5), 1 + deltay - (int)(sz.Height * 0.5));
 
       // Modes
       if (modessize != 0)
@@ -396,11 +396,11 @@ namespace NorteVik
         gp.AddArc(x - (int)(sz.Width * 0.5), deltay, diam, diam, 90, 90);
         gp.AddArc(x - (int)(sz.Width * 0.5), deltay - (int)(sz.Height * 0.5), diam, diam, 180, 90);
         gp.CloseFigure();
-        g.FillPath(new Pen(Color.White).Brush, gp);
+        g.FillPath(Brushes.White, gp);
         g.DrawPath(p, gp);
         gp.Reset();
 
-        g.DrawString("Modes", f, new Pen(Color.Black).Brush, 4 + x - (int)(sz.Width * 0.5), 1 + deltay - (int)(sz.Height * 0.5));
+        g.DrawString("Modes", f, Brushes.Black, 4 + x - (int)(sz.Width * 0.5), 1 + deltay - (int)(sz.Height * 0.5));
       }
       // Commands
       sz = g.MeasureString("Commands", f);
@@ -415,11 +415,11 @@ namespace NorteVik
       gp.AddArc(x - (int)(sz.Width * 0.5), y, diam, diam, 90, 90);
       gp.AddArc(x - (int)(sz.Width * 0.5), y - (int)(sz.Height * 0.5), diam, diam, 180, 90);
       gp.CloseFigure();
-      g.FillPath(new Pen(Color.White).Brush, gp);
+      g.FillPath(Brushes.White, gp);
       g.DrawPath(p, gp);
       gp.Reset();
 
-      g.DrawString("Commands", f, new Pen(Color.Black).Brush, 4 + x - (int)(sz.Width * 0.5), 1 + y - (int)(sz.Height * 0.5));
+      g.DrawString("Commands", f, Brushes.Black, 4 + x - (int)(sz.Width * 0.5), 1 + y - (int)(sz.Height * 0.5));
       sz = g.MeasureString("Current Tuning Values", f);
       diam = (int)(sz.Height * 0.75);
       // The label sits on the top edge of the fading band, centred on the full width at x 140.
@@ -431,15 +431,17 @@ namespace NorteVik
       gp.AddArc(x - (int)(sz.Width * 0.5), y, diam, diam, 90, 90);
       gp.AddArc(x - (int)(sz.Width * 0.5), y - (int)(sz.Height * 0.5), diam, diam, 180, 90);
       gp.CloseFigure();
-      g.FillPath(new Pen(Color.White).Brush, gp);
+      g.FillPath(Brushes.White, gp);
       g.DrawPath(p, gp);
       gp.Reset();
-      g.DrawString("Current Tuning Values", f, new Pen(Color.Black).Brush, 4 + x - (int)(sz.Width * 0.5), 1 + y - (int)(sz.Height * 0.5));
+      g.DrawString("Current Tuning Values", f, Brushes.Black, 4 + x - (int)(sz.Width * 0.5), 1 + y - (int)(sz.Height * 0.5));
 
       #endregion
 
       gp.Dispose();
       p.Dispose();
+      f.Dispose();
+      g.Dispose();
 
       return bm;
     }
