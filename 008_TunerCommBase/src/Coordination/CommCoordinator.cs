@@ -95,6 +95,7 @@ namespace TunerCommBase.Coordination
         }
         public ServerInfoBase GetServerInfoByFriendlyName(string FriendlyName)
         {
+            if (Servers == null) return null;
             return Servers.Where(s => s.FriendlyName == FriendlyName).FirstOrDefault();
         }
 
@@ -285,7 +286,7 @@ namespace TunerCommBase.Coordination
         ServerScanBase[] scans;
         public ServerScanBase[] GetServerScans(LoopSignature[] Sigs)
         {
-            if (providers.Count == 0) return null;
+            if (providers.Count == 0 || Servers == null) return null;
             // Scans are built once and the same array is returned on later calls.
             if (scans != null) return scans;
 
