@@ -252,8 +252,8 @@ namespace TunerCommBase.Forms.OPC
 
         /// <summary>
         /// LocalHost overrides any typed HostName. Credentials are blanked when alternative login
-        /// is off. If no list was fetched, SelectedServerName is null and opc_PROGID is set to
-        /// null.
+        /// is off. If no list was fetched, SelectedServerName is null and opc_PROGID keeps its
+        /// stored value.
         /// </summary>
         public void SaveChanges()
         {
@@ -268,7 +268,8 @@ namespace TunerCommBase.Forms.OPC
                     config.OPC_User = "";
                     config.OPC_PW = "";
                 }
-                config.opc_PROGID = SelectedServerName;
+                if (SelectedServerName != null)
+                    config.opc_PROGID = SelectedServerName;
         }
 
         /// <summary>
