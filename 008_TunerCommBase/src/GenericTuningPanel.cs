@@ -46,7 +46,7 @@ namespace TunerCommBase
             InitializeComponent();
             owner = Owner;
             owner.TuningsChanged += new EventHandler(TuningReadDone);
-
+            Disposed += delegate { if(owner != null) owner.TuningsChanged -= new EventHandler(TuningReadDone); };
         }
         public void Dispose()
         {
