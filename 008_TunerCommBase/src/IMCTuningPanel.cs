@@ -97,6 +97,7 @@ namespace TunerCommBase
 			// The handler may be raised off the UI thread; TuningReadDone marshals itself back
 			// with BeginInvoke.
 			owner.TuningsChanged += new EventHandler(TuningReadDone);
+			Disposed += delegate { owner.TuningsChanged -= new EventHandler(TuningReadDone); };
 		}
 
 		public void Dispose()
@@ -200,7 +201,7 @@ namespace TunerCommBase
 				this.lblRecAction.Text, this.lblRecP.Text, this.lblRecI.Text, this.lblRecD.Text, this.Config.LoopID);
 			change.ShowDialog();
 			// Nothing is written unless the user confirms in the modal dialog.
-			if(change.goAhead)
+			if(change.goAhead && this.Static.myPID.CurrentController.RecommendedTuningInfo != null)
 			{
 				string[] sarg = null;
 				float[] data = null;
