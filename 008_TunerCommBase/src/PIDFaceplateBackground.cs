@@ -99,7 +99,8 @@ namespace TunerCommBase
         protected override void  OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            e.Graphics.DrawImage(CynotiaMeddleBackgroundImage(), 0, 0);
+            using (Bitmap bg = CynotiaMeddleBackgroundImage())
+                e.Graphics.DrawImage(bg, 0, 0);
         }
 
         private Bitmap myBackGroundImage()
@@ -355,7 +356,7 @@ namespace TunerCommBase
             pth.AddArc(outerLeft + outerWidth - bracketWidth, outerTop + outerHeightNormal - bracketWidth, bracketWidth, bracketWidth, 0, 90);
             pth.AddArc(outerLeft, outerTop + outerHeightNormal - bracketWidth, bracketWidth * 2, bracketWidth, 90, 90);
             pth.CloseFigure();
-            g.FillPath(new Pen(myBackColor).Brush, pth);
+            using (SolidBrush middleBrush = new SolidBrush(myBackColor)) g.FillPath(middleBrush, pth);
             // Stroking again puts the border back over the fill.
             g.DrawPath(p, pth);
             pth.Reset();
@@ -373,11 +374,11 @@ namespace TunerCommBase
             pth.AddArc((int)(centerXpos - (croll.Width * .5)), outerTop, cradius, cradius, 90, 90);
             pth.AddArc((int)(centerXpos - (croll.Width * .5)), outerTop - (int)(croll.Height * .5), cradius, cradius, 180, 90);
             pth.CloseFigure();
-            g.FillPath(new Pen(Color.White).Brush, pth);
+            g.FillPath(Brushes.White, pth);
             g.DrawPath(p, pth);
             pth.Reset();
 
-            g.DrawString("Process Values", ft, new Pen(Color.Black).Brush,
+            g.DrawString("Process Values", ft, Brushes.Black,
                 (float)(4 + outerLeft + (int)(.5 * (outerWidth - commandWidth)) - (int)(croll.Width * .5)),
                 (float)(1 + outerTop - (int)(croll.Height * .5)));
 
@@ -394,11 +395,11 @@ namespace TunerCommBase
                 pth.AddArc((int)(centerXpos - (croll.Width * .5)), outerTop, cradius, cradius, 90, 90);
                 pth.AddArc((int)(centerXpos - (croll.Width * .5)), outerTop - (int)(croll.Height * .5), cradius, cradius, 180, 90);
                 pth.CloseFigure();
-                g.FillPath(new Pen(Color.White).Brush, pth);
+                g.FillPath(Brushes.White, pth);
                 g.DrawPath(p, pth);
                 pth.Reset();
 
-                g.DrawString("Modes", ft, new Pen(Color.Black).Brush,
+                g.DrawString("Modes", ft, Brushes.Black,
                     (float)(4 + centerXpos - (int)(croll.Width * .5)),
                     (float)(1 + outerTop - (int)(croll.Height * .5)));
             }
@@ -415,11 +416,11 @@ namespace TunerCommBase
             pth.AddArc((int)(centerXpos - (croll.Width * .5)), centerYpos, cradius, cradius, 90, 90);
             pth.AddArc((int)(centerXpos - (croll.Width * .5)), centerYpos - (int)(croll.Height * .5), cradius, cradius, 180, 90);
             pth.CloseFigure();
-            g.FillPath(new Pen(Color.White).Brush, pth);
+            g.FillPath(Brushes.White, pth);
             g.DrawPath(p, pth);
             pth.Reset();
 
-            g.DrawString("Commands", ft, new Pen(Color.Black).Brush,
+            g.DrawString("Commands", ft, Brushes.Black,
                 (float)(4 + centerXpos - (int)(croll.Width * .5)),
                 (float)(1 + centerYpos - (int)(croll.Height * .5)));
 
@@ -435,16 +436,18 @@ namespace TunerCommBase
             pth.AddArc((int)(centerXpos - (croll.Width * .5)), centerYpos, cradius, cradius, 90, 90);
             pth.AddArc((int)(centerXpos - (croll.Width * .5)), centerYpos - (int)(croll.Height * .5), cradius, cradius, 180, 90);
             pth.CloseFigure();
-            g.FillPath(new Pen(Color.White).Brush, pth);
+            g.FillPath(Brushes.White, pth);
             g.DrawPath(p, pth);
             pth.Reset();
 
-            g.DrawString("Current Tuning Values", ft, new Pen(Color.Black).Brush,
+            g.DrawString("Current Tuning Values", ft, Brushes.Black,
                 (float)(4 + centerXpos - (int)(croll.Width * .5)),
                 (float)(1 + centerYpos - (int)(croll.Height * .5)));
 
             pth.Dispose();
             p.Dispose();
+            ft.Dispose();
+            g.Dispose();
             return tm;
         }
 
