@@ -67,9 +67,13 @@ namespace TunerCommBase
         {
             if (browserThread != null)
                 browserThread.Abort();
-            BrowseOrder.Clear();
-            BrowseDepth.Clear();
-            nHighProiority = 0;
+            lock (BrowseOrder)
+                lock (BrowseDepth)
+                {
+                    BrowseOrder.Clear();
+                    BrowseDepth.Clear();
+                    nHighProiority = 0;
+                }
             scanKill = false;
             browseLock = false;
         }
@@ -253,6 +257,7 @@ namespace TunerCommBase
             // depth 0.
             BrowseOrder.Clear();
             BrowseDepth.Clear();
+            nHighProiority = 0;
 
             bool error;
             try
@@ -306,27 +311,31 @@ namespace TunerCommBase
 
             // A node already queued keeps its place and only its depth changes. A larger value or
             // -1 replaces the stored one.
-            if (BrowseDepth.ContainsKey(t))
-            {
-                //if the node's depth is greater than what we already have, update.
-                if (depth == -1 || depth > BrowseDepth[t])
+            lock (BrowseOrder)
+                lock (BrowseDepth)
                 {
-                    BrowseDepth[t] = depth;
-                }
-            }
-            else
-            {
-                BrowseDepth.Add(t, depth);
+                    if (BrowseDepth.ContainsKey(t))
+                    {
+                        //if the node's depth is greater than what we already have, update.
+                        if (BrowseDepth[t] != -1 && (depth == -1 || depth > BrowseDepth[t]))
+                        {
+                            BrowseDepth[t] = depth;
+                        }
+                    }
+                    else
+                    {
+                        BrowseDepth.Add(t, depth);
 
-                if (highPriority)
-                {
-                    // Inserted after the earlier high-priority entries, so these are browsed in
-                    // arrival order ahead of all others.
-                    BrowseOrder.Insert(nHighProiority, t);
-                    nHighProiority++;
+                        if (highPriority)
+                        {
+                            // Inserted after the earlier high-priority entries, so these are browsed in
+                            // arrival order ahead of all others.
+                            BrowseOrder.Insert(nHighProiority, t);
+                            nHighProiority++;
+                        }
+                        else BrowseOrder.Add(t);
+                    }
                 }
-                else BrowseOrder.Add(t);
-            }
             addingToList = false;
 
             // A new thread starts only when no browse is running. Otherwise the running looper
@@ -367,20 +376,26 @@ namespace TunerCommBase
                 while (BrowseOrder.Count != 0)
                 {
                     if (scanKill) { pDone(null, null); return; }
-                    if (highPriorityChanged)
-                        ReorganizeBrowseList();
-                    TreeNode node = BrowseOrder[0];
-                    int d = BrowseDepth[node];
-                    {
-                        // The head is always at index 0, so this decrements whenever a
-                        // high-priority entry is taken.
-                        if (BrowseOrder.IndexOf(node) < nHighProiority)
-                            nHighProiority--;
-                        BrowseOrder.Remove(node);
-                    }
-                    {
-                        BrowseDepth.Remove(node);
-                    }
+                    TreeNode node;
+                    int d;
+                    lock (BrowseOrder)
+                        lock (BrowseDepth)
+                        {
+                            if (highPriorityChanged)
+                                ReorganizeBrowseList();
+                            node = BrowseOrder[0];
+                            d = BrowseDepth[node];
+                            {
+                                // The head is always at index 0, so this decrements whenever a
+                                // high-priority entry is taken.
+                                if (BrowseOrder.IndexOf(node) < nHighProiority)
+                                    nHighProiority--;
+                                BrowseOrder.Remove(node);
+                            }
+                            {
+                                BrowseDepth.Remove(node);
+                            }
+                        }
                     // The server must be positioned on the node before Populate asks for its
                     // children.
                     scan.NavigateToNode(baseNode, node);
