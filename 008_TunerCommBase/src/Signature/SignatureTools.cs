@@ -76,7 +76,10 @@ namespace TunerCommBase.Signature
             for (int s = 0; s < Signatures.Length && match == false; s++)
             {
                 if (Signatures[s].Tags.Count == 0)
+                {
+                    MatchedSignature = Signatures[s];
                     return true;//the signature has no required values..must be our signature
+                }
                 try
                 {
                     int TagCount = Signatures[s].Tags.Count;
