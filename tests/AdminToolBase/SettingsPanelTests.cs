@@ -92,14 +92,17 @@ namespace Tests.AdminTool
         public void UserAddedInUsersPanelIsAcceptedByPassword()
         {
             UsersPanel panel = Open(new UsersPanel());
-            using (Modal.When<frm_UserNamePassword>(f =>
-            {
-                Priv.Get<TextBox>(f, "txtUserName").Text = "alice";
-                Priv.Get<TextBox>(f, "txtPassword").Text = "s3cret";
-                Priv.Get<Button>(f, "btnOK").PerformClick();
-            }))
-                Priv.Call(panel, "btn_AddUser_Click", null, EventArgs.Empty);
+            foreach (string[] user in new[] { new[] { "alice", "s3cret" }, new[] { "bob", "pa:ss" } })
+                using (Modal.When<frm_UserNamePassword>(f =>
+                {
+                    Priv.Get<TextBox>(f, "txtUserName").Text = user[0];
+                    Priv.Get<TextBox>(f, "txtPassword").Text = user[1];
+                    Priv.Get<Button>(f, "btnOK").PerformClick();
+                }))
+                    Priv.Call(panel, "btn_AddUser_Click", null, EventArgs.Empty);
             panel.WriteToSettings();
+            // read back and saved again, as the configuration tool does on its next start
+            Open(new UsersPanel()).WriteToSettings();
 
             Password login = new Password(new ConfigData(mfg, doc), mfg);
             Priv.Get<Control>(login, "txt_User").Text = "alice";
@@ -107,6 +110,13 @@ namespace Tests.AdminTool
             Priv.Call(login, "button1_Click", null, EventArgs.Empty);
             Assert.True(login.passed);
             Assert.Equal("alice", login.UserName);
+
+            // a password with a colon in it
+            login = new Password(new ConfigData(mfg, doc), mfg);
+            Priv.Get<Control>(login, "txt_User").Text = "bob";
+            Priv.Get<Control>(login, "txt_PW").Text = "pa:ss";
+            Priv.Call(login, "button1_Click", null, EventArgs.Empty);
+            Assert.True(login.passed);
         }
 
         [Fact]
@@ -194,6 +204,9 @@ namespace Tests.AdminTool
             Assert.Equal(2, Priv.Get<ListBox>(panel, "lbServers").Items.Count);
             // a licence action that grants the same codes keeps the unsaved server
             mfg.SetOnlineCodes(new[] { "mfgAB" });
+            Assert.Equal(2, Priv.Get<ListBox>(panel, "lbServers").Items.Count);
+            // and so does one that grants other codes
+            mfg.SetOnlineCodes(new[] { "mfgAB", "mfgDeltaV" });
             Assert.Equal(2, Priv.Get<ListBox>(panel, "lbServers").Items.Count);
             panel.WriteToSettings();
 

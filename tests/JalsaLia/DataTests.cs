@@ -38,6 +38,20 @@ namespace Tests.JalsaLiaTests
             Assert.Equal(22.5f, (float)tags[0].data[2]);
             Assert.Equal(55f, (float)tags[1].data[1]);
             Assert.Equal(new DateTime(2020, 1, 1, 8, 0, 3), tags[1].TimeStamp[3]);
+
+            // two rising number columns before the dates: the dates are still the time axis
+            file = File("counted.csv",
+                "Sample,Count,Time,PV\n" +
+                "1,100,2020-01-01 08:00:00,20.5\n" +
+                "2,101,2020-01-01 08:00:01,21.5\n" +
+                "3,102,2020-01-01 08:00:02,22.5\n" +
+                "4,103,2020-01-01 08:00:03,21\n");
+
+            DataParser.TryThis(file, out tags, out floatTime);
+
+            Assert.Equal(-1, floatTime);
+            Assert.Equal(3, tags.Length);
+            Assert.Equal(new DateTime(2020, 1, 1, 8, 0, 3), tags[2].TimeStamp[3]);
         }
 
         [Fact]
@@ -141,6 +155,21 @@ namespace Tests.JalsaLiaTests
             Assert.Equal(3f, tag.Max);
             Assert.Equal(2f, tag.Average, 4);
             Assert.True(double.IsNaN((double)new DataTag(0, "empty", 0, 3).FindValue(LoopData.Start)));
+
+            // a lower limit drops the oldest points, and the lists and statistics follow
+            tag.MaxPoints = 2;
+            tag.AddPoint(5f, LoopData.Start.AddSeconds(4));
+            Assert.Equal(2, tag.nPoints);
+            Assert.Equal(2, tag.Status.Count);
+            Assert.Equal(LoopData.Start.AddSeconds(4), tag.TimeStamp[1]);
+            Assert.Equal(4f, tag.Average, 4);
+
+            // text points count and leave the same way
+            var modes = new DataTag(0, "MODE", 0, 2);
+            foreach (string m in new[] { "AUTO", "MAN", "CAS" })
+                modes.AddPoint(m, LoopData.Start);
+            Assert.Equal(2, modes.nPoints);
+            Assert.Equal("MAN", modes.data[0]);
         }
     }
 }

@@ -46,6 +46,17 @@ namespace Tests.JalsaLiaTests
             Assert.Equal(80, p.ModerateTauC, 6);
         }
 
+        [Theory]
+        [InlineData(ModelTypes.FOPDTint, 0)]     // below 10 on the integrating scale
+        [InlineData(ModelTypes.SOPDTintCO, 20)]  // the same scale for the second-order integrating model
+        public void AnIntegratingModelsSliderReadsBackWhereItWasSet(ModelTypes model, int pos)
+        {
+            pid p = Controller(20);
+            p.ModelOrder = model;
+            p.SliderPos = pos;
+            Assert.Equal(pos, p.SliderPos);
+        }
+
         [Fact]
         public void TuningsAreWrittenInTheControllersOwnForm()
         {

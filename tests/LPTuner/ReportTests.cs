@@ -21,6 +21,9 @@ namespace Tests.LPTuner
         {
             using var dialogs = new PagesFixture.Dialogs("frm_FileSavePopUp");
             RibbonForm1 w = TuneTests.TuneStep(dir);
+            // notes whose second word, a long path, is wider than the report's notes box
+            ShellFixture.Field<RichTextBox>(ShellFixture.Field<Page4_TuneTest>(w, "pnlTune"), "richTextBox1").Text =
+                "Data: " + string.Join("/", System.Linq.Enumerable.Repeat("plant_area_7/unit_12/loop_FIC101", 6));
             PagesFixture.Next(w);
             Page5_Report report = ShellFixture.Field<Page5_Report>(w, "pnlReport");
             Assert.True(report.Visible);

@@ -74,6 +74,15 @@ namespace Tests.LPTuner
             ShellFixture.Field<TrackBar>(adjust, "tbTauC").Value += 10;
             Application.DoEvents();
             AssertInAgreement(st, tune, adjust);
+
+            // the step saved with the session and restored keeps its tunings when it is shown again
+            var session = new System.Xml.XmlDocument();
+            tune.AddSaveData(session.AppendChild(session.CreateElement("Session")));
+            tune.RestoreFromXml(session.DocumentElement.FirstChild);
+            string restored = st.myPID.tauC.ToString("G4");
+            tune.Visible = false;
+            tune.Visible = true;
+            Assert.Equal(restored, st.myPID.tauC.ToString("G4"));
             Assert.Empty(dialogs.Texts);
         }
     
