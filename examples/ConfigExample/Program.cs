@@ -20,7 +20,7 @@ namespace ConfigExample
         {
             Application.EnableVisualStyles();
 
-            // the same product as the tuner's own start (006_LPTuner/src/Program.cs): no default
+            // the same product as the tuner's own start (LP_Tuner/src/Program.cs): no default
             // online code, the licence grants the manufacturers
             MFGInfo mfg = new MFGInfo(null, new BasicLicenseInfoProvider())
             {
@@ -38,7 +38,7 @@ namespace ConfigExample
             string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
                 "Loopwise Systems", mfg.ProductStorageLocation, "settings.xml");
             XmlDocument settings = new XmlDocument();
-            // until the first save, the program's default settings (006_LPTuner/settings.xml, copied beside this one)
+            // until the first save, the program's default settings (LP_Tuner/settings.xml, copied beside this one)
             settings.Load(File.Exists(file) ? file : Path.Combine(Application.StartupPath, "settings.xml"));
             try { Password.XMLDecrypt(settings); } catch { }
             if (settings.GetElementsByTagName("EncryptMe").Count == 0)

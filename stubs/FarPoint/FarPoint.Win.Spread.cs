@@ -1,5 +1,5 @@
 // Stand-in for the FarPoint Spread grid (FarPoint.Win, FarPoint.Win.Spread, .CellType, .Model), which can't be had.
-// Written from the callers in 006_LPTuner (Page3_mFit's fit-window table) with only the members they use: a sheet
+// Written from the callers in LP_Tuner (Page3_mFit's fit-window table) with only the members they use: a sheet
 // of typed cells (text, number, date-time, check box, two-state picture button, progress, image) that keeps
 // values, parses typed text by cell type, shifts cells when rows or columns are added or removed, raises
 // CellChanged on every change, and a control that paints the sheet, selects cells, toggles buttons and check

@@ -1,5 +1,5 @@
 // Stand-in for the network licence server (the vendor's Enterprise License Manager, a WCF
-// service), written from its client in 001_LicensingFunctions. It listens on 127.0.0.1 only, at
+// service), written from its client in LicensingFunctions. It listens on 127.0.0.1 only, at
 // the address the client builds (http://127.0.0.1:<port>/Design_Time_Addresses/cs_LicenseService/Licensing/),
 // holds no master licences, and refuses every seat request. It reports version 1.2.0.0, the lowest the
 // seat request form accepts.

@@ -20,7 +20,7 @@ namespace OPC.Common
 
 namespace OPC.Data
 {
-  // Named by a using line only (007 YCAOPCComm.cs); the namespace must exist.
+  // Named by a using line only (NorteVik YCAOPCComm.cs); the namespace must exist.
   internal static class NamespaceHolder { }
 }
 

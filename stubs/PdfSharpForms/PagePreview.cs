@@ -1,5 +1,5 @@
 // Stand-in for PdfSharp.Forms.PagePreview (the on-screen page viewer of the PDFsharp GDI build, not served).
-// Written from the callers in 006_LPTuner/Page5_Report: it keeps the page size, zoom and render callback and
+// Written from the callers in LP_Tuner/Page5_Report: it keeps the page size, zoom and render callback and
 // paints a blank page of that size at that zoom on the desktop colour. It does not rasterise the page: the
 // PDF itself is written by PDFsharp, and the render callback is kept for that.
 using System;

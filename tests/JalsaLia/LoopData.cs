@@ -3,7 +3,7 @@ using JalsaLia;
 
 namespace Tests.JalsaLiaTests
 {
-    /// <summary>Generated loop data for the 003 tests.</summary>
+    /// <summary>Generated loop data for the JalsaLia tests.</summary>
     internal static class LoopData
     {
         public static readonly DateTime Start = new DateTime(2020, 1, 1, 8, 0, 0);

@@ -7,7 +7,7 @@ using TunerCommBase;
 namespace Tests.TunerCommBase
 {
     /// <summary>
-    /// What the 008 tests share: the test output folder (Loop_Signatures and the stand-in OPC
+    /// What the TunerCommBase tests share: the test output folder (Loop_Signatures and the stand-in OPC
     /// servers sit there), a settings document like the configuration tool writes and a scratch
     /// folder. Modal dialogs are answered with Tests.Plugins.PluginHost.Answering.
     /// </summary>

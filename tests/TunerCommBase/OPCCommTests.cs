@@ -14,7 +14,7 @@ using Xunit;
 namespace Tests.TunerCommBase
 {
     /// <summary>
-    /// The live jobs of 008 as the tuner joins them: the settings' CommSettings and the
+    /// The live jobs of TunerCommBase as the tuner joins them: the settings' CommSettings and the
     /// signatures beside the program give the CommCoordinator its servers, the AB plug-in is
     /// loaded from its DLL, and its BaseOPCComm connects to the loop [PLC1]TIC100 of the stand-in
     /// "RSLinx OPC Server".
