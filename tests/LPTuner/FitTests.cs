@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests.LPTuner
 {
-    /// <summary>The model-fit step of a tuning session from a file (issue 9).</summary>
+    /// <summary>The model-fit step of a tuning session from a file.</summary>
     public class FitTests : IDisposable
     {
         readonly string dir = ShellFixture.TempDir();

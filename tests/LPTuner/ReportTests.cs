@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests.LPTuner
 {
-    /// <summary>The report step after a fit and a tune (issue 9): the PDF saved in the session folder.</summary>
+    /// <summary>The report step after a fit and a tune: the PDF saved in the session folder.</summary>
     public class ReportTests : IDisposable
     {
         readonly string dir = ShellFixture.TempDir();

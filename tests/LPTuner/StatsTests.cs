@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Tests.LPTuner
 {
-    /// <summary>The statistics step of a statistics session from a file (issue 8).</summary>
+    /// <summary>The statistics step of a statistics session from a file.</summary>
     public class StatsTests : IDisposable
     {
         readonly string dir = ShellFixture.TempDir();

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests.LPTuner
 {
-    /// <summary>The tune step after a model fit (issue 9): the simulated closed loop and its scores.</summary>
+    /// <summary>The tune step after a model fit: the simulated closed loop and its scores.</summary>
     public class TuneTests : IDisposable
     {
         readonly string dir = ShellFixture.TempDir();
