@@ -16,13 +16,13 @@ namespace JalsaLia
         private class contender : IComparable
         {
             public System.TypeCode type;
-            public bool accending;
+            public bool ascending;
             public int column;
 
-            public contender(System.TypeCode type, bool accending, int column)
+            public contender(System.TypeCode type, bool ascending, int column)
             {
                 this.type = type;
-                this.accending = accending;
+                this.ascending = ascending;
                 this.column = column;
             }
 
@@ -31,7 +31,7 @@ namespace JalsaLia
                 contender c = (contender)o;
                 if (c.type == type)
                 {
-                    if (c.accending == accending)
+                    if (c.ascending == ascending)
                     {
                         if (column < c.column)
                             return 1;
@@ -40,7 +40,7 @@ namespace JalsaLia
                     }
                     else
                     {
-                        return accending ? 1 : -1;
+                        return ascending ? 1 : -1;
                     }
                 }
                 else
@@ -141,37 +141,37 @@ namespace JalsaLia
             // The signature with the most lines wins; on a tie, the first key Hashtable enumerates
             // wins. With no groups it stays "" and the loop below throws.
             int maxcount = 0;
-            string groupTIengine = "";
+            string signature = "";
             foreach (string sm in GroupByFormat.Keys)
             {
                 int ct = ((ArrayList)GroupByFormat[sm]).Count;
                 if (ct > maxcount)
                 {
                     maxcount = ct;
-                    groupTIengine = sm;
+                    signature = sm;
                 }
             }
-            ArrayList group = (ArrayList)GroupByFormat[groupTIengine];
+            ArrayList group = (ArrayList)GroupByFormat[signature];
             // Repeats with a narrower date signature until a time column is found or no '+' is
             // left.
             while (true)
             {
 
                 int nv = 0;
-                for (int k = 0; k < groupTIengine.Length; k++)
+                for (int k = 0; k < signature.Length; k++)
                 {
-                    string sm = groupTIengine.Substring(k, 1);
+                    string sm = signature.Substring(k, 1);
                     if (sm == "D" || sm == "F")
                         nv++;
                 }
                 object[] cols = new object[nv];
-                ArrayList contthing = new ArrayList();
+                ArrayList candidates = new ArrayList();
                 int actCol = 0;
-                for (int k = 0; k < groupTIengine.Length; k++)
+                for (int k = 0; k < signature.Length; k++)
                 {
-                    bool accending = false;
-                    bool decending = false;
-                    string sm = groupTIengine.Substring(k, 1);
+                    bool ascending = false;
+                    bool descending = false;
+                    string sm = signature.Substring(k, 1);
 
                     #region Parse Floats
 
@@ -186,15 +186,15 @@ namespace JalsaLia
                             if (j != 0)
                             {
                                 if (parsed[j] > parsed[j - 1])
-                                    accending = true;
+                                    ascending = true;
                                 else if (parsed[j] < parsed[j - 1])
-                                    decending = true;
+                                    descending = true;
                             }
                         }
                         // A column qualifies only if it moved in exactly one direction. Equal
                         // neighbours are ignored, so a constant column is excluded.
-                        if (decending ^ accending)
-                            contthing.Add(new contender(TypeCode.Single, accending, actCol));
+                        if (descending ^ ascending)
+                            candidates.Add(new contender(TypeCode.Single, ascending, actCol));
                         cols[actCol] = parsed;
                         actCol++;
                         continue;
@@ -205,16 +205,16 @@ namespace JalsaLia
 
                     if (sm == "D")
                     {
-                        for (; h < groupTIengine.Length; h++)
+                        for (; h < signature.Length; h++)
                         {
-                            if (!(groupTIengine.Substring(h, 1) == "+"))
+                            if (!(signature.Substring(h, 1) == "+"))
                             {
                                 break;
                             }
                         }
                         DateTime[] parsed = new DateTime[group.Count];
 
-                        int accend = 0, decend = 0;
+                        int ascentCount = 0, descentCount = 0;
 
                         for (int j = 0; j < parsed.Length; j++)
                         {
@@ -231,20 +231,20 @@ namespace JalsaLia
                             if (j != 0)
                             {
                                 if (parsed[j] > parsed[j - 1])
-                                    accend++;
+                                    ascentCount++;
                                 else if (parsed[j] < parsed[j - 1])
-                                    decend++;
+                                    descentCount++;
                             }
                         }
                         // A date column with no decreases counts as ascending, even when it is
                         // constant. Mixed directions still qualify when either count is under 5%
                         // of the rows, truncated. With 100 rows that means fewer than 5; below 20
                         // rows the limit is 0 and mixed columns never qualify.
-                        if (decend == 0)
-                            accending = true;
-                        else if (accend == 0)
-                            decending = true;
-                        else if (accend < (int)(.05 * parsed.Length) || decend < (int)(.05 * parsed.Length))
+                        if (descentCount == 0)
+                            ascending = true;
+                        else if (ascentCount == 0)
+                            descending = true;
+                        else if (ascentCount < (int)(.05 * parsed.Length) || descentCount < (int)(.05 * parsed.Length))
                         {
                             // Time-only text parses onto today's date. When both ends are today,
                             // the days are rebuilt by rolling the date at each wrap of time of day
@@ -252,43 +252,43 @@ namespace JalsaLia
                             // 00:01 moves to the next day.
                             if (parsed[0].Date == DateTime.Today.Date && parsed[parsed.Length - 1].Date == DateTime.Today.Date)
                             {
-                                DateTime tempd = DateTime.Today.Date;
+                                DateTime rolledDate = DateTime.Today.Date;
                                 for (int j = 1; j < parsed.Length; j++)
                                 {
-                                    if (accend > decend && parsed[j].TimeOfDay < parsed[j - 1].TimeOfDay)
+                                    if (ascentCount > descentCount && parsed[j].TimeOfDay < parsed[j - 1].TimeOfDay)
                                     {
-                                        tempd = tempd.AddDays(1.0);
+                                        rolledDate = rolledDate.AddDays(1.0);
                                     }
-                                    else if (accend < decend && parsed[j].TimeOfDay > parsed[j - 1].TimeOfDay)
+                                    else if (ascentCount < descentCount && parsed[j].TimeOfDay > parsed[j - 1].TimeOfDay)
                                     {
-                                        tempd = tempd.AddDays(-1.0);
+                                        rolledDate = rolledDate.AddDays(-1.0);
                                     }
-                                    parsed[j] = tempd + parsed[j].TimeOfDay;
+                                    parsed[j] = rolledDate + parsed[j].TimeOfDay;
                                 }
                             }
-                            accending = accend > decend;
-                            decending = !accending;
+                            ascending = ascentCount > descentCount;
+                            descending = !ascending;
                         }
 
-                        if (decending ^ accending)
-                            contthing.Add(new contender(TypeCode.DateTime, accending, actCol));
+                        if (descending ^ ascending)
+                            candidates.Add(new contender(TypeCode.DateTime, ascending, actCol));
                         cols[actCol] = parsed;
                         actCol++;
                     }
                     #endregion
                 }
                 int timecol = -1;
-                if (contthing.Count == 0)
+                if (candidates.Count == 0)
                 {
                     // With no candidate, the last joined token is retyped as O and the search runs
                     // again with a shorter date.
-                    if (groupTIengine.Contains("+"))
+                    if (signature.Contains("+"))
                     {
-                        for (int k = groupTIengine.Length - 1; k >= 0; k--)
+                        for (int k = signature.Length - 1; k >= 0; k--)
                         {
-                            if (groupTIengine.Substring(k, 1) == "+")
+                            if (signature.Substring(k, 1) == "+")
                             {
-                                groupTIengine = groupTIengine.Substring(0, k) + "O" + groupTIengine.Substring(k + 1, groupTIengine.Length - k - 1);
+                                signature = signature.Substring(0, k) + "O" + signature.Substring(k + 1, signature.Length - k - 1);
                                 break;
                             }
                         }
@@ -297,33 +297,33 @@ namespace JalsaLia
                     else
                         throw new Exception("No valid time column was found");
                 }
-                if (contthing.Count > 1)
+                if (candidates.Count > 1)
                 {
                     #region find the best time column using brute force sorting
 
-                    for (int j = 0; j < contthing.Count - 1; j++)
+                    for (int j = 0; j < candidates.Count - 1; j++)
                     {
-                        for (int k = 0; k < contthing.Count - 1; k++)
+                        for (int k = 0; k < candidates.Count - 1; k++)
                         {
-                            int order = ((contender)contthing[k]).CompareTo(contthing[k + 1]);
+                            int order = ((contender)candidates[k]).CompareTo(candidates[k + 1]);
                             if (order == -1)
                             {
                                 object temp;
-                                temp = contthing[k];
-                                contthing[k] = contthing[k + 1];
-                                contthing[k + 1] = temp;
+                                temp = candidates[k];
+                                candidates[k] = candidates[k + 1];
+                                candidates[k + 1] = temp;
                             }
                         }
                     }
                     #endregion
-                    timecol = ((contender)contthing[0]).column;
+                    timecol = ((contender)candidates[0]).column;
                 }
                 else
-                    timecol = ((contender)contthing[0]).column;
+                    timecol = ((contender)candidates[0]).column;
 
                 // Only the top-ranked candidate decides the type. timecol indexes cols, not the
                 // tokens.
-                bool floattime = !(((contender)contthing[0]).type == TypeCode.DateTime);
+                bool floattime = !(((contender)candidates[0]).type == TypeCode.DateTime);
 
                 floatTime = -1;
                 // The float time unit comes from a "TIME UNITS x" line within the first five
@@ -370,11 +370,11 @@ namespace JalsaLia
                 // becomes 1899-12-31 12:00. The code is only handed back through floatTime.
                 if (floatTime > -1)
                 {
-                    float[] floati = (float[])cols[timecol];
-                    timeline = new DateTime[floati.Length];
-                    for (int i = 0; i < floati.Length; i++)
+                    float[] floatTimes = (float[])cols[timecol];
+                    timeline = new DateTime[floatTimes.Length];
+                    for (int i = 0; i < floatTimes.Length; i++)
                     {
-                        timeline[i] = DateTime.FromOADate(floati[i]);
+                        timeline[i] = DateTime.FromOADate(floatTimes[i]);
                     }
                 }
                 else
