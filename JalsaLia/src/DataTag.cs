@@ -155,8 +155,8 @@ namespace JalsaLia
                 PointAddedEventHandler next = PointAdd_fld;
                 do {
                     old = next;
-                    PointAddedEventHandler delenation = (PointAddedEventHandler)Delegate.Remove(old, value);
-                    next = System.Threading.Interlocked.CompareExchange(ref PointAdd_fld, delenation, old);
+                    PointAddedEventHandler reduced = (PointAddedEventHandler)Delegate.Remove(old, value);
+                    next = System.Threading.Interlocked.CompareExchange(ref PointAdd_fld, reduced, old);
                 } while( (object)next != (object)old );
             }
         }
@@ -540,13 +540,13 @@ namespace JalsaLia
             float localReversals = 0;
             //initialize sample slope
             float sampSlope = 0;
-            float sumSqures = 0;
+            float sumSquares = 0;
             // The starting slope comes from the first two points, so the first step never counts
             // as a reversal.
             if( this.nPoints > 1 ) sampSlope = (float)this.data[1] - (float)this.data[0];
             for( int i = 0; i < this.nPoints; i++ ) {
                 // Uses the running _average kept by AddPoint, not a mean recomputed here.
-                sumSqures += System.Convert.ToSingle(Math.Pow(((float)this.data[i] - this._average), 2));
+                sumSquares += System.Convert.ToSingle(Math.Pow(((float)this.data[i] - this._average), 2));
                 if( i != 0 ) {
                     localTravel += Math.Abs((float)this.data[i] - (float)this.data[i - 1]);
                     // A reversal is a step whose sign opposes the last nonzero step. Flat steps
@@ -563,7 +563,7 @@ namespace JalsaLia
             }
             // Sample variance with n - 1. One point gives 0 / 0 = NaN, which StandardDeviation
             // reports as 0.
-            this._variance = sumSqures / (this.nPoints - 1);
+            this._variance = sumSquares / (this.nPoints - 1);
             this._stdDev = (float)Math.Sqrt((double)this._variance);
             //units per hour
             this._travel = localTravel / ((float)(TimeStamp[nPoints - 1].ToOADate() - TimeStamp[0].ToOADate()) * 24.0f);

@@ -93,9 +93,9 @@ namespace JalsaLia
             // max 100 give 25 px.
             Rectangle mygradient_rect = new Rectangle(0, 0, (int)(Convert.ToInt16(this.Width * ((myValue - myMinValue) / (float)(myMaxValue - myMinValue)))), this.Height);
 
-            LinearGradientBrush white_gradientbrsuh = new LinearGradientBrush(mypanel_rect, myGradientStartColor, Color.Gray, LinearGradientMode.Horizontal);
-            LinearGradientBrush cur_gradiuentbrsuh;
-            e.Graphics.FillRectangle(white_gradientbrsuh, mypanel_rect);
+            LinearGradientBrush backgroundBrush = new LinearGradientBrush(mypanel_rect, myGradientStartColor, Color.Gray, LinearGradientMode.Horizontal);
+            LinearGradientBrush valueBrush;
+            e.Graphics.FillRectangle(backgroundBrush, mypanel_rect);
             if (myValue > myMinValue && mygradient_rect.Width > 0)
             {
                 // Limits are checked in this order, so with the defaults 10 is yellow, 40 red and
@@ -113,8 +113,8 @@ namespace JalsaLia
                 {
                     curr_MyGradient = this.myDefaultGradientColor;
                 }
-                cur_gradiuentbrsuh = new LinearGradientBrush(mygradient_rect, myGradientStartColor, curr_MyGradient, LinearGradientMode.Horizontal);
-                e.Graphics.FillRectangle(cur_gradiuentbrsuh, mygradient_rect);
+                valueBrush = new LinearGradientBrush(mygradient_rect, myGradientStartColor, curr_MyGradient, LinearGradientMode.Horizontal);
+                e.Graphics.FillRectangle(valueBrush, mygradient_rect);
             }
 
             SizeF sizef = e.Graphics.MeasureString(myValue.ToString() + " " + myUnits, myFont);

@@ -266,8 +266,8 @@ namespace JalsaLia
 					varianceNum = varianceNum/count;
 				}
 
-				float gaussAda		=	0;
-				float gaussIntAda	= _lockGauss ? 0 : primarySetAvg;
+				float gaussSum		=	0;
+				float gaussCentre	= _lockGauss ? 0 : primarySetAvg;
 
 				for (int i = 0; i < _nBins; i++)		// for each bin
 				{
@@ -276,17 +276,17 @@ namespace JalsaLia
 					// centre at 0 when LockGauss is set, otherwise at the first subset's mean.
 					_gauss[i] = (float)((1/(2.5066282 * 
 						Math.Sqrt(varianceNum) * 
-						Math.Exp(((binAverage-gaussIntAda) * 
-						(binAverage-gaussIntAda))/(2 * varianceNum))))*100);
+						Math.Exp(((binAverage-gaussCentre) * 
+						(binAverage-gaussCentre))/(2 * varianceNum))))*100);
 
-					gaussAda = gaussAda + _gauss[i];
+					gaussSum = gaussSum + _gauss[i];
 				}
 
 				// Each value becomes its share of the curve's sum, so the curve adds up to 1
 				// across the bins.
 				for (int i = 0; i < _nBins; i++)
 				{
-					_gauss[i] = _gauss[i]/gaussAda;
+					_gauss[i] = _gauss[i]/gaussSum;
 				}
 
 				_gauss.CopyTo(histosub, Subsets.Count * _nBins);

@@ -313,23 +313,23 @@ namespace JalsaLia
             //First we need to see how far off we are from the zero mean line
             //Start by calculating the mean of the entire ydata set
 
-            double SomeMean = 0;
+            double mean = 0;
             long i;
             for (i = 0; i < MaximumSampleLimit; i++)
-                SomeMean += inputData[i];
-            SomeMean = SomeMean / (MaximumSampleLimit);
+                mean += inputData[i];
+            mean = mean / (MaximumSampleLimit);
 
             double VarianceHat = 0;
             for (i = 0; i < MaximumSampleLimit; i++)
-                VarianceHat += Math.Pow(inputData[i] - SomeMean, 2);
+                VarianceHat += Math.Pow(inputData[i] - mean, 2);
             VarianceHat = VarianceHat / MaximumSampleLimit;
 
             for (int k = 0; k <= WindowSize; k++)
             {
-                double BogusThing = 0;
+                double lagProductSum = 0;
                 for (int nn = 0; nn < MaximumSampleLimit - k; nn++)
-                    BogusThing += (inputData[nn] - SomeMean) * (inputData[nn + k] - SomeMean);
-                Answer[k] = (BogusThing / ((MaximumSampleLimit - k) * VarianceHat));
+                    lagProductSum += (inputData[nn] - mean) * (inputData[nn + k] - mean);
+                Answer[k] = (lagProductSum / ((MaximumSampleLimit - k) * VarianceHat));
 
             }
             return Answer;
