@@ -96,10 +96,10 @@ namespace TunerCommBase
       checks.Add(StartupStatus.ServerConnectSucceeded, false);
       checks.Add(StartupStatus.GotInitialParams, false);
 
-      // bitAnder[i] = 2^i for bits 0 to 15, giving the masks 1, 2, 4 … 32768.
-      bitAnder = new int[16];
+      // bitMasks[i] = 2^i for bits 0 to 15, giving the masks 1, 2, 4 … 32768.
+      bitMasks = new int[16];
       for (int i = 0; i < 16; i++)
-        bitAnder[i] = (int)Math.Pow(2, i);
+        bitMasks[i] = (int)Math.Pow(2, i);
     }
 
     public void LinkWithCoordinators(MFGInfo MFG)
@@ -605,9 +605,9 @@ namespace TunerCommBase
         else
         {//:1#1
           log.LogDebugMessage("arr length==" + tempStr.Length);
-          int ofroft;
-          if (int.TryParse(tempStr[tempStr.Length - 2], out ofroft))
-            Offset = ofroft;
+          int parsedOffset;
+          if (int.TryParse(tempStr[tempStr.Length - 2], out parsedOffset))
+            Offset = parsedOffset;
           else
             Offset = -1;
           bit = bitoffset;
@@ -644,10 +644,10 @@ namespace TunerCommBase
     /// </summary>
     protected string addTagToList(string InTagName, ValueHandler Handler, ValueHandler BitHandler)
     {
-      int? foo;
+      int? bit;
       string TagName = InTagName;
 
-      parseOffset(ref TagName, out foo);
+      parseOffset(ref TagName, out bit);
 
       if (!ValueHandlers.ContainsKey(TagName))
       {
@@ -655,8 +655,8 @@ namespace TunerCommBase
         List<Handler> Functions = new List<Handler>();
         // The bit handler is used only when the name carried a bit offset. The value handler
         // always receives the whole tag value.
-        if (foo.HasValue)
-          Functions.Add(new Handler(BitHandler, foo));
+        if (bit.HasValue)
+          Functions.Add(new Handler(BitHandler, bit));
         else
           Functions.Add(new Handler(Handler));
         ValueHandlers.Add(TagName, Functions);
@@ -665,10 +665,10 @@ namespace TunerCommBase
       else
       {
         Handler temp;
-        if (foo == null)
-          temp = new Handler(Handler, foo);
+        if (bit == null)
+          temp = new Handler(Handler, bit);
         else
-          temp = new Handler(BitHandler, foo);
+          temp = new Handler(BitHandler, bit);
         bool contains = false;
         foreach (Handler hand in ValueHandlers[TagName])
         {
@@ -686,10 +686,10 @@ namespace TunerCommBase
 
     protected string addTagToList(string InTagName, ValueHandler Handler)
     {
-      int? foo;
+      int? bit;
       string TagName = InTagName;
 
-      parseOffset(ref TagName, out foo);
+      parseOffset(ref TagName, out bit);
 
       if (!ValueHandlers.ContainsKey(TagName))
       {
@@ -964,10 +964,10 @@ namespace TunerCommBase
           sum += results[i].Error;
           if (results[i].Error != 0)
           {
-            string ErrorDescript = "";
+            string errorDescription = "";
             try
             {
-              ErrorDescript = " (" + ErrorDescriptions.GetErrorDescription(results[i].Error) + ")";
+              errorDescription = " (" + ErrorDescriptions.GetErrorDescription(results[i].Error) + ")";
             }
             catch
             {
@@ -975,7 +975,7 @@ namespace TunerCommBase
               //red herring exceptions.
             }
 
-            tagName += Environment.NewLine + TagList[i] + ErrorDescript;
+            tagName += Environment.NewLine + TagList[i] + errorDescription;
           }
         }
 
@@ -1126,9 +1126,9 @@ namespace TunerCommBase
       // writes back.
       if (result != zeroBlock)
         zeroBlock = result;
-      // The offset indexes bitAnder, so it must be between 0 and 15. Bit handlers are registered
+      // The offset indexes bitMasks, so it must be between 0 and 15. Bit handlers are registered
       // only for names that carried an offset, so bit is set.
-      result = ((result & bitAnder[bit.Value])) > 0 ? 1 : 0;
+      result = ((result & bitMasks[bit.Value])) > 0 ? 1 : 0;
       StdLoopTagInfo temp = _Tags.PIDInfoList[_live.CurrentPIDType.pidDisplayName + ":DonE"];
       if (temp.OnAndOff.GetValue(result) + "" == "OnMeas")
       {
@@ -1160,14 +1160,14 @@ namespace TunerCommBase
         zeroBlock = result;
       foreach (StdLoopTagInfo tagInfoToCheck in _Tags.Multiplyers)
       {
-        var stuff = p.LoopId + _Tags.Delimiter + tagInfoToCheck.Tag;
-        int? foo = null;
-        parseOffset(ref stuff, out foo);
-        if (!string.IsNullOrEmpty(tagInfoToCheck.Tag) && TagName.EndsWith(stuff))
+        var fullTagName = p.LoopId + _Tags.Delimiter + tagInfoToCheck.Tag;
+        int? tagBit = null;
+        parseOffset(ref fullTagName, out tagBit);
+        if (!string.IsNullOrEmpty(tagInfoToCheck.Tag) && TagName.EndsWith(fullTagName))
         {
           int tempResult;
           if (tagInfoToCheck.BitOffset.HasValue)
-            tempResult = ((result & bitAnder[tagInfoToCheck.BitOffset.Value])) > 0 ? 1 : 0;
+            tempResult = ((result & bitMasks[tagInfoToCheck.BitOffset.Value])) > 0 ? 1 : 0;
           else
             tempResult = (int)Single.Parse(value.ToString());
           // While connecting, every multiplier value is applied, but no reread is requested,
@@ -1192,7 +1192,7 @@ namespace TunerCommBase
       int result = Convert.ToInt32(value);
       if (result != zeroBlock)
         zeroBlock = result;
-      result = ((result & bitAnder[bit.Value]));
+      result = ((result & bitMasks[bit.Value]));
       result = result > 0 ? 1 : 0;
 
       log.LogDebugMessage("BitActionHandler: result=" + result + " bit value:" + bit.Value + "whole value: " + value.ToString() + " Tag Name:" + TagName);
@@ -1215,7 +1215,7 @@ namespace TunerCommBase
       int result = Convert.ToInt32(value);
       if (result != zeroBlock)
         zeroBlock = result;
-      result = ((result & bitAnder[bit.Value]));
+      result = ((result & bitMasks[bit.Value]));
       result = result > 0 ? 1 : 0;
       foreach (State s in p.States)
       {
@@ -1249,7 +1249,7 @@ namespace TunerCommBase
       // Hardware setpoint limits are used when the word, or the chosen bit, differs from the
       // configured off value at index 0.
       if (bit.HasValue)
-        _live.useHardwareSetpointLimits = (result & bitAnder[bit.Value]) != (int)_Tags.SetpointScaling.OnAndOff.GetValue(0);
+        _live.useHardwareSetpointLimits = (result & bitMasks[bit.Value]) != (int)_Tags.SetpointScaling.OnAndOff.GetValue(0);
       else
         _live.useHardwareSetpointLimits = result != (int)_Tags.SetpointScaling.OnAndOff.GetValue(0);
       // The PV factor is the configured PV span over the hardware setpoint span.
@@ -1360,7 +1360,7 @@ namespace TunerCommBase
     private void PIDBitValueHandler(string TagID, int? bit, object value, DateTime TimeStamp, OPC_QUALITY_STATUS status)
     {
       int result = Convert.ToInt32(value);
-      result = ((result & bitAnder[bit.Value]));
+      result = ((result & bitMasks[bit.Value]));
       result = result > 0 ? 1 : 0;
       foreach (PIDInfo tempPIDInfo in PIDTypes)
       {
@@ -1667,7 +1667,7 @@ namespace TunerCommBase
 
 
         //Flip the bit of the current state in the state register value.
-        zeroBlock ^= bitAnder[_Tags.StateInfoList[curState.Name].BitOffset.Value];
+        zeroBlock ^= bitMasks[_Tags.StateInfoList[curState.Name].BitOffset.Value];
         ItemValue[] tempValues = new ItemValue[1];
         tempValues[0] = new ItemValue();
         tempValues[0].Value = zeroBlock;
@@ -2345,7 +2345,7 @@ namespace TunerCommBase
     /// that we know what state our controller is in at any given time.  Bit logic is concerned with clearing,
     /// setting, and modifying the manual bit, PFailsafe bit (?), and Failsafe bit(?).
     /// </summary>
-    private int[] bitAnder;
+    private int[] bitMasks;
 
     #endregion
 

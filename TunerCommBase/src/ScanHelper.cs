@@ -12,7 +12,7 @@ namespace TunerCommBase
     /// <summary>
     /// Browses the tag tree on its own thread. Nodes wait in BrowseOrder, and BrowseDepth holds
     /// their remaining depth. Entries under highPriorityNode sit at the front of the queue, and
-    /// nHighProiority counts them.
+    /// nHighPriority counts them.
     /// </summary>
     public class ScanHelper
     {
@@ -34,7 +34,7 @@ namespace TunerCommBase
         public ServerScanBase scan { get; private set; }
         private int depth = 0;
         private bool addingToList = false;
-        private int nHighProiority = 0;
+        private int nHighPriority = 0;
         private TreeNode hNode = null;
         private bool scanKill;
         private CalroDor_Logging.ILogger errorLog;
@@ -72,7 +72,7 @@ namespace TunerCommBase
                 {
                     BrowseOrder.Clear();
                     BrowseDepth.Clear();
-                    nHighProiority = 0;
+                    nHighPriority = 0;
                 }
             scanKill = false;
             browseLock = false;
@@ -216,9 +216,9 @@ namespace TunerCommBase
                 tInfo t1 = ((tInfo)(toThisNode.Tag));
                 tInfo t2 = ((tInfo)(ThisNode.Tag));
                 // Copied so that appending to the child's path leaves the parent's list untouched.
-                int[] arry = new int[t1.browsePath.Count];
-                t1.browsePath.CopyTo(arry);
-                t2.browsePath = new List<int>(arry);
+                int[] parentPath = new int[t1.browsePath.Count];
+                t1.browsePath.CopyTo(parentPath);
+                t2.browsePath = new List<int>(parentPath);
 
                 //add this node and the current node to the browsepath
                 t2.browsePath.Add(toThisNode.Nodes.Count);
@@ -257,7 +257,7 @@ namespace TunerCommBase
             // depth 0.
             BrowseOrder.Clear();
             BrowseDepth.Clear();
-            nHighProiority = 0;
+            nHighPriority = 0;
 
             bool error;
             try
@@ -330,8 +330,8 @@ namespace TunerCommBase
                         {
                             // Inserted after the earlier high-priority entries, so these are browsed in
                             // arrival order ahead of all others.
-                            BrowseOrder.Insert(nHighProiority, t);
-                            nHighProiority++;
+                            BrowseOrder.Insert(nHighPriority, t);
+                            nHighPriority++;
                         }
                         else BrowseOrder.Add(t);
                     }
@@ -388,8 +388,8 @@ namespace TunerCommBase
                             {
                                 // The head is always at index 0, so this decrements whenever a
                                 // high-priority entry is taken.
-                                if (BrowseOrder.IndexOf(node) < nHighProiority)
-                                    nHighProiority--;
+                                if (BrowseOrder.IndexOf(node) < nHighPriority)
+                                    nHighPriority--;
                                 BrowseOrder.Remove(node);
                             }
                             {
@@ -450,7 +450,7 @@ namespace TunerCommBase
 
         /// <summary>
         /// Moves every queued node under highPriorityNode to the front, keeping their relative
-        /// order, and sets nHighProiority to their count. For example, [A, B, C] with only C under
+        /// order, and sets nHighPriority to their count. For example, [A, B, C] with only C under
         /// it becomes [C, A, B] with a count of 1.
         /// </summary>
         private void ReorganizeBrowseList()
@@ -476,7 +476,7 @@ namespace TunerCommBase
                     BrowseOrder.Insert(j, t1);
                     j++;
                 }
-                nHighProiority = j;
+                nHighPriority = j;
             }
         }
 
