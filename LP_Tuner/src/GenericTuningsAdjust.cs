@@ -190,8 +190,8 @@ namespace LP_Tuner
 			if (e.KeyChar == 13)
 			{
 				//if the user entered in a non-numeric value, gently show them
-				TunerCommBase.UIElements.touchTextBox myux = (TunerCommBase.UIElements.touchTextBox)sender;
-				string treatMeAsNumeric = myux.Text;
+				TunerCommBase.UIElements.touchTextBox tuningBox = (TunerCommBase.UIElements.touchTextBox)sender;
+				string treatMeAsNumeric = tuningBox.Text;
 				// An empty box counts as 0, which clears TauI, TauD or Alpha and is refused for
 				// Kc.
 				if (treatMeAsNumeric == "") treatMeAsNumeric = "0";
@@ -209,7 +209,7 @@ namespace LP_Tuner
 						if (raw == 0.0f)
 						{
 							System.Windows.Forms.MessageBox.Show("The Value of the Proportional Term Cannot be Zero");
-							myux.Text = myPID.displaytunings.UserKc.ToString();
+							tuningBox.Text = myPID.displaytunings.UserKc.ToString();
 							return;
 						}
 						else
@@ -227,13 +227,13 @@ namespace LP_Tuner
 				{
 					// Non-numeric text is replaced by the stored value, which for Kc is signed.
 					if (sender == this.txtUserKc)
-						myux.Text = myPID.displaytunings.UserKc.ToString();
+						tuningBox.Text = myPID.displaytunings.UserKc.ToString();
 					else if (sender == this.txtUserTauI)
-						myux.Text = myPID.displaytunings.UserTauI.ToString();
+						tuningBox.Text = myPID.displaytunings.UserTauI.ToString();
 					else if (sender == this.txtUserTauD)
-						myux.Text = myPID.displaytunings.UserTauD.ToString();
+						tuningBox.Text = myPID.displaytunings.UserTauD.ToString();
 					else if (sender == this.txtUserAlpha)
-						myux.Text = myPID.displaytunings.UserAlpha.ToString();
+						tuningBox.Text = myPID.displaytunings.UserAlpha.ToString();
 
 					System.Windows.Forms.MessageBox.Show("Please enter a numeric value.");
 					return;

@@ -59,7 +59,7 @@ namespace LP_Tuner
         private int SelectedRow = -1;
         private int curWindStart = -1;
         private int curWindEnd = -1;
-        private EventHandler aq;
+        private EventHandler nextOkChanged;
         private JalsaLia.ModelFit.TimeUnits DisplayTimeUnits;
         private JalsaLia.ModelFit.TimeUnits DataTagTimeUnits;
         private C1.Win.C1Ribbon.RibbonTab myRTab = null;
@@ -258,15 +258,15 @@ namespace LP_Tuner
             Static.Params = new double[nParams];
 
             //cacullate plot y limits
-            double ytopMin = Static.PV.Min, ytopMax = Static.PV.Max, ybotMin = Static.CO.Min, ybotMax = Static.CO.Max, tmin, tmax, dellimits;
+            double ytopMin = Static.PV.Min, ytopMax = Static.PV.Max, ybotMin = Static.CO.Min, ybotMax = Static.CO.Max, tmin, tmax, axisPadding;
             // Each y axis is padded by a fifth of its span on both sides. PV from 40 to 60 gives
             // 36 to 64.
-            dellimits = (ytopMax - ytopMin) / 5;
-            tmin = ytopMin - dellimits;
-            tmax = ytopMax + dellimits;
-            dellimits = (ybotMax - ybotMin) / 5;
-            ybotMin = ybotMin - dellimits;
-            ybotMax = ybotMax + dellimits;
+            axisPadding = (ytopMax - ytopMin) / 5;
+            tmin = ytopMin - axisPadding;
+            tmax = ytopMax + axisPadding;
+            axisPadding = (ybotMax - ybotMin) / 5;
+            ybotMin = ybotMin - axisPadding;
+            ybotMax = ybotMax + axisPadding;
 
             //calculate x limits
             DateTime tst = Static.PV.TimeStamp[curWindStart];
@@ -298,8 +298,8 @@ namespace LP_Tuner
             //and go!
             double xtop = tst.ToOADate(), xbot = ten.ToOADate();
             // The x axis is padded by 1/25 of the record length, the same padding pesgoSwoop uses.
-            dellimits = (xbot - xtop) / 25;
-            setPesgoLimits(xtop - dellimits, xbot + dellimits, tmin, tmax, ybotMin, ybotMax);
+            axisPadding = (xbot - xtop) / 25;
+            setPesgoLimits(xtop - axisPadding, xbot + axisPadding, tmin, tmax, ybotMin, ybotMax);
 
             Add_New_Window();
             ImplementSettings();
@@ -318,13 +318,13 @@ namespace LP_Tuner
 
             //cacullate plot y limits
             double ytopMin = Static.PV.Min, ytopMax = Static.PV.Max, ybotMin = Static.CO.Min, ybotMax = Static.CO.Max;
-            double tmin, tmax, dellimits;
-            dellimits = (ytopMax - ytopMin) / 5;
-            tmin = ytopMin - dellimits;
-            tmax = ytopMax + dellimits;
-            dellimits = (ybotMax - ybotMin) / 5;
-            ybotMin = ybotMin - dellimits;
-            ybotMax = ybotMax + dellimits;
+            double tmin, tmax, axisPadding;
+            axisPadding = (ytopMax - ytopMin) / 5;
+            tmin = ytopMin - axisPadding;
+            tmax = ytopMax + axisPadding;
+            axisPadding = (ybotMax - ybotMin) / 5;
+            ybotMin = ybotMin - axisPadding;
+            ybotMax = ybotMax + axisPadding;
 
             //calculate x limits
             DateTime ts = Static.PV.TimeStamp[curWindStart];
@@ -339,8 +339,8 @@ namespace LP_Tuner
             
             //and go!
             double xtop = ts.ToOADate(), xbot = ten.ToOADate();
-            dellimits = (xbot - xtop) / 25;
-            setPesgoLimits(xtop - dellimits, xbot + dellimits, tmin, tmax, ybotMin, ybotMax);
+            axisPadding = (xbot - xtop) / 25;
+            setPesgoLimits(xtop - axisPadding, xbot + axisPadding, tmin, tmax, ybotMin, ybotMax);
 
             if (Static.windowData.Count > 0)
             {
@@ -404,7 +404,7 @@ namespace LP_Tuner
                 {
                     nextOk = value;
                     //if OkToGo has changed
-                    aq(this, new EventArgs());
+                    nextOkChanged(this, new EventArgs());
                 }
             }
         }
@@ -520,8 +520,8 @@ namespace LP_Tuner
 
                 //and go!
                 double xtop = ts.ToOADate(), xbot = ten.ToOADate();
-                double dellimits = (xbot - xtop) / 25;
-                setPesgoLimits(xtop - dellimits, xbot + dellimits, ytopmin, ytopmax, ybotmin, ybotmax);
+                double axisPadding = (xbot - xtop) / 25;
+                setPesgoLimits(xtop - axisPadding, xbot + axisPadding, ytopmin, ytopmax, ybotmin, ybotmax);
                 if (Static.windowData.Count > 0)
                 {
                     //restore the model
@@ -620,15 +620,15 @@ namespace LP_Tuner
         {
             add
             {
-                // Handlers are combined into aq with CompareExchange, retrying until no other
-                // thread replaced aq between the read and the swap.
-                EventHandler handler = aq;
+                // Handlers are combined into nextOkChanged with CompareExchange, retrying until no other
+                // thread replaced nextOkChanged between the read and the swap.
+                EventHandler handler = nextOkChanged;
                 EventHandler compareHandler;
                 do
                 {
                     compareHandler = handler;
-                    EventHandler newHandleer = (EventHandler)Delegate.Combine(compareHandler, value);
-                    handler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref aq, newHandleer, compareHandler);
+                    EventHandler newHandler = (EventHandler)Delegate.Combine(compareHandler, value);
+                    handler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref nextOkChanged, newHandler, compareHandler);
 
                 } while (handler != compareHandler);
                 
@@ -636,13 +636,13 @@ namespace LP_Tuner
             }
             remove
             {
-                EventHandler handler = aq;
+                EventHandler handler = nextOkChanged;
                 EventHandler compareHandler;
                 do
                 {
                     compareHandler = handler;
                     EventHandler removeHandler = (EventHandler)Delegate.Remove(compareHandler, value);
-                    handler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref aq, removeHandler, compareHandler);
+                    handler = System.Threading.Interlocked.CompareExchange<EventHandler>(ref nextOkChanged, removeHandler, compareHandler);
 
                 } while (handler != compareHandler);
 
@@ -838,16 +838,16 @@ namespace LP_Tuner
                         if ((float)Static.CO.data[k] > CO_Min) CO_Min = (float)Static.CO.data[k];
                     }
                     trend1.PeGrid.WorkingAxis = 0;
-                    double dellimits;
+                    double axisPadding;
                     // Pads each axis by a fifth of its span on both sides. PV from 40 to 60 gives
                     // an axis from 36 to 64.
-                    dellimits = (tmpmin - tmpmax) / 5f;
-                    trend1.PeGrid.Configure.ManualMinY =  tmpmax - dellimits;
-                    trend1.PeGrid.Configure.ManualMaxY =  tmpmin + dellimits;
+                    axisPadding = (tmpmin - tmpmax) / 5f;
+                    trend1.PeGrid.Configure.ManualMinY =  tmpmax - axisPadding;
+                    trend1.PeGrid.Configure.ManualMaxY =  tmpmin + axisPadding;
                     trend1.PeGrid.WorkingAxis = 1;
-                    dellimits = (CO_Min - CO_Max) / 5f;
-                    trend1.PeGrid.Configure.ManualMinY = CO_Max - dellimits;
-                    trend1.PeGrid.Configure.ManualMaxY =  CO_Min + dellimits;
+                    axisPadding = (CO_Min - CO_Max) / 5f;
+                    trend1.PeGrid.Configure.ManualMinY = CO_Max - axisPadding;
+                    trend1.PeGrid.Configure.ManualMaxY =  CO_Min + axisPadding;
 
                 }
                 trend1.Draw();
@@ -1719,14 +1719,14 @@ namespace LP_Tuner
             PopulatePesgo();
             double oldtmin = trend1.PeGrid.Configure.ManualMinX;
             double oldtmax = trend1.PeGrid.Configure.ManualMaxX;
-            double swoopOffsetMin, swoopOffsetMax, dellimits;
+            double swoopOffsetMin, swoopOffsetMax, axisPadding;
             // The target range is padded by 1/25 of its span on each side. A 25-minute window
             // shows 27 minutes, with 1 minute on each side.
-            dellimits = (tmax - tMin) / 25.0;
+            axisPadding = (tmax - tMin) / 25.0;
             // If the view already sits exactly on the padded target, nothing is animated.
-            if (tmax + dellimits == oldtmax && tMin - dellimits == oldtmin) return;
-            swoopOffsetMin = ((tMin - dellimits) - oldtmin) / 15;
-            swoopOffsetMax = ((tmax + dellimits) - oldtmax) / 15;
+            if (tmax + axisPadding == oldtmax && tMin - axisPadding == oldtmin) return;
+            swoopOffsetMin = ((tMin - axisPadding) - oldtmin) / 15;
+            swoopOffsetMax = ((tmax + axisPadding) - oldtmax) / 15;
             
             trend1.PeGrid.Configure.ManualScaleControlX = ManualScaleControl.MinMax;
             trend1.PeGrid.WorkingAxis = 0;
@@ -1786,15 +1786,15 @@ namespace LP_Tuner
                     if (PV_Max < SP_max) PM_Min = PV_Max;
                     else
                         PM_Min = SP_max;
-                    dellimits = (PM_Max - PM_Min) / 5f;
-                    ytopMin = PM_Min - dellimits;
-                    ytopMax = PM_Max + dellimits;
+                    axisPadding = (PM_Max - PM_Min) / 5f;
+                    ytopMin = PM_Min - axisPadding;
+                    ytopMax = PM_Max + axisPadding;
                 }
                 else
                 {
-                    dellimits = (tmpmax_ - PV_Max) / 5f;
-                    ytopMin = PV_Max - dellimits;
-                    ytopMax = tmpmax_ + dellimits;
+                    axisPadding = (tmpmax_ - PV_Max) / 5f;
+                    ytopMin = PV_Max - axisPadding;
+                    ytopMax = tmpmax_ + axisPadding;
                 }
                 double dellimits_ = (CO_Min - CO_Max) / 5f;
                 double tmpmin_2 = CO_Max - dellimits_;
@@ -2774,7 +2774,7 @@ namespace LP_Tuner
                             fits[i].ChangeDataSource(Static.PV, Static.CO, true);
 
                         //cacullate plot y limits
-                        double PV_Min = Static.PV.Min, PV_Max = Static.PV.Max, CO_Min = Static.CO.Min, CO_Max = Static.CO.Max, SP_Min = Static.SP.Min, SP_Max = Static.SP.Max, ytopMin, ytopMax, ybotMin, ybotMax, dellimits;
+                        double PV_Min = Static.PV.Min, PV_Max = Static.PV.Max, CO_Min = Static.CO.Min, CO_Max = Static.CO.Max, SP_Min = Static.SP.Min, SP_Max = Static.SP.Max, ytopMin, ytopMax, ybotMin, ybotMax, axisPadding;
                         if (Config.DisplaySettings.fitDisplaySP)
                         {
                             double PV_SP_Max;
@@ -2786,19 +2786,19 @@ namespace LP_Tuner
                             if (PV_Min < SP_Min) PV_SP_Min = PV_Min;
                             else
                                 PV_SP_Min = SP_Min;
-                            dellimits = (PV_SP_Max - PV_SP_Min) / 5.0;
-                            ytopMin = PV_SP_Min - dellimits;
-                            ytopMax = PV_SP_Max + dellimits;
+                            axisPadding = (PV_SP_Max - PV_SP_Min) / 5.0;
+                            ytopMin = PV_SP_Min - axisPadding;
+                            ytopMax = PV_SP_Max + axisPadding;
                         }
                         else
                         {
-                            dellimits = (PV_Max - PV_Min) / 5.0;
-                            ytopMin = PV_Min - dellimits;
-                            ytopMax = PV_Max + dellimits;
+                            axisPadding = (PV_Max - PV_Min) / 5.0;
+                            ytopMin = PV_Min - axisPadding;
+                            ytopMax = PV_Max + axisPadding;
                         }
-                        dellimits = (CO_Max - CO_Min) / 5.0;
-                        ybotMin = CO_Min - dellimits;
-                        ybotMax = CO_Max + dellimits;
+                        axisPadding = (CO_Max - CO_Min) / 5.0;
+                        ybotMin = CO_Min - axisPadding;
+                        ybotMax = CO_Max + axisPadding;
 
                         //calculate x limits
                         DateTime ts = Static.PV.TimeStamp[0];
@@ -2813,7 +2813,7 @@ namespace LP_Tuner
 
                         //and go!
                         double xtop = ts.ToOADate(), xbot = ten.ToOADate();
-                        dellimits = (xbot - xtop) / 25;
+                        axisPadding = (xbot - xtop) / 25;
 
                         PopulatePesgo();
                         pesgoSwoop(Static.PV.TimeStamp[0], Static.PV.TimeStamp[Static.PV.TimeStamp.Count-1]);
@@ -2847,7 +2847,7 @@ namespace LP_Tuner
             // choice.
             double oldytopMin = trend1.PeGrid.Configure.ManualMinX;
             double oldytopMax = trend1.PeGrid.Configure.ManualMaxX;
-            double ytopMin, ytopMax, ybotMin, ybotMax, dellimits;
+            double ytopMin, ytopMax, ybotMin, ybotMax, axisPadding;
             if (Config.DisplaySettings.fitDisplaySP)
             {
                 double PV_SP_Max;	
@@ -2859,19 +2859,19 @@ namespace LP_Tuner
                 if (PV_Min < SP_Min) PV_SP_Min = PV_Min;
                 else
                     PV_SP_Min = SP_Min;
-                dellimits = (PV_SP_Max - PV_SP_Min) / 5.0;
-                ytopMin = PV_SP_Min - dellimits;
-                ytopMax = PV_SP_Max + dellimits;
+                axisPadding = (PV_SP_Max - PV_SP_Min) / 5.0;
+                ytopMin = PV_SP_Min - axisPadding;
+                ytopMax = PV_SP_Max + axisPadding;
             }
             else
             {
-                dellimits = (PV_Max - PV_Min) / 5.0;
-                ytopMin = PV_Min - dellimits;
-                ytopMax = PV_Max + dellimits;
+                axisPadding = (PV_Max - PV_Min) / 5.0;
+                ytopMin = PV_Min - axisPadding;
+                ytopMax = PV_Max + axisPadding;
             }
-            dellimits = (CO_Max - CO_Min) / 5.0;
-            ybotMin = CO_Min - dellimits;
-            ybotMax = CO_Max + dellimits;
+            axisPadding = (CO_Max - CO_Min) / 5.0;
+            ybotMin = CO_Min - axisPadding;
+            ybotMax = CO_Max + axisPadding;
             if (Config.DisplaySettings.fitDisplaySP)
             {
                 trend1.YAxes[0].Label = mfg.PVLongName + " / " + mfg.SPLongName;

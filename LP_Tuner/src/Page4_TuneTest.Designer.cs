@@ -2057,7 +2057,7 @@ namespace LP_Tuner
         #region rtxt_Limits_KeyPress
         private void rtxt_Limits_KeyPress(object sender, KeyPressEventArgs e)
         {
-            bool goaway = false;
+            bool minEqualsMax = false;
             if (e.KeyChar == '\r')
             {
                 RibbonEditBox rtxt = (RibbonEditBox)sender;
@@ -2068,28 +2068,28 @@ namespace LP_Tuner
                     if (rtxt == this.rtxt_COMax)
                     {
                         if (tempfloat == Static.myPID.COMin)
-                            goaway = true;
+                            minEqualsMax = true;
                         else
                             Static.myPID.COMax = tempfloat;
                     }
                     else if (rtxt == this.rtxt_COMin)
                     {
                         if (tempfloat == Static.myPID.COMax)
-                            goaway = true;
+                            minEqualsMax = true;
                         else
                             Static.myPID.COMin = tempfloat;
                     }
                     else if (rtxt == this.rtxt_PVMax)
                     {
                         if (tempfloat == Static.myPID.PVMin)
-                            goaway = true;
+                            minEqualsMax = true;
                         else
                             Static.myPID.PVMax = tempfloat;
                     }
                     else if (rtxt == this.rtxt_PVMin)
                     {
                         if (tempfloat == Static.myPID.PVMax)
-                            goaway = true;
+                            minEqualsMax = true;
                         else
                             Static.myPID.PVMin = tempfloat;
                     }
@@ -2100,7 +2100,7 @@ namespace LP_Tuner
                 this.rtxt_PVMax.Text = Static.myPID.PVMax.ToString();
                 this.rtxt_PVMin.Text = Static.myPID.PVMin.ToString();
 
-                if (goaway) MessageBox.Show("Minimum Value Cannot Equal Maximum Value!");
+                if (minEqualsMax) MessageBox.Show("Minimum Value Cannot Equal Maximum Value!");
             }
         }
         private void rtxt_Limits_LostFocus(object sender, EventArgs e)

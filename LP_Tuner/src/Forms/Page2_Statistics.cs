@@ -1080,7 +1080,7 @@ namespace LP_Tuner.Forms
             // The View Statistic drop-down syncs the toggle buttons to the current layout. Each
             // Pressed assignment raises PressedChanged. This flag stops those events from
             // re-running the layout halfway through.
-            if (dropDowninprogress)
+            if (dropDownInProgress)
                 return;
 
             bool _table = this.rbtn_Show_StatsTable.Pressed;
@@ -1293,17 +1293,17 @@ namespace LP_Tuner.Forms
             // Rebuilt on every open so the entries match the current tags and flags. Each button's
             // Tag holds the tag's GUID.
             this.rbtn_StatTable_SelectTags.Items.Clear();
-            if (_coTag!=null) this.rbtn_StatTable_SelectTags.Items.Add(CreateToggleButton(_coTag.tagName, _coTag.UniqueGUID, _coTag.DisplayInStatTable, new System.EventHandler(StatTableVisbleChanged)));
-            if (_pvTag!=null) this.rbtn_StatTable_SelectTags.Items.Add(CreateToggleButton(_pvTag.tagName, _pvTag.UniqueGUID, _pvTag.DisplayInStatTable, new System.EventHandler(StatTableVisbleChanged)));
-            if (_spTag != null) this.rbtn_StatTable_SelectTags.Items.Add(CreateToggleButton(_spTag.tagName, _spTag.UniqueGUID, _spTag.DisplayInStatTable, new System.EventHandler(StatTableVisbleChanged)));
+            if (_coTag!=null) this.rbtn_StatTable_SelectTags.Items.Add(CreateToggleButton(_coTag.tagName, _coTag.UniqueGUID, _coTag.DisplayInStatTable, new System.EventHandler(StatTableVisibleChanged)));
+            if (_pvTag!=null) this.rbtn_StatTable_SelectTags.Items.Add(CreateToggleButton(_pvTag.tagName, _pvTag.UniqueGUID, _pvTag.DisplayInStatTable, new System.EventHandler(StatTableVisibleChanged)));
+            if (_spTag != null) this.rbtn_StatTable_SelectTags.Items.Add(CreateToggleButton(_spTag.tagName, _spTag.UniqueGUID, _spTag.DisplayInStatTable, new System.EventHandler(StatTableVisibleChanged)));
             
             foreach (DataTag A in _otherDataTags)
             {
-                this.rbtn_StatTable_SelectTags.Items.Add(CreateToggleButton(A.tagName, A.UniqueGUID, A.DisplayInStatTable, new System.EventHandler(StatTableVisbleChanged)));
+                this.rbtn_StatTable_SelectTags.Items.Add(CreateToggleButton(A.tagName, A.UniqueGUID, A.DisplayInStatTable, new System.EventHandler(StatTableVisibleChanged)));
             }
             foreach (DataTag A in _otherStatTags)
             {
-                this.rbtn_StatTable_SelectTags.Items.Add(CreateToggleButton(A.tagName, A.UniqueGUID, A.DisplayInStatTable, new System.EventHandler(StatTableVisbleChanged)));
+                this.rbtn_StatTable_SelectTags.Items.Add(CreateToggleButton(A.tagName, A.UniqueGUID, A.DisplayInStatTable, new System.EventHandler(StatTableVisibleChanged)));
             }
         }
 
@@ -1318,7 +1318,7 @@ namespace LP_Tuner.Forms
             return aRibbonToggleButton;
         }
 
-        private void StatTableVisbleChanged(object sender, EventArgs e)
+        private void StatTableVisibleChanged(object sender, EventArgs e)
         {
             C1.Win.C1Ribbon.RibbonToggleButton aRibbonToggleButton = (C1.Win.C1Ribbon.RibbonToggleButton)sender;
 
@@ -1359,21 +1359,21 @@ namespace LP_Tuner.Forms
         private void rbtn_pTrend_SelectTags_DropDown(object sender, EventArgs e)
         {
             this.rbtn_pTrend_SelectTags.Items.Clear();
-            if (_coTag!=null) this.rbtn_pTrend_SelectTags.Items.Add(CreateToggleButton(_coTag.tagName, _coTag.UniqueGUID, _coTag.DisplayInStatTrend, new System.EventHandler(TrendValueVisbleChanged)));
-            if (_pvTag != null) this.rbtn_pTrend_SelectTags.Items.Add(CreateToggleButton(_pvTag.tagName, _pvTag.UniqueGUID, _pvTag.DisplayInStatTrend, new System.EventHandler(TrendValueVisbleChanged)));
-            if (_spTag != null) this.rbtn_pTrend_SelectTags.Items.Add(CreateToggleButton(_spTag.tagName, _spTag.UniqueGUID, _spTag.DisplayInStatTrend, new System.EventHandler(TrendValueVisbleChanged)));
+            if (_coTag!=null) this.rbtn_pTrend_SelectTags.Items.Add(CreateToggleButton(_coTag.tagName, _coTag.UniqueGUID, _coTag.DisplayInStatTrend, new System.EventHandler(TrendValueVisibleChanged)));
+            if (_pvTag != null) this.rbtn_pTrend_SelectTags.Items.Add(CreateToggleButton(_pvTag.tagName, _pvTag.UniqueGUID, _pvTag.DisplayInStatTrend, new System.EventHandler(TrendValueVisibleChanged)));
+            if (_spTag != null) this.rbtn_pTrend_SelectTags.Items.Add(CreateToggleButton(_spTag.tagName, _spTag.UniqueGUID, _spTag.DisplayInStatTrend, new System.EventHandler(TrendValueVisibleChanged)));
             
             foreach (DataTag A in _otherDataTags)
             {
-                this.rbtn_pTrend_SelectTags.Items.Add(CreateToggleButton(A.tagName, A.UniqueGUID, A.DisplayInStatTrend, new System.EventHandler(TrendValueVisbleChanged)));
+                this.rbtn_pTrend_SelectTags.Items.Add(CreateToggleButton(A.tagName, A.UniqueGUID, A.DisplayInStatTrend, new System.EventHandler(TrendValueVisibleChanged)));
             }
             foreach (DataTag A in _otherStatTags)
             {
-                this.rbtn_pTrend_SelectTags.Items.Add(CreateToggleButton(A.tagName, A.UniqueGUID, A.DisplayInStatTrend, new System.EventHandler(TrendValueVisbleChanged)));
+                this.rbtn_pTrend_SelectTags.Items.Add(CreateToggleButton(A.tagName, A.UniqueGUID, A.DisplayInStatTrend, new System.EventHandler(TrendValueVisibleChanged)));
             }
         }
 
-        private void TrendValueVisbleChanged(object sender, EventArgs e)
+        private void TrendValueVisibleChanged(object sender, EventArgs e)
         {
             C1.Win.C1Ribbon.RibbonToggleButton aRibbonToggleButton = (C1.Win.C1Ribbon.RibbonToggleButton)sender;
 
@@ -1415,21 +1415,21 @@ namespace LP_Tuner.Forms
         private void rbtn_SelectHistograms_DropDown(object sender, EventArgs e)
         {
             this.rbtn_SelectHistograms.Items.Clear();
-            if (_coTag!=null) this.rbtn_SelectHistograms.Items.Add(CreateToggleButton(_coTag.tagName, _coTag.UniqueGUID, _coTag.DisplayInStatHistogram, new System.EventHandler(HistValueVisbleChanged)));
-            if (_pvTag != null) this.rbtn_SelectHistograms.Items.Add(CreateToggleButton(_pvTag.tagName, _pvTag.UniqueGUID, _pvTag.DisplayInStatHistogram, new System.EventHandler(HistValueVisbleChanged)));
-            if (_spTag != null) this.rbtn_SelectHistograms.Items.Add(CreateToggleButton(_spTag.tagName, _spTag.UniqueGUID, _spTag.DisplayInStatHistogram, new System.EventHandler(HistValueVisbleChanged)));
+            if (_coTag!=null) this.rbtn_SelectHistograms.Items.Add(CreateToggleButton(_coTag.tagName, _coTag.UniqueGUID, _coTag.DisplayInStatHistogram, new System.EventHandler(HistValueVisibleChanged)));
+            if (_pvTag != null) this.rbtn_SelectHistograms.Items.Add(CreateToggleButton(_pvTag.tagName, _pvTag.UniqueGUID, _pvTag.DisplayInStatHistogram, new System.EventHandler(HistValueVisibleChanged)));
+            if (_spTag != null) this.rbtn_SelectHistograms.Items.Add(CreateToggleButton(_spTag.tagName, _spTag.UniqueGUID, _spTag.DisplayInStatHistogram, new System.EventHandler(HistValueVisibleChanged)));
             
             foreach (DataTag A in _otherDataTags)
             {
-                this.rbtn_SelectHistograms.Items.Add(CreateToggleButton(A.tagName, A.UniqueGUID, A.DisplayInStatHistogram, new System.EventHandler(HistValueVisbleChanged)));
+                this.rbtn_SelectHistograms.Items.Add(CreateToggleButton(A.tagName, A.UniqueGUID, A.DisplayInStatHistogram, new System.EventHandler(HistValueVisibleChanged)));
             }
             foreach (DataTag A in _otherStatTags)
             {
-                this.rbtn_SelectHistograms.Items.Add(CreateToggleButton(A.tagName, A.UniqueGUID, A.DisplayInStatHistogram, new System.EventHandler(HistValueVisbleChanged)));
+                this.rbtn_SelectHistograms.Items.Add(CreateToggleButton(A.tagName, A.UniqueGUID, A.DisplayInStatHistogram, new System.EventHandler(HistValueVisibleChanged)));
             }
         }
 
-        private void HistValueVisbleChanged(object sender, EventArgs e)
+        private void HistValueVisibleChanged(object sender, EventArgs e)
         {
             C1.Win.C1Ribbon.RibbonToggleButton aRibbonToggleButton = (C1.Win.C1Ribbon.RibbonToggleButton)sender;
 
@@ -1744,14 +1744,14 @@ namespace LP_Tuner.Forms
         Dictionary<string, Dictionary<string, SplitContainerConfiguration>> myListOfViews = new Dictionary<string, Dictionary<string, SplitContainerConfiguration>>();
 
 
-        private bool dropDowninprogress = false;
+        private bool dropDownInProgress = false;
         /// <summary>
         /// The button states are read back from the current layout. A restored view can change the
         /// layout without touching the buttons.
         /// </summary>
         private void ribbonSplitButton2_DropDown(object sender, EventArgs e)
         {
-            dropDowninprogress = true;
+            dropDownInProgress = true;
 
             this.rbtn_Show_StatsTable.Pressed = this.rGrp_StatTable.Visible;
             this.rBtn_Show_DataTrend.Pressed = this.rGrp_DataTrend.Visible;
@@ -1767,7 +1767,7 @@ namespace LP_Tuner.Forms
             this.rbtn_Show_PowerSpectrum.Pressed = this.rGrp_pSpec.Visible;
             this.rbtn_Show_Correlation.Pressed = this.rGrp_Correlation.Visible;
 
-            dropDowninprogress = false;
+            dropDownInProgress = false;
         }
 
         private void SaveViewToXML()
