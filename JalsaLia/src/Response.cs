@@ -280,30 +280,30 @@ namespace JalsaLia {
                     for (int i = 0; i < PeData.Subsets; i++) PeLegend.SubsetsToLegend[i] = -1;
 
                     PeData.Points = xDat.Length / (2 * count + 1);
-                    string[] painLabels = new string[] { "P-Only", "PI", "PID", "PID w Filter", "Existing", "IMC" };
-                    float[] realys = new float[ydat.Length];
+                    string[] loopLabels = new string[] { "P-Only", "PI", "PID", "PID w Filter", "Existing", "IMC" };
+                    float[] chartY = new float[ydat.Length];
                     // Reorders blocks from compresstoXY's layout (set point, PVs, outputs) into
                     // the chart's subset order (PVs, set point, outputs). With count 2 and 1000
                     // points, ydat holds SP at 1–1000, PV1 at 1001–2000 and PV2 at 2001–3000;
-                    // realys gets PV1 at 1–1000, PV2 at 1001–2000 and SP at 2001–3000. xDat is not
+                    // chartY gets PV1 at 1–1000, PV2 at 1001–2000 and SP at 2001–3000. xDat is not
                     // reordered because every block carries the same time values.
-                    for (int i = 1; i <= PeData.Points; i++) realys[count * PeData.Points + i] = ydat[i]; // SP's below	
+                    for (int i = 1; i <= PeData.Points; i++) chartY[count * PeData.Points + i] = ydat[i]; // SP's below	
                     for (int i = 0; i < count; i++) {                    // PV's Up High
-                        for (int j = 1; j <= PeData.Points; j++) realys[i * PeData.Points + j] = ydat[(i + 1) * PeData.Points + j];
+                        for (int j = 1; j <= PeData.Points; j++) chartY[i * PeData.Points + j] = ydat[(i + 1) * PeData.Points + j];
                     }
                     // Output blocks sit at the same positions in both layouts, so they are copied
                     // in place.
                     for (int i = count + 1; i < PeData.Subsets; i++) {   // Outputs		
-                        for (int j = 1; j <= PeData.Points; j++) realys[i * PeData.Points + j] = ydat[i * PeData.Points + j];
+                        for (int j = 1; j <= PeData.Points; j++) chartY[i * PeData.Points + j] = ydat[i * PeData.Points + j];
                     }
 
                     // #######################################################################################################################
                     // mutate xdat to xdat for .NET 
 
-                    for (int i = 0; i < realys.GetUpperBound(0); i++) {
+                    for (int i = 0; i < chartY.GetUpperBound(0); i++) {
                         // Both arrays are 1-based up to here; shifting left by one makes them
                         // 0-based for the chart.
-                        realys[i] = realys[i + 1];
+                        chartY[i] = chartY[i + 1];
                         xDat[i] = xDat[i + 1];
                     }
                     // #######################################################################################################################
@@ -318,11 +318,11 @@ namespace JalsaLia {
                             // curve.
                             PeColor.SubsetColors[loop] = colors[whichLoop];
                             PePlot.SubsetLineTypes[loop] = LineType.ExtraThickSolid;
-                            PeString.SubsetLabels[loop] = painLabels[whichLoop] + " - Measured Variable";
+                            PeString.SubsetLabels[loop] = loopLabels[whichLoop] + " - Measured Variable";
 
                             PeColor.SubsetColors[loop + count + 1] = colors[whichLoop];
                             PePlot.SubsetLineTypes[loop + count + 1] = LineType.ExtraThickSolid;
-                            PeString.SubsetLabels[loop + count + 1] = painLabels[whichLoop] + " - Output";
+                            PeString.SubsetLabels[loop + count + 1] = loopLabels[whichLoop] + " - Output";
                             if (loop == 0) {
                                 PeColor.SubsetColors[count] = Color.Yellow;
                                 PePlot.SubsetLineTypes[count] = LineType.ExtraThickSolid;
@@ -379,7 +379,7 @@ namespace JalsaLia {
                     #endregion
 
                     int error = Api.PEvsetW(PeSpecial.HObject, 2135, xDat, PeData.Points * PeData.Subsets);
-                    error = Api.PEvsetW(PeSpecial.HObject, 2140, realys, PeData.Points * PeData.Subsets);
+                    error = Api.PEvsetW(PeSpecial.HObject, 2140, chartY, PeData.Points * PeData.Subsets);
 
                     PeFunction.ReinitializeResetImage();
                     #endregion
@@ -470,7 +470,7 @@ namespace JalsaLia {
         /// integrating variant. It fills myco, mypv and stats under the given slot and replaces the
         /// shared t and sp arrays.
         /// </summary>
-        private void generateCurve(float WindowSize, ControllerSpecification.pid PID, ControllerSpecification.pid.TuningMap RawTunings, float noise, bool calcStats, bool discrete, float[] dCoefs, float UsertSample, int ControlStyle, float NonLinearity, bool distrubance, float cSampleTimeSec) {
+        private void generateCurve(float WindowSize, ControllerSpecification.pid PID, ControllerSpecification.pid.TuningMap RawTunings, float noise, bool calcStats, bool discrete, float[] dCoefs, float UsertSample, int ControlStyle, float NonLinearity, bool disturbance, float cSampleTimeSec) {
             #region DECLARATIONS
             performaceStats X;
             X = new performaceStats();
@@ -705,7 +705,7 @@ namespace JalsaLia {
                     newCO = (1 - Factor) * LastProcessOutput + Factor * ProcessOutput;
                     // A one-percent step is added to the process input from the step sample on, in
                     // the direction of the controller action.
-                    if (i >= disturbanceDelay && distrubance) newCO += 1 * cData.ControlAction;
+                    if (i >= disturbanceDelay && disturbance) newCO += 1 * cData.ControlAction;
                 }
 
                 // Using a user defined Dead Time
@@ -805,7 +805,7 @@ namespace JalsaLia {
                         // band, but the loop runs nPoints steps regardless. Disturbance runs use a
                         // band of 0.5 % of the set point (0.25 at 50), checked only after the
                         // first peak.
-                        if ((!distrubance && absDiff / (oldSP - startingPoint) > 0.05) || (distrubance && calcStatus > 1 && 10 * absDiff / oldSP > .05f)) {
+                        if ((!disturbance && absDiff / (oldSP - startingPoint) > 0.05) || (disturbance && calcStatus > 1 && 10 * absDiff / oldSP > .05f)) {
                             // SettlingTime is the last time PV was outside the band, measured from
                             // time zero.
                             X.SettlingTime = time;
@@ -830,7 +830,7 @@ namespace JalsaLia {
                 lastPV = oldPV;
 
                 // One-percent set-point step, taking effect on the next step.
-                if (i >= disturbanceDelay && !distrubance) oldSP = steadystate + 1f;    // Step change
+                if (i >= disturbanceDelay && !disturbance) oldSP = steadystate + 1f;    // Step change
                 else oldSP = steadystate;
             }
 

@@ -271,13 +271,13 @@ namespace TunerCommBase
                 try
                 {
 
-                    StateType theord = owner.CurrentState.DisplayType;
+                    StateType displayType = owner.CurrentState.DisplayType;
                     // CO can be edited only in MANUAL, and SP only in AUTO. Any other state type
                     // disables both boxes.
-                    txtCurCO.Enabled = theord == StateType.MANUAL;
-                    txtCurSP.Enabled = theord == StateType.AUTO;
+                    txtCurCO.Enabled = displayType == StateType.MANUAL;
+                    txtCurSP.Enabled = displayType == StateType.AUTO;
 
-                    fbSP.Enabled = theord == StateType.AUTO;
+                    fbSP.Enabled = displayType == StateType.AUTO;
 
                     // Only the magnitude is shown, so a change in sign alone does not alter the
                     // text or trigger a flash. The direction is shown by lblCurAction instead.

@@ -423,16 +423,16 @@ namespace JalsaLia.ControllerSpecification
 
         public void LoadQuickList(bool sort, string QuickListName)
         {
-            XmlDocument XQL = new XmlDocument();
+            XmlDocument quickListDoc = new XmlDocument();
             // With no resolver, external resources referenced by the file, such as a DTD, are not
             // fetched.
-            XQL.XmlResolver = null;
+            quickListDoc.XmlResolver = null;
             
             //when provided a string, the string should designate the quicklist xml file 
-            XQL.Load(Application.StartupPath + "\\" + QuickListName);
+            quickListDoc.Load(Application.StartupPath + "\\" + QuickListName);
 
             // Matches Controller elements at any depth, in document order.
-            XmlNodeList XMLControllerList = XQL.GetElementsByTagName("Controller");
+            XmlNodeList XMLControllerList = quickListDoc.GetElementsByTagName("Controller");
             LoadQuickList(sort, XMLControllerList);
         }
 
@@ -564,7 +564,7 @@ namespace JalsaLia.ControllerSpecification
                             case "showPIDInfo":
                                 // Only "1" is true. An entry without this attribute keeps the
                                 // default true, and false routes slider and tauC changes through
-                                // IMCcludge.
+                                // FillImcTuningInfo.
                                 pidArray[i].showPID = (XAttribute.Value == "1");
                                 break;
                             case "AdjustPanel":
@@ -994,7 +994,7 @@ namespace JalsaLia.ControllerSpecification
                 // SliderPosChanged fires only when the fractional position really moved.
                 GetTunings(ref displaytunings, ref dRawtunings);
                 if( !curController.showPID ) {
-                    IMCcludge();
+                    FillImcTuningInfo();
                 }
 
                 if (DisplayTuningsChanged != null) DisplayTuningsChanged(this, null);
@@ -1008,7 +1008,7 @@ namespace JalsaLia.ControllerSpecification
         /// once, so it shares TagValues with the existing one. It is refilled from Params on every
         /// call, and IntegratingProcess is always overwritten from the model type.
         /// </summary>
-        private void IMCcludge()
+        private void FillImcTuningInfo()
         {
             if (curController.ExistingTuningInfo == null)
                 curController.ExistingTuningInfo = new JalsaLia.ControllerSpecification.pid.IMCParams();
@@ -1064,12 +1064,12 @@ namespace JalsaLia.ControllerSpecification
                 if (AggressiveTauC > 0)
                 {
                     double tau_CByAggressive = myTauC / AggressiveTauC;
-                    double consBYaggress = ConservativeTauC / AggressiveTauC;
+                    double conservativeToAggressive = ConservativeTauC / AggressiveTauC;
 
-                    if (tau_CByAggressive > 0 && consBYaggress > 0)
+                    if (tau_CByAggressive > 0 && conservativeToAggressive > 0)
                     {
                         double ln1 = Math.Log(tau_CByAggressive);
-                        double ln2 = Math.Log(consBYaggress);
+                        double ln2 = Math.Log(conservativeToAggressive);
                         if (ln2 == 1.0)
                             pos = 0;
                         else
@@ -1092,7 +1092,7 @@ namespace JalsaLia.ControllerSpecification
                 GetTunings(ref displaytunings, ref dRawtunings);
                 if (!curController.showPID)
                 {
-                    IMCcludge();
+                    FillImcTuningInfo();
                 }
 
                 if (DisplayTuningsChanged != null) DisplayTuningsChanged(this, null);

@@ -103,14 +103,14 @@ namespace TunerCommBase.UIElements
         {
             if (!enabled || ReadOnly) return;
 
-            dlgEnterNumber thingy = new dlgEnterNumber();
-            thingy.Text = header;
+            dlgEnterNumber numberDialog = new dlgEnterNumber();
+            numberDialog.Text = header;
             // ShowDialog blocks until the dialog closes. Only an entry that is not cancelled
             // replaces the text.
-            thingy.ShowDialog();
-            if (!thingy.Cancelled)
+            numberDialog.ShowDialog();
+            if (!numberDialog.Cancelled)
             {
-                label1.Text = thingy.textVal;
+                label1.Text = numberDialog.textVal;
                 // Raises KeyPress with Enter, so listeners handle a dialog entry the same way as
                 // Enter typed in the textbox.
                 this.OnKeyPress(new KeyPressEventArgs((char)Keys.Enter));
