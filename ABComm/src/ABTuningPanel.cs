@@ -236,20 +236,20 @@ namespace ABComm
             Color c1 = Color.White; Color c2 = Color.Silver;
             Color c3 = Color.White; Color c4 = Color.LightBlue;
             Color c5 = Color.White; Color c6 = Color.LightGray;
-            Rectangle r1 = new Rectangle((int)LeftOffset, (int)TopOffset + TopCurveHeight,
-                                         (int)Column1_Width + (IMC ? 5 : 4) * (int)Column2to5Width + (int)column6Width,
-                                         (int)RowHeight);
-            Rectangle r3 = new Rectangle((int)LeftOffset, (int)TopOffset + TopCurveHeight + RowHeight + RowOffset,
-                             (int)Column1_Width + (IMC ? 5 : 4) * (int)Column2to5Width + (int)column6Width,
-                             (int)RowHeight);
+            Rectangle r1 = new Rectangle(LeftOffset, TopOffset + TopCurveHeight,
+                                         Column1_Width + (IMC ? 5 : 4) * Column2to5Width + column6Width,
+                                         RowHeight);
+            Rectangle r3 = new Rectangle(LeftOffset, TopOffset + TopCurveHeight + RowHeight + RowOffset,
+                             Column1_Width + (IMC ? 5 : 4) * Column2to5Width + column6Width,
+                             RowHeight);
             System.Drawing.Drawing2D.LinearGradientBrush b1 = new System.Drawing.Drawing2D.LinearGradientBrush(r1, c3, c4, System.Drawing.Drawing2D.LinearGradientMode.Vertical);
             System.Drawing.Drawing2D.LinearGradientBrush b3 = new System.Drawing.Drawing2D.LinearGradientBrush(r3, c5, c6, System.Drawing.Drawing2D.LinearGradientMode.Vertical);
             g.FillRectangle(b1, r1);
             g.FillRectangle(b3, r3);
-            Rectangle r0 = new Rectangle((int)LeftOffset, (int)TopOffset + TopCurveHeight,
-                                         (int)Column1_Width, (int)RowHeight);
-            Rectangle r2 = new Rectangle((int)LeftOffset, (int)TopOffset + RowHeight + TopCurveHeight + (int)RowOffset,
-                                         (int)Column1_Width, (int)RowHeight);
+            Rectangle r0 = new Rectangle(LeftOffset, TopOffset + TopCurveHeight,
+                                         Column1_Width, RowHeight);
+            Rectangle r2 = new Rectangle(LeftOffset, TopOffset + RowHeight + TopCurveHeight + RowOffset,
+                                         Column1_Width, RowHeight);
             g.DrawRectangle(p, r0);
             g.DrawRectangle(p, r2);
             // The text starts past the send button's width so the button does not cover it.
@@ -259,17 +259,17 @@ namespace ABComm
             // TopCurveShift is 0, so the shape is a rectangle.
             for (int i = 0; i < (IMC ? 5 : 4); i++)
             {
-                g.DrawRectangle(p, (int)LeftOffset + (int)Column1_Width + i * (int)Column2to5Width,
-                                (int)TopOffset + TopCurveHeight,
-                                 (int)Column2to5Width, (int)RowHeight);
-                g.DrawRectangle(p, (int)LeftOffset + (int)Column1_Width + i * (int)Column2to5Width, (int)TopOffset + (int)RowOffset + RowHeight + TopCurveHeight,
-                                 (int)Column2to5Width, (int)RowHeight);
-                Point pt1 = new Point((int)LeftOffset + (int)Column1_Width + (int)TopCurveShift + i * (int)Column2to5Width, (int)TopOffset);
-                Point pt2 = new Point((int)pt1.X + (int)Column2to5Width, (int)pt1.Y);
-                Point pt3 = new Point((int)LeftOffset + (int)Column1_Width + i * (int)Column2to5Width, (int)TopOffset + TopCurveHeight);
-                Point pt4 = new Point((int)pt3.X + (int)Column2to5Width, (int)pt3.Y);
+                g.DrawRectangle(p, LeftOffset + Column1_Width + i * Column2to5Width,
+                                TopOffset + TopCurveHeight,
+                                 Column2to5Width, RowHeight);
+                g.DrawRectangle(p, LeftOffset + Column1_Width + i * Column2to5Width, TopOffset + RowOffset + RowHeight + TopCurveHeight,
+                                 Column2to5Width, RowHeight);
+                Point pt1 = new Point(LeftOffset + Column1_Width + TopCurveShift + i * Column2to5Width, TopOffset);
+                Point pt2 = new Point(pt1.X + Column2to5Width, pt1.Y);
+                Point pt3 = new Point(LeftOffset + Column1_Width + i * Column2to5Width, TopOffset + TopCurveHeight);
+                Point pt4 = new Point(pt3.X + Column2to5Width, pt3.Y);
                 Point[] points = { pt1, pt2, pt4, pt3 };
-                Rectangle r = new Rectangle(new Point((int)LeftOffset + (int)Column1_Width + i * (int)Column2to5Width, (int)TopOffset), new Size((int)Column2to5Width + (int)TopCurveShift, (int)TopCurveHeight));
+                Rectangle r = new Rectangle(new Point(LeftOffset + Column1_Width + i * Column2to5Width, TopOffset), new Size(Column2to5Width + TopCurveShift, TopCurveHeight));
                 System.Drawing.Drawing2D.LinearGradientBrush lBrush = new System.Drawing.Drawing2D.LinearGradientBrush(r, c1, c2, System.Drawing.Drawing2D.LinearGradientMode.Vertical);
                 g.FillPolygon(lBrush, points);
                 g.DrawPolygon(p, points);
@@ -278,10 +278,10 @@ namespace ABComm
             // A column header starts at Column1_Width + (k + 0.5 - ShiftOffset) * Column2to5Width.
             // With ShiftOffset 0.5 the Kc image sits at 5 + 235 + 80 = 320. With 0.6 it sits at
             // 185 + 0.9*75 = 252.5, and Convert.ToInt16 rounds the midpoint to even, giving 252.
-            g.DrawString("Action", new Font("MS Sans Serif", 10), Pens.Black.Brush, Convert.ToInt16(LeftOffset + (int)Column1_Width + (0.5 - ShiftOffset) * (int)Column2to5Width) + 15, (int)TopOffset + myPenWidthShift + 2);
-            g.DrawImage(ReturnTransparent(Static.myPID.CurrentController.KcPic), Convert.ToInt16(LeftOffset + (int)Column1_Width + (1.5 - ShiftOffset) * (int)Column2to5Width), (int)TopOffset + myPenWidthShift + 2);
-            g.DrawImage(ReturnTransparent(Static.myPID.CurrentController.TauIPic), Convert.ToInt16(LeftOffset + (int)Column1_Width + (2.5 - ShiftOffset) * (int)Column2to5Width), (int)TopOffset + myPenWidthShift + 2);
-            g.DrawImage(ReturnTransparent(Static.myPID.CurrentController.TauDPic), Convert.ToInt16(LeftOffset + (int)Column1_Width + (3.5 - ShiftOffset) * (int)Column2to5Width), (int)TopOffset + myPenWidthShift + 2);
+            g.DrawString("Action", new Font("MS Sans Serif", 10), Pens.Black.Brush, Convert.ToInt16(LeftOffset + Column1_Width + (0.5 - ShiftOffset) * Column2to5Width) + 15, TopOffset + myPenWidthShift + 2);
+            g.DrawImage(ReturnTransparent(Static.myPID.CurrentController.KcPic), Convert.ToInt16(LeftOffset + Column1_Width + (1.5 - ShiftOffset) * Column2to5Width), TopOffset + myPenWidthShift + 2);
+            g.DrawImage(ReturnTransparent(Static.myPID.CurrentController.TauIPic), Convert.ToInt16(LeftOffset + Column1_Width + (2.5 - ShiftOffset) * Column2to5Width), TopOffset + myPenWidthShift + 2);
+            g.DrawImage(ReturnTransparent(Static.myPID.CurrentController.TauDPic), Convert.ToInt16(LeftOffset + Column1_Width + (3.5 - ShiftOffset) * Column2to5Width), TopOffset + myPenWidthShift + 2);
         }
 
         /// <summary>

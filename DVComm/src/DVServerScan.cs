@@ -131,8 +131,8 @@ namespace DVComm
                     }
                     if (failed) throw new Exception("Could not reconnect on browse error");
                     OPCDA.SERVERSTATUS status = default(OPCDA.SERVERSTATUS);
-                    var tmp1 = oSrv.GetStatus(ref status);
-                    int rslt = oSrv.ChangeBrowsePosition(OPCDA.OPCBROWSEDIRECTION.OPC_BROWSE_TO, @"");
+                    oSrv.GetStatus(ref status);
+                    oSrv.ChangeBrowsePosition(OPCDA.OPCBROWSEDIRECTION.OPC_BROWSE_TO, @"");
                     attempts++;
                     if (attempts < 3)
                     {

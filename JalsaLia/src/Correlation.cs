@@ -99,11 +99,10 @@ namespace JalsaLia
                     Subsets[jx].Calculate(strTimeUnits);
                     if (Subsets[jx].data.GetLength(0) > maxNpoints) maxNpoints = Subsets[jx].data.GetLength(0);
                 }
-                catch (Exception aaa)
+                catch (Exception)
                 {
                     // A pair whose calculation throws is skipped. It keeps whatever data it held
                     // before, and null data counts as zero points below.
-                    string sss = aaa.Message;
                 }
             }
             // Each subset takes one row of maxNpoints values, at index px + jx * maxNpoints, in
@@ -371,9 +370,7 @@ namespace JalsaLia
                 // has no '|', so callers that split on '|' and require two parts ignore it.
                 if (kx == 0)
                 {
-                    string[] yuu = new string[1];
-                    yuu[0] = "-1";
-                    return yuu;
+                    return new string[] { "-1" };
                 }
                 else
                 {

@@ -509,31 +509,31 @@ namespace JalsaLia {
             #endregion
 
             switch (ControlStyle) {
-                case 0:
+                case CTRLS_PONLY:
                     Kc = (float)RawTunings.pOnlyKc;
                     break;
-                case 1:
+                case CTRLS_PI:
                     Kc = (float)RawTunings.PIKc;
                     TauI = (float)RawTunings.PITauI; ;
                     break;
-                case 2:
+                case CTRLS_PID:
                     Kc = (float)RawTunings.PIDKc;
                     TauI = (float)RawTunings.PIDTauI;
                     TauD = (float)RawTunings.PIDTauD;
                     break;
-                case 3:
+                case CTRLS_PIDF:
                     Kc = (float)RawTunings.PIDfKc;
                     TauI = (float)RawTunings.PIDfTauI;
                     TauD = (float)RawTunings.PIDfTauD;
                     Alpha = (float)RawTunings.PIDfAlpha;
                     break;
-                case 4:
+                case CTRLS_USER:
                     Kc = (float)RawTunings.UserKc;
                     TauI = (float)RawTunings.UserTauI;
                     TauD = (float)RawTunings.UserTauD;
                     Alpha = (float)RawTunings.UserAlpha;
                     break;
-                case 5:
+                case CTRLS_IMC:
                     Kc = (float)RawTunings.PIDfKc;
                     TauI = (float)RawTunings.PIDfTauI;
                     TauD = (float)RawTunings.PIDfTauD;
@@ -575,15 +575,15 @@ namespace JalsaLia {
             // A user tuning is simulated with the richest form its parameters allow: a finite
             // non-zero Alpha and TauD give the filtered PID, and so on down to P-only. tempStat
             // keeps slot 4 for storing the results.
-            if (ControlStyle == 4) {
+            if (ControlStyle == CTRLS_USER) {
                 if (Alpha != 0f && !float.IsInfinity(Alpha) && TauD != 0f && !float.IsInfinity(TauD))
-                    ControlStyle = 3;    // PID with filter
+                    ControlStyle = CTRLS_PIDF;    // PID with filter
                 else if (TauD != 0f && !float.IsInfinity(TauD))
-                    ControlStyle = 2;    // PID
+                    ControlStyle = CTRLS_PID;    // PID
                 else if (TauI != 0f && !float.IsInfinity(TauI))
-                    ControlStyle = 1;    // PI
+                    ControlStyle = CTRLS_PI;    // PI
                 else
-                    ControlStyle = 0;    // P-Only
+                    ControlStyle = CTRLS_PONLY;    // P-Only
             }
 
             ControllerFunc controllerFunc;
@@ -591,14 +591,14 @@ namespace JalsaLia {
             Enums.PIDSpec.SpecialCase specialCase = PID.CurrentController.Special;
             Enums.PIDSpec.FilterForms filterForm = PID.CurrentController.FilterForm;
             if (discrete) controllerFunc = new ControllerFunc(this.cf_Discrete);
-            else if (ControlStyle == 0) controllerFunc = new ControllerFunc(this.cf_POnly);
-            else if (ControlStyle == 2) {  //if PID General
+            else if (ControlStyle == CTRLS_PONLY) controllerFunc = new ControllerFunc(this.cf_POnly);
+            else if (ControlStyle == CTRLS_PID) {  //if PID General
                 if (pidForm == Enums.PIDSpec.PidForms.INDEPENDENT)
                     controllerFunc = new ControllerFunc(this.cf_PIDIndependent);
                 else if (pidForm == Enums.PIDSpec.PidForms.INTERACTING || specialCase == Enums.PIDSpec.SpecialCase.Quavito)
                     controllerFunc = new ControllerFunc(this.cf_PIDInteracting);
                 else controllerFunc = new ControllerFunc(this.cf_PIDIdeal);
-            } else if (ControlStyle == 3) {    // if PIDf General
+            } else if (ControlStyle == CTRLS_PIDF) {    // if PIDf General
                 if (pidForm == Enums.PIDSpec.PidForms.INDEPENDENT)
                     controllerFunc = new ControllerFunc(this.cf_PIDfIndependent);
                 else if (pidForm == Enums.PIDSpec.PidForms.INTERACTING) {
@@ -691,7 +691,7 @@ namespace JalsaLia {
             // up to 50·nPoints until settled, except for P-only on a self-regulating model, whose
             // settling counter is never advanced.
             for (i = 1; (i < 50 * nPoints && settlingTime < settleSamples && calcStats
-                    && !(ControlStyle == 0 && PID.ModelOrder != Enums.Modeling.ModelTypes.FOPDTint && PID.ModelOrder != Enums.Modeling.ModelTypes.FOPDTintCO))
+                    && !(ControlStyle == CTRLS_PONLY && PID.ModelOrder != Enums.Modeling.ModelTypes.FOPDTint && PID.ModelOrder != Enums.Modeling.ModelTypes.FOPDTintCO))
                     || i < nPoints; i++) {
                 time = (float)(Ts * i);
 
@@ -798,7 +798,7 @@ namespace JalsaLia {
                     }
                     #region Settling Time (Sample Based)
                     absDiff = Math.Abs(oldPV - oldSP);
-                    if (ControlStyle != 0 || PID.ModelOrder == Enums.Modeling.ModelTypes.FOPDTint || PID.ModelOrder == Enums.Modeling.ModelTypes.FOPDTintCO) {
+                    if (ControlStyle != CTRLS_PONLY || PID.ModelOrder == Enums.Modeling.ModelTypes.FOPDTint || PID.ModelOrder == Enums.Modeling.ModelTypes.FOPDTintCO) {
                         // Set-point runs count as out of band when off by more than 5 % of the
                         // step, which is 0.05 for the 1-unit step. Before the step the ratio is
                         // 0/0, which is NaN; NaN compares false, so those samples count as in
@@ -1101,7 +1101,7 @@ namespace JalsaLia {
             public void ComputeModel(double CO, ref double PV) {
                 CODead.Enqueue(lastCO * (1 - fracback) + CO * fracback);
                 // Until the queue holds stepsback entries, the undelayed CO is used.
-                double unCO = CODead.Count >= stepsback ? (double)CODead.Dequeue() : CO;
+                double unCO = CODead.Count >= stepsback ? CODead.Dequeue() : CO;
                 // The first-order case is an Euler step PV + (kp·u − PV)/taup; with taup 50, PV
                 // moves 1/50 of the gap per sample.
                 if (integrating) {
@@ -1183,7 +1183,7 @@ namespace JalsaLia {
                     // The prediction uses the limited CO, so it follows what was actually applied.
                     CODead.Enqueue(lastCO * (1 - fracback) + CO * fracback);
                     lastCO = CO;
-                    double unCO = CODead.Count <= stepsback ? (double)lastCO : (double)CODead.Dequeue();
+                    double unCO = CODead.Count <= stepsback ? lastCO : CODead.Dequeue();
 
                     if (integrating) {
                         PVpredict = (kp * factor * unCO + detuningParameterSeconds * (2 * lastPVpredict - lastlastPVpredict) + tempvar * lastPVpredict) / (detuningParameterSeconds + tempvar + 1);    // z-form

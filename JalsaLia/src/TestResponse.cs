@@ -821,10 +821,9 @@ namespace JalsaLia
 
 				if( num < steps )
 				{
-					DateTime dummy2 = x;
-					outputTag.AddPoint( cData.thisCO * cGain + cOffs, dummy2 );
-					measuredTag.AddPoint( noised * pGain + pOffs, dummy2 );
-					setPointTag.AddPoint( setPoint * pGain + pOffs, dummy2 );
+					outputTag.AddPoint( cData.thisCO * cGain + cOffs, x );
+					measuredTag.AddPoint( noised * pGain + pOffs, x );
+					setPointTag.AddPoint( setPoint * pGain + pOffs, x );
 				}
 				
 				lastPV = currentThisPV;

@@ -2240,12 +2240,10 @@ namespace LP_Tuner
             // over the same sample therefore cost nothing.
             if (StartIndex != L || EndIndex != R || Force)
             {
-                DateTime tmp1 = Static.PV.TimeStamp[L];
-                DateTime tmp2 = Static.PV.TimeStamp[R];
-                trend1.PeAnnotation.Line.XAxis[0] = tmp1.ToOADate();
+                trend1.PeAnnotation.Line.XAxis[0] = Static.PV.TimeStamp[L].ToOADate();
                 trend1.PeAnnotation.Line.XAxisType[0] = LineAnnotationType.MediumSolid;
                 trend1.PeAnnotation.Line.XAxisColor[0] = Config.DisplaySettings.fitBarColor;
-                trend1.PeAnnotation.Line.XAxis[1] = tmp2.ToOADate();
+                trend1.PeAnnotation.Line.XAxis[1] = Static.PV.TimeStamp[R].ToOADate();
                 trend1.PeAnnotation.Line.XAxisType[1] = LineAnnotationType.MediumSolid;
                 trend1.PeAnnotation.Line.XAxisColor[1] = Config.DisplaySettings.fitBarColor;
                 if (refresh) trend1.Refresh();
@@ -2254,8 +2252,8 @@ namespace LP_Tuner
 
                 if (fits != null)
                 {
-                    y.StartIndex = (int)L;
-                    y.EndIndex = (int)R;
+                    y.StartIndex = L;
+                    y.EndIndex = R;
                 }
             }
         }

@@ -2177,7 +2177,7 @@ namespace LP_Tuner
             try
             {
                 ToolStripMenuItem tm = (ToolStripMenuItem)sender;
-                switch ((string)tm.Text)
+                switch (tm.Text)
                 {
                     case "Short":
                         cMnu_ShortWindow.Checked = true;

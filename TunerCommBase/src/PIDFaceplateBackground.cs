@@ -119,7 +119,7 @@ namespace TunerCommBase
             int outerHeightNormal = 300;
             int outerWidth = 260;
             int bracketWidth = 18;
-            int bracketBaseHeight = (int)(50);
+            int bracketBaseHeight = 50;
             int valuesWidth = 110;
             int valuesWidthCut = (int)(.8 * valuesWidth);
 
@@ -282,7 +282,7 @@ namespace TunerCommBase
             int outerHeightNormal = 300;
             int outerWidth = 260;
             int bracketWidth = 18;
-            int bracketBaseHeight = (int)(50);
+            int bracketBaseHeight = 50;
             int valuesWidth = 110;
             int valuesWidthCut = (int)(.8 * bracketWidth);
 

@@ -216,7 +216,7 @@ namespace AdminToolBase.TabPanels
 		}
 		private XmlNode[] ConstructQuickList()
 		{
-			Dictionary<string, double> unitconvert = new Dictionary<string, double>{ { "TUNITS_MILLISECS", 1.0 / 1000 }, { "TUNITS_SECONDS", 1.0 }, { "TUNITS_MINUTES", (double)60 }, { "TUNITS_HOURS", 60 * (double)60 } };
+			Dictionary<string, double> unitconvert = new Dictionary<string, double>{ { "TUNITS_MILLISECS", 1.0 / 1000 }, { "TUNITS_SECONDS", 1.0 }, { "TUNITS_MINUTES", 60 }, { "TUNITS_HOURS", 60 * 60 } };
             List<XmlNode> CheckedItems = new List<XmlNode>();
             findChecked(PIDTree.Nodes, CheckedItems);
 

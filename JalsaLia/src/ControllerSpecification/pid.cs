@@ -1610,7 +1610,7 @@ namespace JalsaLia.ControllerSpecification
 
 
             output = new double[8];
-            for (int j = 0; j < 8; j++) output[j] = (int)0;
+            for (int j = 0; j < 8; j++) output[j] = 0;
 
             TuningMap ui = new TuningMap();
             TuningMap newTunings = new TuningMap();
