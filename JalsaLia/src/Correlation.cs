@@ -144,8 +144,8 @@ namespace JalsaLia
                 for (jx = 0; jx < n; jx++) PeLegend.SubsetsToLegend[jx] = jx;
                 // The whole flattened array, n * maxNpoints long, is handed over in one call.
                 // Points and Subsets must already be set to match.
-                Api.PEvsetW(PeSpecial.HObject, 2140, data, n * maxNpoints);
-                Api.PEvsetW(PeSpecial.HObject, 2135, xdata, n * maxNpoints);
+                Api.PEvsetW(PeSpecial.HObject, PEP.faArrayYData, data, n * maxNpoints);
+                Api.PEvsetW(PeSpecial.HObject, PEP.faArrayXData, xdata, n * maxNpoints);
                 this.PeFunction.ReinitializeResetImage();
             }
         }

@@ -324,7 +324,7 @@ namespace JalsaLia
 				PeLegend.SubsetsToLegend[i] = -1;
 
 			// initialize object
-			Api.PEvsetW(PeSpecial.HObject, 2140, histosub,_nBins * PeData.Subsets);
+			Api.PEvsetW(PeSpecial.HObject, PEP.faArrayYData, histosub,_nBins * PeData.Subsets);
 			// re-initializing reset image
 			PeFunction.ReinitializeResetImage();
 

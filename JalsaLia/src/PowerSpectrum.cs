@@ -321,8 +321,8 @@ namespace JalsaLia
                 else
                     PeString.XAxisLabel = "Frequency";
 
-                Gigasoft.ProEssentials.Api.PEvsetW(PeSpecial.HObject, 2140, y, nSubsets*nMost); //Y
-                Gigasoft.ProEssentials.Api.PEvsetW(PeSpecial.HObject, 2135, x, nSubsets*nMost); //X 
+                Gigasoft.ProEssentials.Api.PEvsetW(PeSpecial.HObject, Gigasoft.ProEssentials.PEP.faArrayYData, y, nSubsets*nMost); //Y
+                Gigasoft.ProEssentials.Api.PEvsetW(PeSpecial.HObject, Gigasoft.ProEssentials.PEP.faArrayXData, x, nSubsets*nMost); //X 
                 PeFunction.ReinitializeResetImage();
             }
         }

@@ -378,8 +378,8 @@ namespace JalsaLia {
                     PePlot.DataShadows = DataShadows.None;
                     #endregion
 
-                    int error = Api.PEvsetW(PeSpecial.HObject, 2135, xDat, PeData.Points * PeData.Subsets);
-                    error = Api.PEvsetW(PeSpecial.HObject, 2140, chartY, PeData.Points * PeData.Subsets);
+                    int error = Api.PEvsetW(PeSpecial.HObject, PEP.faArrayXData, xDat, PeData.Points * PeData.Subsets);
+                    error = Api.PEvsetW(PeSpecial.HObject, PEP.faArrayYData, chartY, PeData.Points * PeData.Subsets);
 
                     PeFunction.ReinitializeResetImage();
                     #endregion

@@ -1400,8 +1400,8 @@ namespace JalsaLia
             }
             // Both arrays hold Points × Subsets values, subset-major, which equals their allocated
             // length.
-            int var = Gigasoft.ProEssentials.Api.PEvsetW(plot.PeSpecial.HObject, 2135, op1, plot.PeData.Points * plot.PeData.Subsets); //fill the graph with the x's
-            var = Gigasoft.ProEssentials.Api.PEvsetW(plot.PeSpecial.HObject, 2140, op2, plot.PeData.Points * plot.PeData.Subsets); //and the y's
+            int var = Gigasoft.ProEssentials.Api.PEvsetW(plot.PeSpecial.HObject, Gigasoft.ProEssentials.PEP.faArrayXData, op1, plot.PeData.Points * plot.PeData.Subsets); //fill the graph with the x's
+            var = Gigasoft.ProEssentials.Api.PEvsetW(plot.PeSpecial.HObject, Gigasoft.ProEssentials.PEP.faArrayYData, op2, plot.PeData.Points * plot.PeData.Subsets); //and the y's
             plot.PeFunction.ReinitializeResetImage(); //used to reinitialize and reask for the scales
             // Hands over the array itself, indexed by style, including hidden styles.
             StabilityNumbers = curdist;

@@ -433,8 +433,8 @@ namespace JalsaLia
                 PePlot.SubsetLineTypes[i] = Subsets[i].LineType;
             }
             PeString.XAxisLabel = "Time (" + _timeString + ")";
-            Gigasoft.ProEssentials.Api.PEvsetW(PeSpecial.HObject, 2140, y, NSubsets * CurLength);
-            Gigasoft.ProEssentials.Api.PEvsetW(PeSpecial.HObject, 3013, x, NSubsets * CurLength);
+            Gigasoft.ProEssentials.Api.PEvsetW(PeSpecial.HObject, PEP.faArrayYData, y, NSubsets * CurLength);
+            Gigasoft.ProEssentials.Api.PEvsetW(PeSpecial.HObject, PEP.faArrayXDataII, x, NSubsets * CurLength);
 
             PeFunction.ReinitializeResetImage();
         }
