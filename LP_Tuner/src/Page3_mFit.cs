@@ -1166,19 +1166,19 @@ namespace LP_Tuner
                 switch (Fit.myStatus)
                 {
                     case mFitDataTag.FitStatus.Complete:
-                        sht1.Cells[tag, 0].CellType = CellTypeFitComplete;
+                        sht1.Cells[tag, fitCol].CellType = CellTypeFitComplete;
                         break;
                     case mFitDataTag.FitStatus.Ready:
                     case mFitDataTag.FitStatus.UserPlot:
-                        sht1.Cells[tag, 0].CellType = CellTypeReadyToFit;
+                        sht1.Cells[tag, fitCol].CellType = CellTypeReadyToFit;
                         break;
                     case mFitDataTag.FitStatus.Error:
-                        sht1.Cells[tag, 0].CellType = CellTypeError;
+                        sht1.Cells[tag, fitCol].CellType = CellTypeError;
                         sht1.Cells[tag, baseCol + 3].Text = Fit.lastException.Message;
                         if (Fit.lastException != null) errorLog.LogException(Fit.lastException);
                         break;
                     default:
-                        sht1.Cells[tag, 0].CellType = CellTypeFitting;
+                        sht1.Cells[tag, fitCol].CellType = CellTypeFitting;
                         break;
                 }
                 if (tag == SelectedRow)
@@ -1216,9 +1216,9 @@ namespace LP_Tuner
                     // A ReadyToFit row keeps its fit button usable for a re-fit. A completed fit
                     // locks it, and any other state leaves it unlocked.
                     if (Fit.myStatus == mFitDataTag.FitStatus.UserPlot)
-                        sht1.Cells[tag, 0].Locked = false;
+                        sht1.Cells[tag, fitCol].Locked = false;
                     else
-                        sht1.Cells[tag, 0].Locked = true;
+                        sht1.Cells[tag, fitCol].Locked = true;
                 }
                 else
                 {
@@ -1228,7 +1228,7 @@ namespace LP_Tuner
                     sht1.Cells[tag, baseCol + 5].Text = "";
                     sht1.Cells[tag, baseCol + 6].Text = "";
                     sht1.Cells[tag, baseCol + 7].Text = "";
-                    sht1.Cells[tag, 0].Locked = false;
+                    sht1.Cells[tag, fitCol].Locked = false;
                 }
                 doSpinButtons(tag);
                 update_aggregate();
@@ -1442,7 +1442,7 @@ namespace LP_Tuner
                 mFitDataTag fit = fits[SelectedRow];
                 sht1.Cells[SelectedRow, nColumns - 3].Text = fit.RSquared.ToString("G4");
                 sht1.Cells[SelectedRow, baseCol + 3].Text = fit.myStatus.ToString();
-                sht1.Cells[SelectedRow, 0].CellType = CellTypeReadyToFit;
+                sht1.Cells[SelectedRow, fitCol].CellType = CellTypeReadyToFit;
                 update_aggregate();
                 updateFitButton();
                 SpinTypeFlag = false;
@@ -1547,9 +1547,9 @@ namespace LP_Tuner
 
             try
             {
-                sht1.Cells[currow, 0].CellType = CellTypeReadyToFit;
-                sht1.Cells[currow, 1].CellType = CellTypeZoom;
-                sht1.Cells[currow, 1].Value = false;
+                sht1.Cells[currow, fitCol].CellType = CellTypeReadyToFit;
+                sht1.Cells[currow, zoomCol].CellType = CellTypeZoom;
+                sht1.Cells[currow, zoomCol].Value = false;
                 sht1.Cells[currow, 2].CellType = CellTypeSelect;
                 sht1.Cells[currow, 2].Value = true;
             }
