@@ -696,7 +696,7 @@ namespace JalsaLia
         private double _sTime;
         private string _sName = "";
         private LineType _linetype = LineType.ThinSolid;
-        private double _pOcill = 0;
+        private double _primaryOscillationPeriod = 0;
         private int _resolution = 2;
         private int _psPoints = 512;
 
@@ -730,7 +730,7 @@ namespace JalsaLia
 
         public double PrimaryOcillationPeriod
         {
-            get { return _pOcill; }
+            get { return _primaryOscillationPeriod; }
         }
 
         public int Resolution
@@ -779,11 +779,11 @@ namespace JalsaLia
             // neighbours, pPowerHz stays NaN and so does the period.
             for (int i = data.GetUpperBound(0) - 1; i > 2; i--)
             {
-                double hzt = ((double) (i - 1))/((double) (2*data.GetUpperBound(0))); //calculate temp hz now        
+                double binHz = ((double) (i - 1))/((double) (2*data.GetUpperBound(0))); //calculate temp hz now        
                 if (data[i - 1] > pPower && data[i - 1] > data[i] && data[i - 1] > data[i - 2])
                 {
                     pPower = data[i - 1];
-                    pPowerHz = hzt;
+                    pPowerHz = binHz;
                 }
             }
 
@@ -797,7 +797,7 @@ namespace JalsaLia
             // Period is sample time divided by frequency in cycles per sample, scaled to TimeUnit.
             // Example: a peak at bin 8 of 512 is 8/1024 cycles per sample, so a sample time of 1
             // gives 128.
-            _pOcill = (timeMod*SampleTime)/pPowerHz;
+            _primaryOscillationPeriod = (timeMod*SampleTime)/pPowerHz;
         }
 
         public double SampleTime

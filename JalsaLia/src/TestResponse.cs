@@ -428,7 +428,7 @@ namespace JalsaLia
 			float prevTauD = 0f;
 			float prevAlpha = 0f;
 
-			DateTime dummy;
+			DateTime stepStart;
 
 			FloatFunc seconds = null;
 			TimeFunc makeTime = null;
@@ -685,7 +685,7 @@ namespace JalsaLia
 				logUpper = 1000;
 			else
 				logUpper = 50;
-			dummy = x;
+			stepStart = x;
 			DateTime lastCalcTime = x;
 			
 			//	Begin loop to generate simulated response
@@ -694,7 +694,7 @@ namespace JalsaLia
 				x += timePerStep;
 				// Until the dead time has elapsed, the process sees only the initial output, and
 				// the queue is left to fill.
-				if( logDeadTime > ( x - dummy ) )
+				if( logDeadTime > ( x - stepStart ) )
 					temp2 = thisCO;
 				else
 				{
@@ -809,14 +809,14 @@ namespace JalsaLia
 					if( myStyle != ControlStyle.CTRLS_PONLY || myPID.ModelOrder == ModelTypes.FOPDTint || myPID.ModelOrder == ModelTypes.FOPDTintCO )
 					if( diff / ( setPoint - thisPV ) > 0.05 )
 					{
-						theseStats.SettlingTime = x - dummy;
+						theseStats.SettlingTime = x - stepStart;
 						logCount2 = 0;
 					}
 					else
 						logCount2++;
 
 					theseStats.IAE = theseStats.IAE + (float)( Math.Abs( setPoint - currentThisPV ) * seconds( timePerStep ) );
-					theseStats.ITAE = theseStats.ITAE + (float)( Math.Abs( setPoint - currentThisPV ) * seconds( timePerStep ) * seconds( x - dummy ) );
+					theseStats.ITAE = theseStats.ITAE + (float)( Math.Abs( setPoint - currentThisPV ) * seconds( timePerStep ) * seconds( x - stepStart ) );
 				}
 
 				if( num < steps )
@@ -859,7 +859,7 @@ namespace JalsaLia
 				
 				theseStats.TMax = makeTime( seconds( timePerStep ) * (float)( 50 * steps - 1 ) );
 
-				theseStats.ValveTravel = (float)( valveTravel / seconds( x - dummy ) );
+				theseStats.ValveTravel = (float)( valveTravel / seconds( x - stepStart ) );
 				if( myPID.DataTimeUnits == Enums.Modeling.TimeUnits.mSec )
 					theseStats.ValveTravel *= 3600000f;
 				else if ( myPID.DataTimeUnits == Enums.Modeling.TimeUnits.Sec )

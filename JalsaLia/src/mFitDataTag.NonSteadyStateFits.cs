@@ -1164,7 +1164,7 @@ namespace JalsaLia
             if (maxk < 0)
                 maxk = co.Length - 1;
 
-            double[] ootv = new double[2 * maxk + 1];
+            double[] crossCorr = new double[2 * maxk + 1];
             double mco = 0;
             int i, k;
             // pv must have at least co.Length entries.
@@ -1198,7 +1198,7 @@ namespace JalsaLia
                 sum = 0;
                 for (i = 0; i < W - k; i++)
                     sum += (co[i] - mco) * (pv[i + k] - mpv);
-                ootv[k + maxk] = sum / ((W - k) * scoxspv);
+                crossCorr[k + maxk] = sum / ((W - k) * scoxspv);
             }
             for (k = 0; k <= maxk; k++)
             {
@@ -1207,9 +1207,9 @@ namespace JalsaLia
                 sum = 0;
                 for (i = 0; i < W - k; i++)
                     sum += (co[i + k] - mco) * (pv[i] - mpv);
-                ootv[maxk - k] = sum / ((W - k) * scoxspv);
+                crossCorr[maxk - k] = sum / ((W - k) * scoxspv);
             }
-            return ootv;
+            return crossCorr;
         }
 
         #endregion

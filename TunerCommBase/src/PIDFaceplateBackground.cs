@@ -182,79 +182,79 @@ namespace TunerCommBase
             pth.Reset();
 
 
-            SizeF croll = g.MeasureString("Process Values", ft);
-            int cradius = (int)(.75 * croll.Height);
+            SizeF labelSize = g.MeasureString("Process Values", ft);
+            int arcSize = (int)(.75 * labelSize.Height);
             int centerXpos = (outerLeft + (int)(.5 * (outerWidth - commandWidth)));
             pth.StartFigure();
-            pth.AddArc((int)(centerXpos + (croll.Width * .5)), outerTop - (int)(croll.Height * .5), cradius, cradius, 270, 90);
-            pth.AddArc((int)(centerXpos + (croll.Width * .5)), outerTop, cradius, cradius, 0, 90);
-            pth.AddArc((int)(centerXpos - (croll.Width * .5)), outerTop, cradius, cradius, 90, 90);
-            pth.AddArc((int)(centerXpos - (croll.Width * .5)), outerTop - (int)(croll.Height * .5), cradius, cradius, 180, 90);
+            pth.AddArc((int)(centerXpos + (labelSize.Width * .5)), outerTop - (int)(labelSize.Height * .5), arcSize, arcSize, 270, 90);
+            pth.AddArc((int)(centerXpos + (labelSize.Width * .5)), outerTop, arcSize, arcSize, 0, 90);
+            pth.AddArc((int)(centerXpos - (labelSize.Width * .5)), outerTop, arcSize, arcSize, 90, 90);
+            pth.AddArc((int)(centerXpos - (labelSize.Width * .5)), outerTop - (int)(labelSize.Height * .5), arcSize, arcSize, 180, 90);
             pth.CloseFigure();
             g.FillPath(new Pen(Color.White).Brush, pth);
             g.DrawPath(p, pth);
             pth.Reset();
            
             g.DrawString("Process Values",  ft,new Pen(Color.Black).Brush, 
-                (float)(4 + outerLeft + (int)(.5 * (outerWidth - commandWidth)) - (int)(croll.Width * .5)), 
-                (float)(1 + outerTop - (int)(croll.Height * .5)));
+                (float)(4 + outerLeft + (int)(.5 * (outerWidth - commandWidth)) - (int)(labelSize.Width * .5)), 
+                (float)(1 + outerTop - (int)(labelSize.Height * .5)));
 
 
             if (modeHeight != 0)
             {
-                croll = g.MeasureString("Modes", ft);
-                cradius = (int)(croll.Height * .75);
+                labelSize = g.MeasureString("Modes", ft);
+                arcSize = (int)(labelSize.Height * .75);
                 centerXpos = outerLeft + (outerWidth - commandWidth) + (int)(.5 * commandWidth);
                 pth.StartFigure();
-                pth.AddArc((int)(centerXpos + (croll.Width * .5)), outerTop - (int)(croll.Height * .5), cradius, cradius, 270, 90);
-                pth.AddArc((int)(centerXpos + (croll.Width * .5)), outerTop, cradius, cradius, 0, 90);
-                pth.AddArc((int)(centerXpos - (croll.Width * .5)), outerTop, cradius, cradius, 90, 90);
-                pth.AddArc((int)(centerXpos - (croll.Width * .5)), outerTop - (int)(croll.Height * .5), cradius, cradius, 180, 90);
+                pth.AddArc((int)(centerXpos + (labelSize.Width * .5)), outerTop - (int)(labelSize.Height * .5), arcSize, arcSize, 270, 90);
+                pth.AddArc((int)(centerXpos + (labelSize.Width * .5)), outerTop, arcSize, arcSize, 0, 90);
+                pth.AddArc((int)(centerXpos - (labelSize.Width * .5)), outerTop, arcSize, arcSize, 90, 90);
+                pth.AddArc((int)(centerXpos - (labelSize.Width * .5)), outerTop - (int)(labelSize.Height * .5), arcSize, arcSize, 180, 90);
                 pth.CloseFigure();
                 g.FillPath(new Pen(Color.White).Brush, pth);
                 g.DrawPath(p, pth);
                 pth.Reset();
 
                 g.DrawString("Modes", ft, new Pen(Color.Black).Brush, 
-                    (float)(4 +centerXpos - (int)(croll.Width * .5)),
-                    (float)(1 + outerTop - (int)(croll.Height * .5)));
+                    (float)(4 +centerXpos - (int)(labelSize.Width * .5)),
+                    (float)(1 + outerTop - (int)(labelSize.Height * .5)));
             }
 
-            croll = g.MeasureString("Commands", ft);
-            cradius = (int)(croll.Height * .75);
+            labelSize = g.MeasureString("Commands", ft);
+            arcSize = (int)(labelSize.Height * .75);
             int centerYpos = outerTop + modeHeight;
             centerXpos = outerLeft + (outerWidth - commandWidth) + (int)(.5 * commandWidth);
             pth.StartFigure();
-            pth.AddArc((int)(centerXpos + (croll.Width * .5)), centerYpos - (int)(croll.Height * .5), cradius, cradius, 270, 90);
-            pth.AddArc((int)(centerXpos + (croll.Width * .5)),  centerYpos, cradius, cradius, 0, 90);
-            pth.AddArc((int)(centerXpos - (croll.Width * .5)), centerYpos, cradius, cradius, 90, 90);
-            pth.AddArc((int)(centerXpos - (croll.Width * .5)), centerYpos - (int)(croll.Height * .5), cradius, cradius, 180, 90);
+            pth.AddArc((int)(centerXpos + (labelSize.Width * .5)), centerYpos - (int)(labelSize.Height * .5), arcSize, arcSize, 270, 90);
+            pth.AddArc((int)(centerXpos + (labelSize.Width * .5)),  centerYpos, arcSize, arcSize, 0, 90);
+            pth.AddArc((int)(centerXpos - (labelSize.Width * .5)), centerYpos, arcSize, arcSize, 90, 90);
+            pth.AddArc((int)(centerXpos - (labelSize.Width * .5)), centerYpos - (int)(labelSize.Height * .5), arcSize, arcSize, 180, 90);
             pth.CloseFigure();
             g.FillPath(new Pen(Color.White).Brush, pth);
             g.DrawPath(p, pth);
             pth.Reset();
 
             g.DrawString("Commands", ft, new Pen(Color.Black).Brush, 
-                (float)(4 +centerXpos - (int)(croll.Width * .5)),
-                (float)(1 + centerYpos - (int)(croll.Height * .5)));
+                (float)(4 +centerXpos - (int)(labelSize.Width * .5)),
+                (float)(1 + centerYpos - (int)(labelSize.Height * .5)));
 
-            croll = g.MeasureString("Current Tuning Values", ft);
-            cradius = (int)(croll.Height * .75);
+            labelSize = g.MeasureString("Current Tuning Values", ft);
+            arcSize = (int)(labelSize.Height * .75);
             centerYpos = outerTop + outerHeightNormal;
             centerXpos = outerLeft + (int)(.5 * outerWidth);
             pth.StartFigure();
-            pth.AddArc((int)(centerXpos + (croll.Width * .5)), centerYpos - (int)(croll.Height * .5), cradius, cradius, 270, 90);
-            pth.AddArc((int)(centerXpos + (croll.Width * .5)),  centerYpos, cradius, cradius, 0, 90);
-            pth.AddArc((int)(centerXpos - (croll.Width * .5)), centerYpos, cradius, cradius, 90, 90);
-            pth.AddArc((int)(centerXpos - (croll.Width * .5)), centerYpos - (int)(croll.Height * .5), cradius, cradius, 180, 90);
+            pth.AddArc((int)(centerXpos + (labelSize.Width * .5)), centerYpos - (int)(labelSize.Height * .5), arcSize, arcSize, 270, 90);
+            pth.AddArc((int)(centerXpos + (labelSize.Width * .5)),  centerYpos, arcSize, arcSize, 0, 90);
+            pth.AddArc((int)(centerXpos - (labelSize.Width * .5)), centerYpos, arcSize, arcSize, 90, 90);
+            pth.AddArc((int)(centerXpos - (labelSize.Width * .5)), centerYpos - (int)(labelSize.Height * .5), arcSize, arcSize, 180, 90);
             pth.CloseFigure();
             g.FillPath(new Pen(Color.White).Brush, pth);
             g.DrawPath(p, pth);
             pth.Reset();
 
             g.DrawString("Current Tuning Values", ft, new Pen(Color.Black).Brush, 
-                (float)(4 +centerXpos - (int)(croll.Width * .5)),
-                (float)(1 + centerYpos - (int)(croll.Height * .5)));
+                (float)(4 +centerXpos - (int)(labelSize.Width * .5)),
+                (float)(1 + centerYpos - (int)(labelSize.Height * .5)));
 
             pth.Dispose();
             p.Dispose();
@@ -364,85 +364,85 @@ namespace TunerCommBase
             // Each label tab is a rounded box sized from the measured text and centred on
             // centerXpos, straddling the line at its y. The white fill hides the frame line before
             // the text is drawn. The corner size is 0.75 of the text height.
-            SizeF croll = g.MeasureString("Process Values", ft);
-            int cradius = (int)(croll.Height * .75);
+            SizeF labelSize = g.MeasureString("Process Values", ft);
+            int arcSize = (int)(labelSize.Height * .75);
             // Centre of the left column: 10 + (260 - 112) / 2 = 84.
             int centerXpos = (outerLeft + (int)(.5 * (outerWidth - commandWidth)));
             pth.StartFigure();
-            pth.AddArc((int)(centerXpos + (croll.Width * .5)), outerTop - (int)(croll.Height * .5), cradius, cradius, 270, 90);
-            pth.AddArc((int)(centerXpos + (croll.Width * .5)), outerTop, cradius, cradius, 0, 90);
-            pth.AddArc((int)(centerXpos - (croll.Width * .5)), outerTop, cradius, cradius, 90, 90);
-            pth.AddArc((int)(centerXpos - (croll.Width * .5)), outerTop - (int)(croll.Height * .5), cradius, cradius, 180, 90);
+            pth.AddArc((int)(centerXpos + (labelSize.Width * .5)), outerTop - (int)(labelSize.Height * .5), arcSize, arcSize, 270, 90);
+            pth.AddArc((int)(centerXpos + (labelSize.Width * .5)), outerTop, arcSize, arcSize, 0, 90);
+            pth.AddArc((int)(centerXpos - (labelSize.Width * .5)), outerTop, arcSize, arcSize, 90, 90);
+            pth.AddArc((int)(centerXpos - (labelSize.Width * .5)), outerTop - (int)(labelSize.Height * .5), arcSize, arcSize, 180, 90);
             pth.CloseFigure();
             g.FillPath(Brushes.White, pth);
             g.DrawPath(p, pth);
             pth.Reset();
 
             g.DrawString("Process Values", ft, Brushes.Black,
-                (float)(4 + outerLeft + (int)(.5 * (outerWidth - commandWidth)) - (int)(croll.Width * .5)),
-                (float)(1 + outerTop - (int)(croll.Height * .5)));
+                (float)(4 + outerLeft + (int)(.5 * (outerWidth - commandWidth)) - (int)(labelSize.Width * .5)),
+                (float)(1 + outerTop - (int)(labelSize.Height * .5)));
 
 
             if (modeHeight != 0)
             {
-                croll = g.MeasureString("Modes", ft);
-                cradius = (int)(croll.Height * .75);
+                labelSize = g.MeasureString("Modes", ft);
+                arcSize = (int)(labelSize.Height * .75);
                 // Centre of the command column: 10 + 148 + 56 = 214.
                 centerXpos = outerLeft + (outerWidth - commandWidth) + (int)(.5 * commandWidth);
                 pth.StartFigure();
-                pth.AddArc((int)(centerXpos + (croll.Width * .5)), outerTop - (int)(croll.Height * .5), cradius, cradius, 270, 90);
-                pth.AddArc((int)(centerXpos + (croll.Width * .5)), outerTop, cradius, cradius, 0, 90);
-                pth.AddArc((int)(centerXpos - (croll.Width * .5)), outerTop, cradius, cradius, 90, 90);
-                pth.AddArc((int)(centerXpos - (croll.Width * .5)), outerTop - (int)(croll.Height * .5), cradius, cradius, 180, 90);
+                pth.AddArc((int)(centerXpos + (labelSize.Width * .5)), outerTop - (int)(labelSize.Height * .5), arcSize, arcSize, 270, 90);
+                pth.AddArc((int)(centerXpos + (labelSize.Width * .5)), outerTop, arcSize, arcSize, 0, 90);
+                pth.AddArc((int)(centerXpos - (labelSize.Width * .5)), outerTop, arcSize, arcSize, 90, 90);
+                pth.AddArc((int)(centerXpos - (labelSize.Width * .5)), outerTop - (int)(labelSize.Height * .5), arcSize, arcSize, 180, 90);
                 pth.CloseFigure();
                 g.FillPath(Brushes.White, pth);
                 g.DrawPath(p, pth);
                 pth.Reset();
 
                 g.DrawString("Modes", ft, Brushes.Black,
-                    (float)(4 + centerXpos - (int)(croll.Width * .5)),
-                    (float)(1 + outerTop - (int)(croll.Height * .5)));
+                    (float)(4 + centerXpos - (int)(labelSize.Width * .5)),
+                    (float)(1 + outerTop - (int)(labelSize.Height * .5)));
             }
 
-            croll = g.MeasureString("Commands", ft);
-            cradius = (int)(croll.Height * .75);
+            labelSize = g.MeasureString("Commands", ft);
+            arcSize = (int)(labelSize.Height * .75);
             // Commands label sits on the top edge of the commands group, below Modes. With no
             // modes it lies on outerTop.
             int centerYpos = outerTop + modeHeight;
             centerXpos = outerLeft + (outerWidth - commandWidth) + (int)(.5 * commandWidth);
             pth.StartFigure();
-            pth.AddArc((int)(centerXpos + (croll.Width * .5)), centerYpos - (int)(croll.Height * .5), cradius, cradius, 270, 90);
-            pth.AddArc((int)(centerXpos + (croll.Width * .5)), centerYpos, cradius, cradius, 0, 90);
-            pth.AddArc((int)(centerXpos - (croll.Width * .5)), centerYpos, cradius, cradius, 90, 90);
-            pth.AddArc((int)(centerXpos - (croll.Width * .5)), centerYpos - (int)(croll.Height * .5), cradius, cradius, 180, 90);
+            pth.AddArc((int)(centerXpos + (labelSize.Width * .5)), centerYpos - (int)(labelSize.Height * .5), arcSize, arcSize, 270, 90);
+            pth.AddArc((int)(centerXpos + (labelSize.Width * .5)), centerYpos, arcSize, arcSize, 0, 90);
+            pth.AddArc((int)(centerXpos - (labelSize.Width * .5)), centerYpos, arcSize, arcSize, 90, 90);
+            pth.AddArc((int)(centerXpos - (labelSize.Width * .5)), centerYpos - (int)(labelSize.Height * .5), arcSize, arcSize, 180, 90);
             pth.CloseFigure();
             g.FillPath(Brushes.White, pth);
             g.DrawPath(p, pth);
             pth.Reset();
 
             g.DrawString("Commands", ft, Brushes.Black,
-                (float)(4 + centerXpos - (int)(croll.Width * .5)),
-                (float)(1 + centerYpos - (int)(croll.Height * .5)));
+                (float)(4 + centerXpos - (int)(labelSize.Width * .5)),
+                (float)(1 + centerYpos - (int)(labelSize.Height * .5)));
 
-            croll = g.MeasureString("Current Tuning Values", ft);
-            cradius = (int)(croll.Height * .75);
+            labelSize = g.MeasureString("Current Tuning Values", ft);
+            arcSize = (int)(labelSize.Height * .75);
             // Label on the boundary between the upper and lower areas, centred on the full width:
             // 10 + 130 = 140.
             centerYpos = outerTop + outerHeightNormal;
             centerXpos = outerLeft + (int)(.5 * outerWidth);
             pth.StartFigure();
-            pth.AddArc((int)(centerXpos + (croll.Width * .5)), centerYpos - (int)(croll.Height * .5), cradius, cradius, 270, 90);
-            pth.AddArc((int)(centerXpos + (croll.Width * .5)), centerYpos, cradius, cradius, 0, 90);
-            pth.AddArc((int)(centerXpos - (croll.Width * .5)), centerYpos, cradius, cradius, 90, 90);
-            pth.AddArc((int)(centerXpos - (croll.Width * .5)), centerYpos - (int)(croll.Height * .5), cradius, cradius, 180, 90);
+            pth.AddArc((int)(centerXpos + (labelSize.Width * .5)), centerYpos - (int)(labelSize.Height * .5), arcSize, arcSize, 270, 90);
+            pth.AddArc((int)(centerXpos + (labelSize.Width * .5)), centerYpos, arcSize, arcSize, 0, 90);
+            pth.AddArc((int)(centerXpos - (labelSize.Width * .5)), centerYpos, arcSize, arcSize, 90, 90);
+            pth.AddArc((int)(centerXpos - (labelSize.Width * .5)), centerYpos - (int)(labelSize.Height * .5), arcSize, arcSize, 180, 90);
             pth.CloseFigure();
             g.FillPath(Brushes.White, pth);
             g.DrawPath(p, pth);
             pth.Reset();
 
             g.DrawString("Current Tuning Values", ft, Brushes.Black,
-                (float)(4 + centerXpos - (int)(croll.Width * .5)),
-                (float)(1 + centerYpos - (int)(croll.Height * .5)));
+                (float)(4 + centerXpos - (int)(labelSize.Width * .5)),
+                (float)(1 + centerYpos - (int)(labelSize.Height * .5)));
 
             pth.Dispose();
             p.Dispose();

@@ -133,7 +133,7 @@ namespace AdminToolBase.TabPanels
 
         Dictionary<string, Bitmap> Images = new Dictionary<string, Bitmap>();
         Dictionary<string, string> RawImages = new Dictionary<string, string>();
-		Dictionary<XmlNode, bool> keepmeplease = new Dictionary<XmlNode, bool>();
+		Dictionary<XmlNode, bool> keepNode = new Dictionary<XmlNode, bool>();
 		MFGInfo mfg = null;
 		TreeNode user_node = null;
 		bool escape = false;
@@ -192,7 +192,7 @@ namespace AdminToolBase.TabPanels
 			quicklistNode.RemoveAll();
             
 			// ConstructQuickList must run before buildCheckedTree. Its findChecked call resets and
-			// fills keepmeplease, and buildCheckedTree reads that to decide which branches to
+			// fills keepNode, and buildCheckedTree reads that to decide which branches to
 			// write.
 			XmlNode[] QuickController = ConstructQuickList();
 			buildCheckedTree(PIDTree.Nodes, quicklistNode);
@@ -281,7 +281,7 @@ namespace AdminToolBase.TabPanels
             foreach (TreeNode item in tParent)
             {
                 itemInTreeNode = ((XmlNode)(item.Tag));
-                if (keepmeplease.ContainsKey(itemInTreeNode) && keepmeplease[itemInTreeNode])
+                if (keepNode.ContainsKey(itemInTreeNode) && keepNode[itemInTreeNode])
                 {
                     if (itemInTreeNode.Name == "Controller")
                     {
@@ -310,14 +310,14 @@ namespace AdminToolBase.TabPanels
 			XmlNode itemInTreeNode;
             bool isClass3;
             bool shouldDisplay; //(isClass3 Or item.Checked)
-            XmlNode itemLookatDuplicate;
+            XmlNode ancestor;
 			foreach (TreeNode item in tParent)
 			{
                 itemInTreeNode = ((XmlNode)(item.Tag));
-                if (!keepmeplease.ContainsKey(itemInTreeNode))
-                    keepmeplease.Add(itemInTreeNode, false);
+                if (!keepNode.ContainsKey(itemInTreeNode))
+                    keepNode.Add(itemInTreeNode, false);
                 else
-                    keepmeplease[itemInTreeNode] = false;
+                    keepNode[itemInTreeNode] = false;
 
 				if (itemInTreeNode.Name == "Controller")
 				{
@@ -341,15 +341,15 @@ namespace AdminToolBase.TabPanels
                         itemInTreeNode.Attributes["OnlineAllowed"].Value = isClass3.ToString();
 						if (shouldDisplay)
 						{
-                            keepmeplease[itemInTreeNode] = true;
-                            itemLookatDuplicate = itemInTreeNode.ParentNode;
+                            keepNode[itemInTreeNode] = true;
+                            ancestor = itemInTreeNode.ParentNode;
                             // Ancestors were visited and reset to false before this descendant, so
                             // marking them true here sticks. The walk stops at the first ancestor
                             // that is not a tree tag, which is the spec's Controllers element.
-                            while (itemLookatDuplicate != null && keepmeplease.ContainsKey(itemLookatDuplicate))
+                            while (ancestor != null && keepNode.ContainsKey(ancestor))
                             {
-                                keepmeplease[itemLookatDuplicate] = true;
-                                itemLookatDuplicate = itemLookatDuplicate.ParentNode;
+                                keepNode[ancestor] = true;
+                                ancestor = ancestor.ParentNode;
                             }
 						}
                         CheckedItems.Add(itemInTreeNode);
@@ -521,7 +521,7 @@ namespace AdminToolBase.TabPanels
 			{
 				// Every child of the spec's Controllers element must be an element with a NodeName
 				// attribute, or this throws. The spec node kept in Tag is the key used in
-				// keepmeplease.
+				// keepNode.
 				newNode = tParent.Add(child.Attributes["NodeName"].Value);
 				newNode.EnsureVisible();
 				newNode.Tag = child;

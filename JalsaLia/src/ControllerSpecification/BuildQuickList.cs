@@ -228,12 +228,12 @@ namespace JalsaLia.ControllerSpecification {
 					this.cleanTreeUp(n.Parent);
 				} else {
 					// Ok  alook at the parent's other nodes
-					bool allUncheched = true;
+					bool allUnchecked = true;
 					foreach (TreeNode cn in n.Parent.Nodes) {
 						if (cn.Checked == true)
-							allUncheched = false;
+							allUnchecked = false;
 					}
-					if (allUncheched == true) {
+					if (allUnchecked == true) {
 						n.Parent.Checked = false;
 						this.cleanTreeUp(n.Parent);
 					}

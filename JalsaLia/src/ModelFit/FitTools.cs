@@ -642,7 +642,7 @@ namespace JalsaLia.ModelFit
             StartParams[ParamToVary] = dx;
             fx2 = StriaghtSSE(ModelType, Data, StartParams, flags, ref YMOD);
 
-            int Itter = 0;
+            int iterations = 0;
             // Stops when the bracket is narrower than 0.1% of |cx| + |dx|. The 500-iteration cap
             // also ends the search when both points sit near zero.
             while (Math.Abs(bx - ax) > TauGold * (Math.Abs(cx) + Math.Abs(dx)))
@@ -663,8 +663,8 @@ namespace JalsaLia.ModelFit
                     StartParams[ParamToVary] = cx;
                     fx1 = StriaghtSSE(ModelType, Data, StartParams, flags, ref YMOD);
                 }
-                Itter++;
-                if (Itter > 500)
+                iterations++;
+                if (iterations > 500)
                 {
                     break;
                 }

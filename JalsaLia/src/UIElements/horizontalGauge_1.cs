@@ -76,7 +76,7 @@ namespace JalsaLia.UIElements
 
         public System.Drawing.Image ReturnImage(float myWidth, float myHeight)
         {
-            PictureBox guage = new PictureBox();
+            PictureBox gauge = new PictureBox();
             
             // A zero-width rectangle would make the LinearGradientBrush constructor for the fill
             // throw, so values at or below zero become 0.0001f. That keeps progressWidth above
@@ -118,8 +118,8 @@ namespace JalsaLia.UIElements
             colorBlend1.Positions = gPoss;
 
             
-            guage.Image = new Bitmap((int)myWidth, 75);
-            Graphics g = Graphics.FromImage(guage.Image);
+            gauge.Image = new Bitmap((int)myWidth, 75);
+            Graphics g = Graphics.FromImage(gauge.Image);
             g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
 
             // The start and end colours are replaced by InterpolationColors. The Positions array
@@ -219,7 +219,7 @@ namespace JalsaLia.UIElements
             brush1.Dispose();
             g.Dispose();
 
-            return guage.Image;
+            return gauge.Image;
         }
         private void horizontalGauge_1_Paint(object sender, PaintEventArgs e)
         {

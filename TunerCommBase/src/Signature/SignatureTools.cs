@@ -485,11 +485,11 @@ namespace TunerCommBase.Signature
                 LoopInfo.COMax = new StdLoopTagInfo(doc.GetElementsByTagName("OutputMax")[0].Attributes["Location"].Value);
                 LoopInfo.TagToObject.Add("OutputMax", LoopInfo.COMax);
                 // Only the first SampleTime element that has a SampleTimeTag attribute is used.
-                foreach (XmlElement evExp in doc.GetElementsByTagName("SampleTime"))
+                foreach (XmlElement sampleTimeElement in doc.GetElementsByTagName("SampleTime"))
                 {
-                    if (evExp.Attributes.Count > 0 && evExp.Attributes["SampleTimeTag"] != null)
+                    if (sampleTimeElement.Attributes.Count > 0 && sampleTimeElement.Attributes["SampleTimeTag"] != null)
                     {
-                        x = evExp;
+                        x = sampleTimeElement;
                         break;
                     }
                 }
@@ -989,11 +989,11 @@ namespace TunerCommBase.Signature
             checkForValues(param.COMin, doc.GetElementsByTagName("OutputMin"));
             checkForValues(param.COMax, doc.GetElementsByTagName("OutputMax"));
             XmlElement x = null;
-            foreach (XmlElement evExp in doc.GetElementsByTagName("SampleTime"))
+            foreach (XmlElement sampleTimeElement in doc.GetElementsByTagName("SampleTime"))
             {
-                if (evExp.Attributes.Count > 0 && evExp.Attributes["SampleTimeTag"] != null)
+                if (sampleTimeElement.Attributes.Count > 0 && sampleTimeElement.Attributes["SampleTimeTag"] != null)
                 {
-                    x = evExp;
+                    x = sampleTimeElement;
                     break;
                 }
             }

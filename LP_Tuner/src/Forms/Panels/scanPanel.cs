@@ -607,10 +607,10 @@ namespace LP_Tuner.Forms.Panels
             if (loopView.SelectedRows.Count != 0)
             {
                 int curRow = loopView.SelectedRows[loopView.SelectedRows.Count - 1].Index;
-                LoopIdentificationBase tdt = loopView.Rows[curRow].Cells[0].Tag as LoopIdentificationBase;
-                if (tdt == null) return; // we got null! Must be not selected row
-                Config.LoopID = tdt.LoopId;
-                Config.LoopIdentification = tdt;
+                LoopIdentificationBase loopIdent = loopView.Rows[curRow].Cells[0].Tag as LoopIdentificationBase;
+                if (loopIdent == null) return; // we got null! Must be not selected row
+                Config.LoopID = loopIdent.LoopId;
+                Config.LoopIdentification = loopIdent;
                 Config.LoopParamIDs = (LoopSignature)loopView.Rows[curRow].Cells[1].Tag;
                 Config.ExtraLoopTags = loopView.Rows[curRow].Cells[2].Tag;
                 Config.LoopDescription = "";
@@ -714,17 +714,17 @@ namespace LP_Tuner.Forms.Panels
         /// </summary>
         private void initLocations()
         {
-            AnchorStyles anch = groupBox2.Anchor;
+            AnchorStyles groupBox2Anchor = groupBox2.Anchor;
             groupBox2.Anchor = AnchorStyles.None;
-            AnchorStyles anch2 = groupBox1.Anchor;
+            AnchorStyles groupBox1Anchor = groupBox1.Anchor;
             groupBox1.Anchor = AnchorStyles.None; 
             groupBox2.Left = padding;
             groupBox1.Top = groupBox2.Top = this.headerPanel1.Bottom + padding;
             groupBox1.Height = groupBox2.Height = this.ClientSize.Height - (2 * padding) - headerPanel1.Bottom;
             groupBox1.Left = (padding + groupBox2.Right);
             groupBox1.Width = this.ClientRectangle.Right - padding - groupBox1.Left;
-            groupBox2.Anchor = anch;
-            groupBox1.Anchor = anch2;
+            groupBox2.Anchor = groupBox2Anchor;
+            groupBox1.Anchor = groupBox1Anchor;
 
         }
 
