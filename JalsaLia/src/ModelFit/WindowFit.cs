@@ -360,12 +360,7 @@ namespace JalsaLia.ModelFit
             wStart = sIndex;
             wEnd = eIndex;
             FitTools.SetData(RawPVTag, RawCOTag, wStart, wEnd, RawData, NormalizedData);
-            foreach (WindowInfo wi in Fits.Values)
-                if (wi.WindowStart != wStart || wi.WindowEnd != wEnd)
-                {
-                    wi.WindowStart = DateTime.MinValue;
-                    wi.WindowEnd = DateTime.MinValue;
-                }
+            ForgetOtherWindows();
             Fits[CurrentModelType].Params = Params;
             UpdatePlot();            
             Fits[CurrentModelType].Status = toThisStatus;
@@ -398,13 +393,7 @@ namespace JalsaLia.ModelFit
                 {
                     SetFitStatus(fit, FitStatus.Fitting);
 
-                    // The data is shared, so no other model may keep a record of another window.
-                    foreach (WindowInfo wi in Fits.Values)
-                        if (wi.WindowStart != wStart || wi.WindowEnd != wEnd)
-                        {
-                            wi.WindowStart = DateTime.MinValue;
-                            wi.WindowEnd = DateTime.MinValue;
-                        }
+                    ForgetOtherWindows();
                     fit.WindowStart = wStart;
                     fit.WindowEnd = wEnd;
 
@@ -465,6 +454,19 @@ namespace JalsaLia.ModelFit
                 if (FitThread == Thread.CurrentThread)
                     DoFitCancel();
             }
+        }
+
+        /// <summary>
+        /// The data is shared, so no model may keep a record of a window other than wStart..wEnd.
+        /// </summary>
+        private void ForgetOtherWindows()
+        {
+            foreach (WindowInfo wi in Fits.Values)
+                if (wi.WindowStart != wStart || wi.WindowEnd != wEnd)
+                {
+                    wi.WindowStart = DateTime.MinValue;
+                    wi.WindowEnd = DateTime.MinValue;
+                }
         }
 
         private void SetFitStatus(WindowInfo fit, FitStatus value)
