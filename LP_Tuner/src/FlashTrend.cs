@@ -259,10 +259,10 @@ namespace LP_Tuner
                             miny = PeGrid.Configure.ManualMinY;
                             maxy = PeGrid.Configure.ManualMaxY;
                         }
-                        // Converts the axis range into trace units as min + value * span from
-                        // minsSpans. Example: axis -0.05..1.05 with min 10 and span 30 reports
-                        // 8.5..41.5. minsSpans must be filled by CreateNormalizedData before any
-                        // trace is highlighted.
+                        // Converts the axis range into trace units as offset + value * span from
+                        // minsSpans, the offset being the trace value drawn at 0. Example: axis
+                        // -0.05..1.05 with offset 10 and span 30 reports 8.5..41.5. minsSpans must
+                        // be filled by CreateNormalizedData before any trace is highlighted.
                         _miny = (float)miny * minsSpans[cHigh][1] + minsSpans[cHigh][0];
                         _maxy =(float)maxy * minsSpans[cHigh][1] + minsSpans[cHigh][0];
                     }
@@ -363,7 +363,7 @@ namespace LP_Tuner
             for (int i = 0; i < mHighlight.Length ; i++)
             {
 
-                if (mouseX >= gridRect[i].Left && mouseX <= gridRect[i].Right && mouseY >= gridRect[i].Top && mouseY <= gridRect[i].Bottom)
+                if (mouseX >= gridRect[i].Left && mouseX < gridRect[i].Right && mouseY >= gridRect[i].Top && mouseY < gridRect[i].Bottom)
                 {
                     //valid area;
                     int h = mHighlight[i][mouseX - gridRect[i].Left, mouseY - gridRect[i].Top];
@@ -510,7 +510,7 @@ namespace LP_Tuner
 
             // TagOrder holds one array per axis. Entries are matched to RawTags by tagName, first
             // match wins, and a null entry becomes -1, a placeholder subset that still counts in
-            // Subsets.
+            // Subsets. tagShown marks, by raw tag index, the tags drawn on any axis.
             draworder = new int[TagOrder.Length][];
             tagShown = new bool[RawTags.Length];
             Subsets = 0;
@@ -520,7 +520,6 @@ namespace LP_Tuner
                 for (int j = 0; j < TagOrder[i].Length; j++)
                 {
                     bool found = false;
-                    tagShown[j] = false;
                     if (TagOrder[i][j] == null)
                     {
                         draworder[i][j] = -1;
@@ -536,7 +535,7 @@ namespace LP_Tuner
                                 draworder[i][j] = k;
                                 found = true;
                                 Subsets++;
-                                tagShown[j] = true;
+                                tagShown[k] = true;
                                 break;
                             }
                         }
@@ -784,7 +783,8 @@ namespace LP_Tuner
                 // A span of zero, as for a flat trace, would divide by zero; a span of 2 with min
                 // lowered by one keeps the trace drawable at 0.5.
                 if (span == 0) { span = 2; min--; }
-                minsSpans[i][0] = min;
+                // The value drawn at 0 is the first sample less half the span.
+                minsSpans[i][0] = own - span / 2;
                 minsSpans[i][1] = span;
                 for (int j = 0; j < origData[i].Count; j++)
                 {
@@ -890,6 +890,7 @@ namespace LP_Tuner
 
                 int r = 0;
                 int rsubset = 0;
+                int highlighted = -1;
                 for (int wa = 0; wa < draworder.Length; wa++)
                 {
                     PeGrid.WorkingAxis = wa;
@@ -927,23 +928,24 @@ namespace LP_Tuner
                             nullData.CopyTo(graphdata, r * Points);
                             nullTimes.CopyTo(graphTimes, r * Points);
                         }
-                        // Subsets are listed in axis order, skipping the highlighted one, which is
-                        // appended after the loop.
+                        // Subsets are listed by their subset index r in axis order, skipping the
+                        // highlighted one, which is appended after the loop.
                         if (dStyle != DisplayStyles.LPData)
                         {
                             if (j != currentlyHighlighted)
                             {
-                                PeData.RandomSubsetsToGraph[rsubset] = j;
+                                PeData.RandomSubsetsToGraph[rsubset] = r;
                                 rsubset++;
                             }
+                            else if (j != -1) highlighted = r;
                         }
                         r++;
                     }
                 }
                 // Listing the highlighted trace last puts it on top of the others.
-                if (currentlyHighlighted != -1 && dStyle!= DisplayStyles.LPData)
+                if (highlighted != -1 && dStyle!= DisplayStyles.LPData)
                 {
-                    PeData.RandomSubsetsToGraph[rsubset] = currentlyHighlighted;
+                    PeData.RandomSubsetsToGraph[rsubset] = highlighted;
                 }
                 PeGrid.WorkingAxis = 0;
                 try

@@ -64,6 +64,14 @@ namespace Tests.LPTuner
             // the mouse over a tag's column marks it, and the grid's menu gives it its role
             MethodInfo enter = typeof(FlashGrid).GetMethod("grid_CellMouseEnter", BindingFlags.NonPublic | BindingFlags.Instance);
             enter.Invoke(grid, new object[] { table, new DataGridViewCellEventArgs(2, 3) });
+            // the trend labels of the marked tag (50 to 52.9, drawn from its first sample at 0.5)
+            // read its values across the axis, -0.05 to 1.05 of the drawn span
+            FlashTrend trend = ShellFixture.Field<FlashTrend>(w.pnlDImport, "flashTrend1");
+            Assert.InRange(trend.MinY, 46.8, 46.82);
+            Assert.InRange(trend.MaxY, 53.18, 53.2);
+            // a press on the axis' right edge, the last pixel out of it, is no press on a trace
+            System.Drawing.Rectangle axis = ShellFixture.Field<System.Drawing.Rectangle[]>(trend, "gridRect")[0];
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(trend, new object[] { new MouseEventArgs(MouseButtons.Left, 1, axis.Right, axis.Top, 0) });
             ShellFixture.Field<ToolStripMenuItem>(w.pnlDImport, "mnuSetPV").PerformClick();
             enter.Invoke(grid, new object[] { table, new DataGridViewCellEventArgs(1, 3) });
             ShellFixture.Field<ToolStripMenuItem>(w.pnlDImport, "mnuSetCO").PerformClick();
