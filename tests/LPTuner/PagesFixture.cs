@@ -38,7 +38,7 @@ namespace Tests.LPTuner
         }
 
         /// <summary>With numericTime the time column holds seconds, as the file's TIME UNITS SEC line says.</summary>
-        public static RibbonForm1 FileSession(string dir, bool stats, double[] co, double[] pv, double[] sp, double sampleSeconds = 1, int spColumn = 2, string controllerXml = null, bool numericTime = false)
+        public static RibbonForm1 FileSession(string dir, bool stats, double[] co, double[] pv, double[] sp, double sampleSeconds = 1, int spColumn = 2, string controllerXml = null, bool numericTime = false, int pvColumn = 1)
         {
             StringBuilder log = new StringBuilder((numericTime ? "TIME UNITS SEC\n" : "") + "Time,CO,PV,SP\n");
             for (int i = 0; i < pv.Length; i++)
@@ -71,8 +71,8 @@ namespace Tests.LPTuner
 
             // the import step's column choice
             StaticData st = Static(w);
-            st.coCol = 0; st.pvCol = 1; st.spCol = spColumn;
-            w.pnlDImport.SetDataColumns(0, 1, spColumn);
+            st.coCol = 0; st.pvCol = pvColumn; st.spCol = spColumn;
+            w.pnlDImport.SetDataColumns(0, pvColumn, spColumn);
             Application.DoEvents();
             return w;
         }

@@ -19,10 +19,10 @@ namespace Tests.LPTuner
 
         public void Dispose() { ShellFixture.CloseAll(); }
 
-        private static Page2_Statistics StatsStep(string dir, double stickband, double loadPeriod, int spColumn = 2)
+        private static Page2_Statistics StatsStep(string dir, double stickband, double loadPeriod, int spColumn = 2, int pvColumn = 1)
         {
             LoopData.Loop(stickband, loadPeriod, 1200, out double[] co, out double[] pv, out double[] sp);
-            RibbonForm1 w = PagesFixture.FileSession(dir, true, co, pv, sp, 1, spColumn);
+            RibbonForm1 w = PagesFixture.FileSession(dir, true, co, pv, sp, 1, spColumn, null, false, pvColumn);
             PagesFixture.Next(w);
             Assert.True(w.pnlStats.Visible);
             return w.pnlStats;
@@ -79,6 +79,18 @@ namespace Tests.LPTuner
             Assert.True(stiction.ShowWarningLabel);
             Assert.Contains("to be specified", stiction.StictionWarningText);
             Assert.NotNull(PagesFixture.Static((RibbonForm1)page.FindForm()).StatisticsConfiguration.BMP_Stiction);
+            Assert.Empty(dialogs.Texts);
+        }
+
+        [Fact]
+        public void Statistics_WithoutAPvColumnTheOtherColumnsStillGetTheirs()
+        {
+            using var dialogs = new PagesFixture.Dialogs();
+            Page2_Statistics page = StatsStep(dir, 0, 60, 2, -1);
+
+            Assert.NotNull(PagesFixture.Static((RibbonForm1)page.FindForm()).StatisticsConfiguration.BMP_Histograms);
+            // the window of the PV's derived statistics has nothing to adjust
+            ShellFixture.Click(ShellFixture.Field<RibbonButton>(page, "rb_AdjustWindow"));
             Assert.Empty(dialogs.Texts);
         }
 

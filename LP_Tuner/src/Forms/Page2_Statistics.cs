@@ -420,9 +420,10 @@ namespace LP_Tuner.Forms
                         _otherDataTags.Add(Static.AllTags[i]);
                 }
 
-                // The window sizes must be set before the statistics, which read them. Both need
-                // _pvTag.
-                SetDefaultWindowSizeAndShift();
+                // The window sizes must be set before the statistics, which read them. They are
+                // taken from the PV's span; without a PV the derived statistics are not built and
+                // the sizes keep their values.
+                if (_pvTag != null) SetDefaultWindowSizeAndShift();
                 CalculateAllStatistics();
             }
         }
@@ -1959,6 +1960,9 @@ namespace LP_Tuner.Forms
             double dEnd;
             double dTimePeriod;
 
+            // The window applies to the statistics derived from the PV, so there is nothing to
+            // adjust without one.
+            if (_pvTag == null) return;
             if (Static.FloatTime)
                 dTimePeriod = _pvTag.TimeStamp[_pvTag.nPoints].ToOADate() - _pvTag.TimeStamp[0].ToOADate();
             else
