@@ -554,8 +554,9 @@ namespace LP_Tuner
                             sht1.Cells[j, 5].Value = date;
                         }
 
-                        for (int n = 6; n < nParams + 9; n++)
-                            sht1.Cells[j, n].Text = dat[j].windowParams[n-3];
+                        // Parameter k was saved from column k + 4, the first after Status.
+                        for (int n = 7; n < nParams + 10; n++)
+                            sht1.Cells[j, n].Text = dat[j].windowParams[n-4];
 
                         double[,] p = new double[2, 22];
                         p[1, 2] = 1; p[1, 3] = 1;
@@ -2174,7 +2175,8 @@ namespace LP_Tuner
                         // Each window's deviation is taken from the composite mean. A gain of 2.0
                         // against a mean of 2.5 shows as -20%.
                         double gainerr = 100.0 * (CurFit.outputVector[1, 5 + j] - NewParams[0] / nModels) / (NewParams[0] / nModels);
-                        double tauperr = 100.0 * (CurFit.outputVector[1, 6 + j] - NewParams[1] / nModels) / (NewParams[1] / nModels);
+                        // NewParams[1] averages slot 7 for SOPDTintCO, slot 6 otherwise.
+                        double tauperr = 100.0 * (CurFit.outputVector[1, (Static.ModelOrder == ModelTypes.SOPDTintCO ? 7 : 6) + j] - NewParams[1] / nModels) / (NewParams[1] / nModels);
                         sht1.Cells[i, nColumns - 2].Text = gainerr.ToString("G2") + "%";
                         sht1.Cells[i, nColumns - 1].Text = tauperr.ToString("G2") + "%";
                     }

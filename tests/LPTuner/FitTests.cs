@@ -75,6 +75,21 @@ namespace Tests.LPTuner
         }
 
         [Fact]
+        public void Fit_TheIntegratingModelOfAnImcControllerShowsEachWindowsDeviationFromTheComposite()
+        {
+            using var dialogs = new PagesFixture.Dialogs();
+            RibbonForm1 w = FitStep(dir, "<Controller pidName=\"IMC Test\" pidForm=\"0\" filterForm=\"0\" GainOrPBand=\"0\" propOn=\"0\" resetForm=\"0\" derivOn=\"0\" TiUnits=\"1\" TdUnits=\"1\" showPIDInfo=\"0\" AdjustPanel=\"IMC\" ShowOffline=\"true\" OnlineAllowed=\"true\" />");
+            PagesFixture.Static(w).myPID.SetCurrentController("IMC Test");
+            WaitForFits(w);
+            ShellFixture.Click(ShellFixture.Field<C1.Win.C1Ribbon.RibbonButton>(Fit(w), "rBtn_FOPDTInt"));
+            Assert.Equal(JalsaLia.Enums.Modeling.ModelTypes.SOPDTintCO, PagesFixture.Static(w).ModelOrder);
+            WaitForFits(w);
+            SheetView sheet = ShellFixture.Field<SheetView>(Fit(w), "sht1");
+            // one window: its second parameter is the composite's, no deviation
+            Assert.Equal("0%", sheet.Cells[0, sheet.ColumnCount - 1].Text);
+        }
+
+        [Fact]
         public void FitWindow_AStartTypedAfterTheDataEndsIsKeptInsideTheData()
         {
             using var dialogs = new PagesFixture.Dialogs();
