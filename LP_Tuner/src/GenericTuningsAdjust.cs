@@ -83,9 +83,10 @@ namespace LP_Tuner
 			chkUser.Visible = !Config.thisIsALiveSession;
 			chkUser.Enabled = !Config.thisIsALiveSession;
 			// In a live session the checkbox is hidden and disabled but checked, and no default
-			// user tunings are built. Otherwise it starts unchecked with defaults pending.
-			chkUser.Checked = this.Config.thisIsALiveSession; 
+			// user tunings are built. Otherwise it starts unchecked with defaults pending. The flag
+			// is set first, because changing Checked runs chkUser_CheckedChanged, which reads it.
 			this.firstTimeUsingUser = !Config.thisIsALiveSession; 
+			chkUser.Checked = this.Config.thisIsALiveSession; 
 
 
 			this.txtTauC.Touch = this.Config.Touch;
