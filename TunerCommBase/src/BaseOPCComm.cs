@@ -269,7 +269,7 @@ namespace TunerCommBase
         }
         else
         {
-          _live.useHardwareCOLimits = _Tags.COLimiting == null || _Tags.COLimiting.Values.Length <= 0 || _Tags.COLimiting.Values[0] != "UsePercent";
+          _live.useHardwareCOLimits = _Tags.COLimiting == null || _Tags.COLimiting.Values == null || _Tags.COLimiting.Values.Length <= 0 || _Tags.COLimiting.Values[0] != "UsePercent";
           _Tags.CO.Multiplyer = 1;
         }
 
@@ -304,8 +304,12 @@ namespace TunerCommBase
       {
         if (TagList[i + 1] == TagList[i])
           TagList.RemoveAt(i + 1);
+        // An empty tag is not subscribed, so it is not waited for either.
         if (TagList[i] == "")
+        {
+          TagsSubscribed.Remove("");
           TagList.RemoveAt(i);
+        }
       }
 
       //This is a no-op usually, for usage see the RTMCommUtility's CommOPCSLC5
@@ -1033,6 +1037,8 @@ namespace TunerCommBase
 
     private void SynchReadComplete(BGException ex, int[] something, OPCItemState[] output, object tag)
     {
+      // A failed read gives no values; while connecting it ends the connect.
+      if (ex != null) { if (Status == ConnectionStatus.Connecting) ConnectStatusInfo(StartupStatus.NoTags, ex.Message); return; }
       //This appears to be a startup condition, and reading these values twice works around the "WTF Rockwell bug"
       for (int j = 0; j < 2; j++)
       {
@@ -1122,8 +1128,8 @@ namespace TunerCommBase
     private void DonEBitHandler(string TagName, int? bit, object value, DateTime TimeStamp, OPC_QUALITY_STATUS status)
     {
       int result = Convert.ToInt32(value);
-      // zeroBlock always ends up holding the last raw word, which RequestStateBit later edits and
-      // writes back.
+      // zeroBlock holds the last raw word of the bit handlers. The state word RequestStateBit
+      // edits and writes back is kept apart, in stateBlock.
       if (result != zeroBlock)
         zeroBlock = result;
       // The offset indexes bitMasks, so it must be between 0 and 15. Bit handlers are registered
@@ -1213,8 +1219,8 @@ namespace TunerCommBase
     private void StateBitValueHandler(string TagName, int? bit, object value, DateTime TimeStamp, OPC_QUALITY_STATUS status)
     {
       int result = Convert.ToInt32(value);
-      if (result != zeroBlock)
-        zeroBlock = result;
+      if (result != stateBlock)
+        stateBlock = result;
       result = ((result & bitMasks[bit.Value]));
       result = result > 0 ? 1 : 0;
       foreach (State s in p.States)
@@ -1667,10 +1673,10 @@ namespace TunerCommBase
 
 
         //Flip the bit of the current state in the state register value.
-        zeroBlock ^= bitMasks[_Tags.StateInfoList[curState.Name].BitOffset.Value];
+        stateBlock ^= bitMasks[_Tags.StateInfoList[curState.Name].BitOffset.Value];
         ItemValue[] tempValues = new ItemValue[1];
         tempValues[0] = new ItemValue();
-        tempValues[0].Value = zeroBlock;
+        tempValues[0].Value = stateBlock;
 
         //Behind the scenes, the RTMCommLogical is looking at the state dictionary and finding out what
         //tag is associaciated with ANALOG...  We now access this in the current-default mode... 
@@ -1761,7 +1767,8 @@ namespace TunerCommBase
       if (recordInTuningLog) //recordInTuningLog flag is always on when writing tunings from linked blocks
       {
         writtenValues = new float[3];
-        for (ii = 0; ii < 3; ii++) writtenValues[ii] = (float)tempValues[ii].Value;
+        // An empty tag's slot holds no value and is logged as 0.
+        for (ii = 0; ii < 3; ii++) writtenValues[ii] = Convert.ToSingle(tempValues[ii].Value);
       }
       //This async write processes a callback, writeComplete, which saves tunings restore point, tunings log, and trends data
       //if for any reason this callback cannot execute those actions, there is no problem with the function overall.
@@ -1817,7 +1824,8 @@ namespace TunerCommBase
       if (recordInTuningLog)
       {
         writtenValues = new float[4];
-        for (ii = 0; ii < 4; ii++) writtenValues[ii] = (float)tempValues[ii].Value;
+        // An empty tag's slot holds no value and is logged as 0.
+        for (ii = 0; ii < 4; ii++) writtenValues[ii] = Convert.ToSingle(tempValues[ii].Value);
       }
       //This async write processes a callback, writeComplete, which saves tunings restore point, tunings log, and trends data
       //if for any reason this callback cannot execute those actions, there is no problem with the function overall.
@@ -2330,9 +2338,13 @@ namespace TunerCommBase
     #region MetaData Used to Logically Network Tags
 
     /// <summary>
-    /// Holds the value that is written to the PID state register when a state is requested by bit.
+    /// The last raw word a bit handler read.
     /// </summary>
     private int zeroBlock = 0;
+    /// <summary>
+    /// Holds the value that is written to the PID state register when a state is requested by bit.
+    /// </summary>
+    private int stateBlock = 0;
 
     /// <summary>
     /// The last bit that was flipped externally from the Tuners internal XIO registers but in the state.

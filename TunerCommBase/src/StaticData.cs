@@ -169,8 +169,8 @@ namespace TunerCommBase
         /// <summary>
         /// The sender carries the preserve-tuning choice as a boxed bool. Any other sender, null
         /// included, switches without preserving. Tunings are pulled before the switch, so the
-        /// TuningInfo assigned in UpdateTuningsFromLive goes to the controller that was current
-        /// beforehand.
+        /// TuningInfo that UpdateTuningsFromLive assigns is handed on to the new controller
+        /// afterwards.
         /// </summary>
         void LivePID_Changed(object sender, EventArgs e)
         {
@@ -188,6 +188,11 @@ namespace TunerCommBase
             else
             {
                 myPID.SetCurrentController(CommLink.CurrentComm.LiveData.pidLookupName);
+            }
+            if (CommLink.CurrentComm.LiveData.TuningInfo != null)
+            {
+                myPID.CurrentController.ExistingTuningInfo = TuningInfo;
+                myPID.CurrentController.RecommendedTuningInfo = CommLink.CurrentComm.LiveData.TuningInfo.Clone();
             }
         }
 

@@ -112,6 +112,32 @@ namespace Tests.TunerCommBase
             }
         }
 
+        /// <summary>
+        /// A controller chosen on the live loop gets the loop's tuning info; CO limits given
+        /// without a tag of their own and without values connect too.
+        /// </summary>
+        [Fact]
+        public void LiveControllerChangeHandsOnTheLoopsTuningInfo()
+        {
+            string dir = CommBaseSetup.NewTempDir();
+            string xml = File.ReadAllText(Path.Combine(CommBaseSetup.SignatureDir, "ABComm_PIDE.xml"));
+            File.WriteAllText(Path.Combine(dir, "ABComm_PIDE.xml"), xml.Replace("<States>", "<COLimiting Min=\"0\" Max=\"100\" /><States>"));
+            IComm comm = Connect(dir);
+            Assert.Equal(ConnectionStatus.Connected, comm.Status);
+
+            var doc = new XmlDocument();
+            doc.LoadXml("<QuickList><Controller pidName=\"Allen-Bradley : ControlLogix : PIDE\" pidForm=\"0\" TiUnits=\"1\" TdUnits=\"1\" />" +
+                "<Controller pidName=\"Generic : Ideal PID\" pidForm=\"0\" TiUnits=\"1\" TdUnits=\"1\" /></QuickList>");
+            var st = new StaticData(coord, doc.GetElementsByTagName("Controller"));
+            st.myPID.SetCurrentController("Allen-Bradley : ControlLogix : PIDE");
+            comm.LiveData.TuningInfo = new JalsaLia.ControllerSpecification.pid.IMCParams();
+            comm.LiveData.pidLookupName = "Generic : Ideal PID";
+
+            Assert.Equal("Generic : Ideal PID", st.myPID.CurrentControllerName);
+            Assert.IsType<JalsaLia.ControllerSpecification.pid.IMCParams>(st.myPID.CurrentController.ExistingTuningInfo);
+            Assert.IsType<JalsaLia.ControllerSpecification.pid.IMCParams>(st.myPID.CurrentController.RecommendedTuningInfo);
+        }
+
         [Fact]
         public void UnknownItemFailsTheConnect()
         {
