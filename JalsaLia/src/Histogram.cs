@@ -230,13 +230,13 @@ namespace JalsaLia
 
 			#region gaussian curve
 			// create gaussian curve if ShowGauss is true
-			if (_showGauss)
+			if (_showGauss && Subsets.Count > 0)
 			{
 				float primarySetAvg = 0;			// initialize primary subset average to zero
 				float varianceNum = 0;				// initialize primary vairance to zero
 
-				// The curve is fitted to the first subset only, so ShowGauss needs at least one
-				// subset; with none the indexer returns null. Variance divides by n, not n - 1.
+				// The curve is fitted to the first subset only; with no subset its slot stays
+				// empty. Variance divides by n, not n - 1.
 				if (Subsets[0].SingleTag)			// if the first subset is single tag
 				{
 					primarySetAvg = Subsets[0]._tag1.Average; // set primary set avg to primary set tag 1s avg

@@ -136,11 +136,11 @@ namespace JalsaLia
 			get{return _TrendLine;}
 			set{
 				_TrendLine = value;
+				// The method is set before ComputePlot, so the equation built there reads
+				// coefficients of the newly chosen fit; set before the data, it waits for it.
+				PePlot.Method = _TrendLine;	//if we put this here, then we don't need it on the form that uses this control
 				if(_DataLoaded)
 				{
-					// The method is set before ComputePlot, so the equation built there reads
-					// coefficients of the newly chosen fit.
-					PePlot.Method = _TrendLine;	//if we put this here, then we don't need it on the form that uses this control
 					ComputePlot();						//which just makes it cleaner
 				}
 			}

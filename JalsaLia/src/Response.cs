@@ -838,8 +838,8 @@ namespace JalsaLia {
             if (calcStats) {
                 if (peak != 0f) {
                     // Overshoot is relative to the step size: a peak of 0.3 over the 1-unit step
-                    // gives 30 %.
-                    X.PercentOvershoot = 100 * peak / (oldSP - startingPoint);
+                    // gives 30 %. A disturbance moves no set point, so it keeps -1 (none).
+                    if (!disturbance) X.PercentOvershoot = 100 * peak / (oldSP - startingPoint);
                     if (decay != 0) {
                         X.DecayRatio = decay / peak;
                     }

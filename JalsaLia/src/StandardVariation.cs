@@ -393,13 +393,8 @@ namespace JalsaLia
             double[] x = new double[NSubsets * CurLength];
             float[] y = new float[NSubsets * CurLength];
 
-            // cc is seconds per chosen unit (0.001, 1, 60 or 3600). The OLE Automation date of
-            // each point is divided by it.
-            float cc = 1f; //For seconds
-            if (TimeUnit == TimeUnits.Miliseconds) cc = cc / 1000;
-            else if (TimeUnit == TimeUnits.Minutes) cc = cc * 60;
-            else if (TimeUnit == TimeUnits.Hours) cc = cc * 3600;
-
+            // The chart is in date-time mode, so x is each point's OLE Automation date, whatever
+            // the time unit; the unit only names the axis.
             for (i = 0; i < NSubsets; i++)
             {
                 DateTime firstTime = Subsets[i].TimeData.Count > 0 ? (DateTime)Subsets[i].TimeData[0] : DateTime.MinValue;
@@ -412,7 +407,7 @@ namespace JalsaLia
                         y[(i * CurLength) + ii] = -9999;
                     else
                         y[(i * CurLength) + ii] = (float)Subsets[i].data[ii - (CurLength - wsCut)];
-                    x[(i * CurLength) + ii] = ((ii < (CurLength - wsCut) ? firstTime : (DateTime)Subsets[i].TimeData[ii - (CurLength - wsCut)]).ToOADate() / cc);
+                    x[(i * CurLength) + ii] = ((ii < (CurLength - wsCut) ? firstTime : (DateTime)Subsets[i].TimeData[ii - (CurLength - wsCut)]).ToOADate());
                 }
             }
 

@@ -116,21 +116,21 @@ namespace JalsaLia
 		}
 		private string msTime(double input)
 		{
-			// The time is measured from responseTime, both as OLE dates. "G2" keeps two
-			// significant digits, so 90 gives "90" and 1234 gives "1.2E+03".
-			return (DateTime.FromOADate(input) - DateTime.FromOADate(responseTime)).TotalMilliseconds.ToString("G2");
+			// The time is measured from responseTime, both as OLE dates. "G6" keeps six
+			// significant digits, so 90 gives "90" and 1234 gives "1234".
+			return (DateTime.FromOADate(input) - DateTime.FromOADate(responseTime)).TotalMilliseconds.ToString("G6");
 		}
 		private string mTime(double input)
 		{
-			return (DateTime.FromOADate(input) - DateTime.FromOADate(responseTime)).TotalMinutes.ToString("G2");
+			return (DateTime.FromOADate(input) - DateTime.FromOADate(responseTime)).TotalMinutes.ToString("G6");
 		}
 		private string hTime(double input)
 		{
-			return (DateTime.FromOADate(input) - DateTime.FromOADate(responseTime)).TotalHours.ToString("G2");
+			return (DateTime.FromOADate(input) - DateTime.FromOADate(responseTime)).TotalHours.ToString("G6");
 		}
 		private string sTime(double input)
 		{
-			return (DateTime.FromOADate(input) - DateTime.FromOADate(responseTime)).TotalSeconds.ToString("G2");
+			return (DateTime.FromOADate(input) - DateTime.FromOADate(responseTime)).TotalSeconds.ToString("G6");
 		}
 
 		#endregion

@@ -23,6 +23,9 @@ namespace Tests.JalsaLiaTests
             hist.Compute(true);
 
             Assert.All(hist.Subsets[0].HistData, share => Assert.Equal(10f, share, 3));
+
+            // with no subset yet, the Gauss curve (on by default) has nothing to fit and is left out
+            new Histogram().Compute(true);
         }
 
         [Fact]
@@ -87,6 +90,13 @@ namespace Tests.JalsaLiaTests
 
             plot.TrendLine = SGraphPlottingMethod.None;
             Assert.Equal("N/A", plot.TrendEquation);
+
+            // a fit chosen before the data is drawn once the data comes
+            var early = new LinearityPlot();
+            early.TrendLine = SGraphPlottingMethod.LinearBestFit;
+            early.SetPVCOTags(LoopData.Tag("CO", Series(200, i => i % 50)), LoopData.Tag("PV", Series(200, i => 2 * (i % 50) + 5)));
+            early.ComputePlot();
+            Assert.Equal("PV =  + 2·CO + 5", early.TrendEquation);
         }
 
         [Fact]

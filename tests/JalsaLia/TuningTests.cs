@@ -102,6 +102,10 @@ namespace Tests.JalsaLiaTests
             Assert.True(m.PercentOvershoot < 5, "moderate tuning barely overshoots: " + m.PercentOvershoot);
             Assert.True(a.PercentOvershoot > m.PercentOvershoot + 5, "aggressive tuning overshoots more: " + a.PercentOvershoot);
             Assert.True(a.IAE < m.IAE, "aggressive tuning closes the error sooner");
+
+            // a load disturbance moves no set point: it has no percent overshoot
+            aggressive.Draw(600, q, q.dRawtunings, pi, 0, true, false, null, 0, true, true, 1);
+            Assert.Equal(-1, aggressive.stats[1].PercentOvershoot);
         }
     }
 }
