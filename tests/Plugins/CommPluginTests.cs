@@ -288,6 +288,16 @@ namespace Tests.Plugins
             Assert.Equal("", node.Attributes["WriteEventScriptPath"].Value);
             Assert.Equal("21", node.Attributes["OpMarkNumber"].Value);
             Assert.Equal(pl.ProviderId, node.Attributes["providerId"].Value);
+
+            // an OpMark box left empty is refused with a message, and the default saved
+            using (FileLocationsPanelBase panel = admin.GetLocationPanel("Yokogawa OPC Server"))
+            {
+                panel.LoadFromDefinition(def);
+                panel.Controls.Find("txtOpMark", true)[0].Text = "";
+                List<string> asked = PluginHost.Answering(DialogResult.OK, () => saved = panel.SaveToDefinition());
+                Assert.Single(asked);
+            }
+            Assert.Equal("13", saved.GetXMLFromConfig(new XmlDocWorker(doc)).Attributes["OpMarkNumber"].Value);
         }
 
         /// <summary>

@@ -96,9 +96,14 @@ namespace NorteVik.Admin
             theDefinition.OPC_User = txt_User.Text;
             theDefinition.OPC_PW = txt_PW.Text;
                       
-            // int.Parse throws FormatException on empty or non-numeric text, and nothing in this
-            // method catches it. The designer default is "13".
-            theDefinition.OpMarkNumber = int.Parse(txtOpMark.Text);
+            // Empty or non-numeric text is refused and the default (13, as in the designer) saved.
+            int opMark;
+            if (!int.TryParse(txtOpMark.Text, out opMark))
+            {
+                MessageBox.Show("The OpMark Number was not a whole number, therefore it will be set to " + OBBEVEXServerDefinition.DefaultOpMarkNumber, "OpMark Number - Error");
+                opMark = OBBEVEXServerDefinition.DefaultOpMarkNumber;
+            }
+            theDefinition.OpMarkNumber = opMark;
 
             // Only the chosen notification is saved, after a blank choice has been reset to None.
             CheckandFixOptions();
