@@ -780,9 +780,9 @@ namespace LP_Tuner
                 // Example: Min 10, Max 30 and first sample 25 give a span of 30, so 10 maps to 0
                 // and 30 to about 0.667.
                 float span = own - min > max - own ? 2 * (own - min) : 2 * (max - own);
-                // A span of zero, as for a flat trace, would divide by zero; a span of 2 with min
-                // lowered by one keeps the trace drawable at 0.5.
-                if (span == 0) { span = 2; min--; }
+                // A span of zero, as for a flat trace, would divide by zero; a span of 2 keeps the
+                // trace drawable at 0.5.
+                if (span == 0) span = 2;
                 // The value drawn at 0 is the first sample less half the span.
                 minsSpans[i][0] = own - span / 2;
                 minsSpans[i][1] = span;

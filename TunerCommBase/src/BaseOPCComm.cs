@@ -1128,10 +1128,6 @@ namespace TunerCommBase
     private void DonEBitHandler(string TagName, int? bit, object value, DateTime TimeStamp, OPC_QUALITY_STATUS status)
     {
       int result = Convert.ToInt32(value);
-      // zeroBlock holds the last raw word of the bit handlers. The state word RequestStateBit
-      // edits and writes back is kept apart, in stateBlock.
-      if (result != zeroBlock)
-        zeroBlock = result;
       // The offset indexes bitMasks, so it must be between 0 and 15. Bit handlers are registered
       // only for names that carried an offset, so bit is set.
       result = ((result & bitMasks[bit.Value])) > 0 ? 1 : 0;
@@ -1162,8 +1158,6 @@ namespace TunerCommBase
     {
       Boolean doTuningRead = false;
       int result = Convert.ToInt32(value);
-      if (result != zeroBlock)
-        zeroBlock = result;
       foreach (StdLoopTagInfo tagInfoToCheck in _Tags.Multiplyers)
       {
         var fullTagName = p.LoopId + _Tags.Delimiter + tagInfoToCheck.Tag;
@@ -1196,8 +1190,6 @@ namespace TunerCommBase
     private void BitActionHandler(String TagName, int? bit, Object value, DateTime TimeStamp, OPC_QUALITY_STATUS status)
     {
       int result = Convert.ToInt32(value);
-      if (result != zeroBlock)
-        zeroBlock = result;
       result = ((result & bitMasks[bit.Value]));
       result = result > 0 ? 1 : 0;
 
@@ -1250,8 +1242,6 @@ namespace TunerCommBase
     {
       //True="Hardware", False = "Percentage"
       int result = Convert.ToInt32(value);
-      if (result != zeroBlock)
-        zeroBlock = result;
       // Hardware setpoint limits are used when the word, or the chosen bit, differs from the
       // configured off value at index 0.
       if (bit.HasValue)
@@ -2337,10 +2327,6 @@ namespace TunerCommBase
 
     #region MetaData Used to Logically Network Tags
 
-    /// <summary>
-    /// The last raw word a bit handler read.
-    /// </summary>
-    private int zeroBlock = 0;
     /// <summary>
     /// Holds the value that is written to the PID state register when a state is requested by bit.
     /// </summary>
