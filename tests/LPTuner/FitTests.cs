@@ -15,6 +15,9 @@ namespace Tests.LPTuner
     {
         readonly string dir = ShellFixture.TempDir();
 
+        /// <summary>One more controller for the settings' quick list: an IMC controller that shows no PID values.</summary>
+        internal const string ImcController = "<Controller pidName=\"IMC Test\" pidForm=\"0\" filterForm=\"0\" GainOrPBand=\"0\" propOn=\"0\" resetForm=\"0\" derivOn=\"0\" TiUnits=\"1\" TdUnits=\"1\" showPIDInfo=\"0\" AdjustPanel=\"IMC\" ShowOffline=\"true\" OnlineAllowed=\"true\" />";
+
         public void Dispose() { ShellFixture.CloseAll(); }
 
         /// <summary>Step data of a known FOPDT process (gain 2, time constant 20 s, dead time 5 s), at the fit step.</summary>
@@ -78,7 +81,7 @@ namespace Tests.LPTuner
         public void Fit_TheIntegratingModelOfAnImcControllerShowsEachWindowsDeviationFromTheComposite()
         {
             using var dialogs = new PagesFixture.Dialogs();
-            RibbonForm1 w = FitStep(dir, "<Controller pidName=\"IMC Test\" pidForm=\"0\" filterForm=\"0\" GainOrPBand=\"0\" propOn=\"0\" resetForm=\"0\" derivOn=\"0\" TiUnits=\"1\" TdUnits=\"1\" showPIDInfo=\"0\" AdjustPanel=\"IMC\" ShowOffline=\"true\" OnlineAllowed=\"true\" />");
+            RibbonForm1 w = FitStep(dir, ImcController);
             PagesFixture.Static(w).myPID.SetCurrentController("IMC Test");
             WaitForFits(w);
             ShellFixture.Click(ShellFixture.Field<C1.Win.C1Ribbon.RibbonButton>(Fit(w), "rBtn_FOPDTInt"));

@@ -90,7 +90,7 @@ namespace Tests.LPTuner
         public void Tune_AnImcControllerGetsItsPanelAndTheRecommendedModel()
         {
             using var dialogs = new PagesFixture.Dialogs();
-            RibbonForm1 w = FitTests.FitStep(dir, "<Controller pidName=\"IMC Test\" pidForm=\"0\" filterForm=\"0\" GainOrPBand=\"0\" propOn=\"0\" resetForm=\"0\" derivOn=\"0\" TiUnits=\"1\" TdUnits=\"1\" showPIDInfo=\"0\" AdjustPanel=\"IMC\" ShowOffline=\"true\" OnlineAllowed=\"true\" />");
+            RibbonForm1 w = FitTests.FitStep(dir, FitTests.ImcController);
             StaticData st = PagesFixture.Static(w);
             Page4_TuneTest tune = ShellFixture.Field<Page4_TuneTest>(w, "pnlTune");
 
