@@ -21,8 +21,7 @@ namespace TunerCommBase.TestingHelpers
         }
 
         /// <summary>
-        /// Adapts the interface's ref parameter to the base out parameter. Whatever array the
-        /// caller passes in is replaced.
+        /// Hands the interface's out parameter on to the base out parameter.
         /// </summary>
         void IOpcServerBrowser.GetServerList(out string[] println)
         {
